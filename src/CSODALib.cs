@@ -7,7 +7,6 @@ using SoltiSQL;
 using System.Data.OleDb;
 using GsmLib;
 
-using BarcodeLib;
 
 
 namespace SODA
@@ -18,7 +17,6 @@ namespace SODA
         public static string m_FileName = "";
         public static int m_LineNumber = 0;
 
-		private OleDbConnection m_Connection = new OleDbConnection();
 
 		#region Custom	
 

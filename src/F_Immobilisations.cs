@@ -3,7 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using GsmLib;
-using FendatraDoc;
+using SoltiDoc;
 
 namespace SODA
 {

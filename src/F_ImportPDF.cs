@@ -1,4 +1,4 @@
-using FendatraDoc;
+using SoltiDoc;
 using System;
 using System.Globalization;
 using System.Windows.Forms;
@@ -50,7 +50,7 @@ namespace SODA
             if (filename == null)
                 return;
 
-            FendatraLib.Tools.Launcher(filename, true);
+            SoltiLib.Tools.Launcher(filename, true);
         }
 
         /// <summary>

@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;    using SoltiLib;
 using SoltiDoc;
-using YodaLib;
 using GsmLib;
-using BarcodeLib;
 using System.Data.OleDb;
 using SODA;
 

@@ -4,12 +4,12 @@ using System.Windows.Forms;
 using System.IO;
 using SODA;
 using GsmLib;
-using FendatraLib;
+using SoltiLib;
 using Manager;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
-using FendatraDoc;
+using SoltiDoc;
 
 namespace SODA
 {
@@ -263,7 +263,7 @@ namespace SODA
                 ReplaceInFile(FileName, "\"", "");
                 // The separator is detected on the original file. A result of 0 means none was
                 // found, and returning 1 aborts the whole import.
-                char Separator = (char)FendatraLib.FendatraFile.GetSeparatorCSV(FileName);
+                char Separator = (char)SoltiLib.SoltiFile.GetSeparatorCSV(FileName);
                 if (Separator == 0) return 1;
                 if (Separator != '\t')
                 {
@@ -303,7 +303,7 @@ namespace SODA
             {
                 return 1;
             }
-            m_CSV_FILE = FendatraFile.GetTempName("IMPORT") + ".csv";
+            m_CSV_FILE = SoltiFile.GetTempName("IMPORT") + ".csv";
             return ImportDataFile(openFileDialog1.FileName);
         }
 
@@ -319,8 +319,8 @@ namespace SODA
             // is written with three digits, e.g. 7 becomes "007", into a new "Lot" column of
             // GalriDor.csv in the current folder.
             int Lot = Persistant.Increment("NumeroLot.txt");
-            MessageBox.Show((FendatraFile.CSV_InsertColumn(openFileDialog1.FileName, "GalriDor.csv", "Lot", Lot.ToString("000"))).ToString() + " lignes");
-            m_CSV_FILE = FendatraFile.GetTempName("IMPORT") + ".csv";
+            MessageBox.Show((SoltiFile.CSV_InsertColumn(openFileDialog1.FileName, "GalriDor.csv", "Lot", Lot.ToString("000"))).ToString() + " lignes");
+            m_CSV_FILE = SoltiFile.GetTempName("IMPORT") + ".csv";
             return ImportDataFile("GalriDor.csv");
         }
 
@@ -483,13 +483,13 @@ namespace SODA
             if (nRes != 0) Tools.Launcher(ERROR_FILE, true);
             // The application is ended after every completed import so that it restarts with the
             // new format.
-            FendatraProcess.Suicide(this, "GSM", 2000);
+            SoltiProcess.Suicide(this, "GSM", 2000);
         }
 
         private void ToolBoxForm_Load(object sender, EventArgs e)
         {
             CConfig.ChangeAppearance(this);
-            ToolTip toolTip1 = FendatraDesign.MyToolTip();
+            ToolTip toolTip1 = SoltiDesign.MyToolTip();
 
             if (Local.IsFrench())
             {
@@ -548,7 +548,7 @@ namespace SODA
             int nErr = 0;
             try
             {
-                nErr = FendatraFile.XCopy(Environment.CurrentDirectory, DestinationPath, "*.*", null, true, true);
+                nErr = SoltiFile.XCopy(Environment.CurrentDirectory, DestinationPath, "*.*", null, true, true);
             }
             catch
             {
@@ -703,7 +703,7 @@ namespace SODA
 
         private void buttonNewColumn_Click_1(object sender, EventArgs e)
         {
-            FendatraMessageForm F = new FendatraMessageForm();
+            SoltiMessageForm F = new SoltiMessageForm();
             string answer = F.GetString("Entrez le nom de la colonne");
             CreateColumn(answer);
         }
@@ -794,7 +794,7 @@ namespace SODA
 
         private void buttonRename_Click(object sender, EventArgs e)
         {
-            FendatraSelectCombo F = new FendatraSelectCombo();
+            SoltiSelectCombo F = new SoltiSelectCombo();
             F.SetColors(base.BackColor, buttonNew.BackColor);
             F.Set(Format.getListColumns(), Local.Text("Colonne à renommer :", "Column to rename :"), "Sélection");
             F.SetSelectedIndex(0);
@@ -804,7 +804,7 @@ namespace SODA
                 return;
             string name = F.GetString(false);
 
-            FendatraMessageForm F2 = new FendatraMessageForm();
+            SoltiMessageForm F2 = new SoltiMessageForm();
             F2.SetColors(base.BackColor, buttonNew.BackColor);
             string newName = F2.GetString(Local.Text("Nouveau nom de la colonne :", "New column name :"));
             if (!(Tools.IsValidString(newName)))
@@ -840,8 +840,8 @@ namespace SODA
 
         private void buttonChangeTypeColumn_Click(object sender, EventArgs e)
         {
-            FendatraMessageForm F = new FendatraMessageForm();
-            FendatraSelectCombo F2 = new FendatraSelectCombo();
+            SoltiMessageForm F = new SoltiMessageForm();
+            SoltiSelectCombo F2 = new SoltiSelectCombo();
 
             F2.SetColors(base.BackColor, buttonNew.BackColor);
             F2.Set(Format.getListColumns(), Local.Text("Colonne à modifier", "Column to modify"), "Sélection");

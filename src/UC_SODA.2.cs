@@ -7,11 +7,7 @@ using System.IO;
 using GsmLib;
 using SoltiLib;
 using SoltiDoc;
-using SoltiCom;
 using Manager;
-using BarcodeLib;
-using BC = SoltiLib.CReadBarCode;
-using Barcode = SoltiLib.CReadBarCode;
 using search = GsmLib.UC_Search;
 using box = SoltiLib.Local;
 
@@ -338,7 +334,7 @@ namespace SODA
             if (CConfig.CUSTOM(CConfig.OEM.OEM_DETECTABLE))
             {
                 uC_CustomBelvaVias = new UC_CustomSearchBelvaVias();
-                LoadBelvaVia();
+                LoadCMSolution();
             }
 
             if (Local.French())
@@ -401,7 +397,7 @@ namespace SODA
 
             if (CConfig.CUSTOM(CConfig.OEM.OEM_DETECTABLE))
             {
-                request += CheckboxesSearchBelvaVias();
+                request += CheckboxesSearchDorbeLix();
             }
 
 

@@ -1,4 +1,3 @@
-using BarcodeLib;
 using SODA;
 using System;
 using System.Collections.Generic;
@@ -63,7 +62,7 @@ namespace SODA
             if (CConfig.Custom == CConfig.OEM.SOLNOFEN_PARTNERS) f.SetSolnofen(true);
             if (CConfig.CUSTOM(CConfig.OEM.CM_SOLUTIONS_COM))
             {
-                string[] BoxTexts = CreateCMSolutions();
+                string[] BoxTexts = CreateDorbeLix();
                 f.SetCustomString(BoxTexts);
                 f.SetCustomString2(BoxTexts);
             }
@@ -305,6 +304,10 @@ namespace SODA
             BS.DataSource = dataTable;
             DGV.DataSource = BS;
             int RC = m_SODA.LoadTable(req, dataTable);
+            // Mono's grid makes its columns only when it is bound, so it is bound again once the
+            // table is filled.
+            DGV.DataSource = null;
+            DGV.DataSource = BS;
             // A positive return code means the load failed. The error is shown and the counter
             // displays "?".
             if (RC > 0)
@@ -396,7 +399,7 @@ namespace SODA
                 ColorTextOfCell();
 
             if (CConfig.CUSTOM(CConfig.OEM.CM_SOLUTIONS_COM))
-                CheckboxesValueCMSolutions();
+                CheckboxesValueDorbeLix();
             Cursor.Current = Cursors.Default;
 
         }

@@ -8,17 +8,15 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 
 using System.Data.OleDb;
-using YodaLib;
-using FendatraLib;
-using FendatraDoc;
+using SoltiLib;
+using SoltiDoc;
 using Manager;
 using GsmLib;
 using System.Windows;
-using BarcodeLib;
 using System.Drawing.Printing;
 
 using ListSTR = System.Collections.Generic.List<string>;
-using CConfig = FendatraLib.CConfig;
+using CConfig = SoltiLib.CConfig;
 using System.Resources;
 
 
@@ -26,8 +24,6 @@ namespace SODA
 {
     public partial class UC_SODA : UC_Mother
     {
-        static private string DefaultPrinter;
-        public static bool m_ModeLogbook;
 
         /// <summary>
         /// Builds a label list from t_data and saves it as CSV. With a search text it matches the
@@ -57,7 +53,7 @@ namespace SODA
                 if (Local.French()) msg = "Voulez-vous créer la liste des étiquettes contenant ";
             }
 
-            bool resp = FendatraLib.Local.MyQuestion(this, msg + comboBoxSearch1.Text+ " ?", false);
+            bool resp = SoltiLib.Local.MyQuestion(this, msg + comboBoxSearch1.Text+ " ?", false);
             if(resp) {
                 // Doubling single quotes keeps a quote in the search text from ending the SQL
                 // literal. An empty search text gives LIKE '%%', which matches every non-null
@@ -86,7 +82,7 @@ namespace SODA
                 // The answer is stored only in this local and nothing below reads it.
                 bool multiple = false;
                 if(CConfBC.m_Format == 2) // Galia 2
-                    multiple = FendatraLib.Local.MyQuestion(this, "Etiquette multiples (OUI)\r\nUne étiquette par ligne (NON)\r\n",
+                    multiple = SoltiLib.Local.MyQuestion(this, "Etiquette multiples (OUI)\r\nUne étiquette par ligne (NON)\r\n",
                                                                "One label per unit (YES)\r\nOne label per line (NO)\r\n", false);
              }else{ 
                 // Check that multiple lines are selected
@@ -96,7 +92,7 @@ namespace SODA
                 // query is built.
                 if(no<1) return;
 
-                resp = FendatraLib.Local.MyQuestion(this, "Voulez-vous créer une liste d'étiquettes de tous les produits sélectionnés ?",  
+                resp = SoltiLib.Local.MyQuestion(this, "Voulez-vous créer une liste d'étiquettes de tous les produits sélectionnés ?",  
                                              "Do you want to create a list of labels foreach selected product ?", false);
                 if(resp) {
                     // Selected rows always use the four-column format-1 select, whatever the
@@ -397,7 +393,7 @@ namespace SODA
                     // ret is always 0 here, so this customer gets no printout and no message.
                     if(ret != 0) MessageBox.Show("Erreur lors de l'impression du bon de livraison.");
                 } else if(CConfig.Custom == CConfig.OEM.ZALRITRO) {
-                    FendatraSelectForm form = new FendatraSelectForm();
+                    SoltiSelectForm form = new SoltiSelectForm();
                     form.SetColors(this.BackColor);
                     form.Set(new List<string> {
                         "Fiche palette",
@@ -445,7 +441,7 @@ namespace SODA
                                       "and Ctrl or Shift key";
                         string msg2 = "Selectionnez une ou plusieurs lignes en cliquant à gauche\r\n" +
                                       "avec les touches Ctrl ou Maj";
-                        FendatraLib.Local.MsgBox(msg2,msg1);
+                        SoltiLib.Local.MsgBox(msg2,msg1);
                         return;
                     }
 
@@ -525,7 +521,6 @@ namespace SODA
             m_PhotoForm.Controls.Add(Ctrl);
             m_PhotoForm.Show();
         }
-        static private string m_LastFile;
         /// <summary>
         /// When a photo exists, Ctrl+click offers to delete it and a plain click opens it. With no
         /// photo, the fixed ret of 1 always shows the error.
@@ -682,7 +677,7 @@ namespace SODA
             // A display filter limits the rows loaded. It is turned off so the totals cover all
             // data, and it is put back at the end.
             if(CConfig.Display != 0) {
-                bool resp = FendatraLib.Local.MyQuestion(this, "Toutes les données ?", false);
+                bool resp = SoltiLib.Local.MyQuestion(this, "Toutes les données ?", false);
                 if(resp) {
                     all = true;
                     bakdisp = CConfig.Display;
@@ -711,7 +706,7 @@ namespace SODA
 
             // res always holds the line count, so the message always shows.
             if (res != "") {
-                FendatraMessageForm msg1 = new FendatraMessageForm();
+                SoltiMessageForm msg1 = new SoltiMessageForm();
                 msg1.SetColors(this.BackColor, buttonBatch.BackColor);
                 msg1.Show(res);
             }
@@ -766,7 +761,7 @@ namespace SODA
             // Ignores changes made while the combo box is filled at startup.
             if(!m_InitMultiStockDone) return;
             CStarter starter = m_Stocks[comboBoxMultiStock.SelectedIndex];
-            bool resp = FendatraLib.Local.MyQuestion(this,"Lancer "+starter.ButtonText+" ?",
+            bool resp = SoltiLib.Local.MyQuestion(this,"Lancer "+starter.ButtonText+" ?",
                                                        "Change to " +starter.ButtonText +" ?",false);
             if(resp) {
                 int ret = starter.Launch(null);

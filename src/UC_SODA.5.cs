@@ -9,17 +9,12 @@ using System.Diagnostics;
 using SoltiLib;
 using System.Globalization;
 using System.IO;
-using BarcodeLib;
 using GsmLib;
 
 namespace SODA
 {
     public partial class UC_SODA : UC_Mother
     {
-        /// <summary>
-        /// Static, so the mode is shared by every instance of this control.
-        /// </summary>
-        public static bool m_ModeLogbook;
 
         /// <summary>
         /// Doubles single quotes so the value can sit inside a quoted SQL literal. A null value
@@ -255,8 +250,8 @@ namespace SODA
             if (m_firstLoad) // Chargements lors du premier appel de la fonction.
             {
                 m_firstLoad = false;
-                panelSearch2.Controls.Add(uC_CustomDorbeLix);
-                panelSearch2.Controls.SetChildIndex(uC_CustomDorbeLix, 13);
+                panelSearch2.Controls.Add(uC_CustomBelvaVias);
+                panelSearch2.Controls.SetChildIndex(uC_CustomBelvaVias, 13);
                 panelSearch2.Controls.SetChildIndex(buttonMultiple, 14);
                 SetCustomSearchDorbeLix();
             }
@@ -361,7 +356,7 @@ namespace SODA
         }
         private string CheckboxesSearchDorbeLix()
         {
-            return uC_CustomDorbeLix.GetRequest();
+            return uC_CustomBelvaVias.GetRequest();
         }
 
         /// <summary>
@@ -734,7 +729,7 @@ namespace SODA
                     break;
 
                 case CConfig.OEM.SAGE_FENVODOR:
-                    Import_SAGE_FENVODOR();
+                    Import_SAGE_SMEE();
                     break;
                 case CConfig.OEM.JALTARIO:
                     ApproMetal("Entrée");
@@ -744,7 +739,7 @@ namespace SODA
                     ImportGARDATRO();
                     break;
                 case CConfig.OEM.VULCAIN:
-                    CustomVulcainImport();
+                    CustomEvlalorImport();
                     break;
                 case CConfig.OEM.SOLNOFEN_DESIGN:
                     m_SODA.CustomSolnofenSyntheseStock();
@@ -910,7 +905,7 @@ namespace SODA
                     ApproMetal("Sortie");
                     break;
                 case CConfig.OEM.VULCAIN:
-                    CustomVulcainSynthese();
+                    CustomEvlalorSynthese();
                     break;
                 case CConfig.OEM.GARDATRO:
                 case CConfig.OEM.EVVADEX:

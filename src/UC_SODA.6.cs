@@ -13,10 +13,6 @@ namespace SODA
 {
     public partial class UC_SODA : UC_Mother
     {
-        public static int m_WatchDogLogout;
-        public static bool m_ModeData;
-        public static bool m_ModeLogbook;
-        public static bool m_ModeCustom;
 
         private string SqlText(string value)
         {
@@ -251,6 +247,11 @@ namespace SODA
             panelButtons.Height = Y;
 
             if (CConfig.CUSTOM(CConfig.OEM.RWJB)) DisplayRWJB();
+        }
+
+        private void DisplayRWJB()
+        {
+            throw new NotImplementedException("DisplayRWJB");
         }
 
         private void TabControl1_SelectedIndexChanged(object sender, EventArgs e)

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using SoltiLib;
-using BarcodeLib;
 using GsmLib;
 using SODA;
-using YodaLib;
 using System.Linq.Expressions;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Button;

@@ -1,7 +1,7 @@
 using GsmLib;
 namespace SODA
 {
-    public partial class UC_SODA : FendatraLib.UC_Mother
+    public partial class UC_SODA : SoltiLib.UC_Mother
     {
         // INIT COMPONENTS
         private void InitializeComponent()

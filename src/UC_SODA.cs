@@ -8,12 +8,12 @@ using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
 using Manager;
-using FendatraLib;
+using SoltiLib;
 using GsmLib;
 using System.Data.OleDb;
 using System.Linq;
 using System.Threading;
-using FendatraDoc;
+using SoltiDoc;
 
 namespace SODA
 {
@@ -35,9 +35,6 @@ namespace SODA
         private const string FILE_Altador = "AltadorSmart.csv";
         public static int checkEtat;
 
-        public static bool m_ModeData;
-        public static bool m_ModeLogbook;
-        public static bool m_ModeCustom;
 
         private void SetMyToolTips()
         {
@@ -85,7 +82,7 @@ namespace SODA
                 TP.SetToolTip(this.buttonPrintList, "Print a list of labels");
             }
         }
-        private ToolTip TP = FendatraDesign.MyToolTip();
+        private ToolTip TP = SoltiDesign.MyToolTip();
 
         private string m_CSV_FILE = null;
 
@@ -122,12 +119,12 @@ namespace SODA
 
         int c = 0;
         int m_DrataTroettes = 0;
+        int m_ThermoPalettes = 0;
         bool firstLoad = true;
 
         CStarter[] m_Stocks = new CStarter[30];
         bool m_PrintLabel = true;
         string m_AutoStartRequest = null;
-        bool NoRefresh = false;
         string m_ExportFile = "";
         bool m_LoadingColWidth = false;
         bool checkMode = false;
@@ -356,7 +353,7 @@ namespace SODA
                     if (m_ModeLogbook == true)
                     {
                         RefreshFromDB("SELECT * FROM t_logbook");
-                        if(CConfig.CUSTOM(CConfig.OEM.BELVAVIA)) ReformatDate_BelvaVias(DGV2);
+                        if(CConfig.CUSTOM(CConfig.OEM.BELVAVIA)) ReformatDate_DorbeLix(DGV2);
                     }
                     if (m_ModeData == true)
                     {
@@ -379,7 +376,7 @@ namespace SODA
                                 uC_CustomBelvaVias.ClearSearch();
                             }
                             firstLoad = false;
-                            ReformatDate_BelvaVias(DGV1);
+                            ReformatDate_DorbeLix(DGV1);
                         }
                     }
                     if (m_ModeCustom) RefreshFromDB("SELECT * FROM t_custom");

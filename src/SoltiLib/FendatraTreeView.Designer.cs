@@ -1,0 +1,12 @@
+namespace SoltiLib
+{
+    partial class FendatraTreeView
+    {
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.Name = "FendatraTreeView";
+            this.ResumeLayout(false);
+        }
+    }
+}

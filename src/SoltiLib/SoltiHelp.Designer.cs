@@ -1,0 +1,12 @@
+namespace SoltiLib
+{
+    partial class SoltiHelp
+    {
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.Name = "SoltiHelp";
+            this.ResumeLayout(false);
+        }
+    }
+}

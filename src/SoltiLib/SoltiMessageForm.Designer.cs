@@ -1,0 +1,12 @@
+namespace SoltiLib
+{
+    partial class SoltiMessageForm
+    {
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.Name = "SoltiMessageForm";
+            this.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace SoltiLib
+{
+    public static class SoltiProcess
+    {
+        public static int Start(string Program, string Arguments)
+        {
+            throw new NotImplementedException("SoltiProcess.Start");
+        }
+
+        /// <summary>
+        /// Ends the program and starts it again Delay ms later, in the same folder and with the
+        /// same arguments, so that the new start reads the new settings and data. Name is the
+        /// program that restarts, for the log. Where this code runs inside another program, only
+        /// its windows are closed.
+        /// </summary>
+        public static void Suicide(Control Owner, string Name, int Delay = 0)
+        {
+            Assembly program = Assembly.GetEntryAssembly();
+            Application.Exit();
+            if (program != typeof(SoltiProcess).Assembly) return;
+            string[] args = Environment.GetCommandLineArgs().Skip(1).ToArray();
+            CLog.Trace("Restart " + Name + ": " + program.Location);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                Process.Start(program.Location, string.Join(" ", args.Select(a => "\"" + a + "\"")));
+            else
+            {
+                string sleep = (Delay / 1000.0).ToString(CultureInfo.InvariantCulture);
+                string cmd = "sleep " + sleep + "; exec mono '" + program.Location + "'" + string.Concat(args.Select(a => " '" + a + "'"));
+                Process.Start("/bin/sh", "-c \"" + cmd + "\"");
+            }
+            // Called from a dialog, Application.Exit ends only the dialog's loop under Mono.
+            Environment.Exit(0);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace SoltiLib
+{
+    partial class SoltiSelectCombo
+    {
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.Name = "SoltiSelectCombo";
+            this.ResumeLayout(false);
+        }
+    }
+}

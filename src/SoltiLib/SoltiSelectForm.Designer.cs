@@ -1,0 +1,12 @@
+namespace SoltiLib
+{
+    partial class SoltiSelectForm
+    {
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.Name = "SoltiSelectForm";
+            this.ResumeLayout(false);
+        }
+    }
+}
