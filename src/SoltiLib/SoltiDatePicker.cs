@@ -1,10 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace SoltiLib
 {
+    /// <summary>
+    /// Asks for a date.
+    /// </summary>
     public partial class SoltiDatePicker : Form
     {
         public SoltiDatePicker()
@@ -14,17 +16,20 @@ namespace SoltiLib
 
         public void Set(string Caption, string Title)
         {
-            throw new NotImplementedException("SoltiDatePicker.Set");
+            label1.Text = Caption;
+            Text = Title;
         }
 
         public void SetColors(Color Window, Color Button)
         {
-            throw new NotImplementedException("SoltiDatePicker.SetColors");
+            BackColor = Window;
+            buttonOK.BackColor = Button;
+            buttonCancel.BackColor = Button;
         }
 
         public DateTime GetDate()
         {
-            throw new NotImplementedException("SoltiDatePicker.GetDate");
+            return dateTimePicker1.Value.Date;
         }
     }
 }

@@ -9,9 +9,14 @@ namespace SoltiLib
 {
     public static class SoltiProcess
     {
-        public static int Start(string Program, string Arguments)
+        /// <summary>
+        /// Opens the file with the program given, or with the program the system gives it when
+        /// none is.
+        /// </summary>
+        public static int Start(string Program, string File)
         {
-            throw new NotImplementedException("SoltiProcess.Start");
+            if (!Tools.IsValidString(Program)) return Tools.Launcher(File, true);
+            return Tools.Launcher(Program, "\"" + File + "\"");
         }
 
         /// <summary>

@@ -1,10 +1,13 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using SoltiSQL;
 
 namespace SoltiLib
 {
+    /// <summary>
+    /// Picks or types a value in a combo, filled from a list, a request or a file.
+    /// </summary>
     public partial class SoltiSelectCombo : Form
     {
         public SoltiSelectCombo()
@@ -12,44 +15,63 @@ namespace SoltiLib
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The values of the first column of the request, in the database of the settings.
+        /// </summary>
         public void Set(string Request, string Caption, string Title)
         {
-            throw new NotImplementedException("SoltiSelectCombo.Set");
+            Set(new LibSQL().GetMyStringList(Request), Caption, Title);
         }
 
         public void Set(List<string> List, string Caption, string Title)
         {
-            throw new NotImplementedException("SoltiSelectCombo.Set");
+            label1.Text = Caption;
+            Text = Title;
+            foreach (string s in List) comboBox1.Items.Add(s);
         }
 
+        /// <summary>
+        /// The lines of the file, sorted when Sort is set.
+        /// </summary>
         public void SetFromFile(string FileName, string Caption, string Title, bool Sort)
         {
-            throw new NotImplementedException("SoltiSelectCombo.SetFromFile");
+            comboBox1.Sorted = Sort;
+            Set(SoltiFile.FileToList(FileName), Caption, Title);
         }
 
         public void Clear()
         {
-            throw new NotImplementedException("SoltiSelectCombo.Clear");
+            comboBox1.Items.Clear();
+            comboBox1.Text = "";
         }
 
         public void SetSelectedIndex(int Index)
         {
-            throw new NotImplementedException("SoltiSelectCombo.SetSelectedIndex");
+            if (Index < comboBox1.Items.Count) comboBox1.SelectedIndex = Index;
         }
 
+        /// <summary>
+        /// Only the values of the list can be picked.
+        /// </summary>
         public void SetReadOnly()
         {
-            throw new NotImplementedException("SoltiSelectCombo.SetReadOnly");
+            comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
         public void SetColors(Color Window, Color Button)
         {
-            throw new NotImplementedException("SoltiSelectCombo.SetColors");
+            BackColor = Window;
+            buttonOK.BackColor = Button;
+            buttonCancel.BackColor = Button;
         }
 
+        /// <summary>
+        /// The value chosen, in capitals when Upper is set.
+        /// </summary>
         public string GetString(bool Upper)
         {
-            throw new NotImplementedException("SoltiSelectCombo.GetString");
+            string s = comboBox1.Text;
+            return Upper ? s.ToUpper() : s;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace SODA.Tests
     /// Runs the program as a user does, in a copy of the shipped data folder: the main window,
     /// its clicks, and scripted answers to the dialogs it opens.
     /// </summary>
-    public sealed class Sandbox : IDisposable
+    public sealed partial class Sandbox : IDisposable
     {
         static readonly string Root = FindRoot();
         public readonly string Dir;
