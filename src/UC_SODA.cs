@@ -357,7 +357,8 @@ namespace SODA
                     }
                     if (m_ModeData == true)
                     {
-                        string req = "SELECT * FROM t_data ";
+                        SetLastRefresh();
+                        string req = m_LastRefresh + " ";
 
                         if (CConfig.CUSTOM(CConfig.OEM.ZENVIZA))
                         {

@@ -89,6 +89,24 @@ namespace SODA.Tests
             File.WriteAllLines(path, lines);
         }
 
+        /// <summary>
+        /// Makes the tables from CSV text through the expert tools' "New data", as a user does
+        /// on an empty database.
+        /// </summary>
+        public void NewData(string Csv)
+        {
+            string file = FilePath("new-data.csv");
+            File.WriteAllText(file, Csv);
+            F_ToolBox2 tools = new F_ToolBox2();
+            tools.Show();
+            Pump();
+            Answer(DialogResult.Yes);
+            PickFile(file);
+            Answer(DialogResult.OK);
+            tools.NewSodaBase(false);
+            tools.Dispose();
+        }
+
         /// <summary>Starts the program: the main window, shown, loaded and filled.</summary>
         public F_Main Start()
         {
