@@ -1119,7 +1119,7 @@ namespace SODA
             string[] Token;
 
 
-            if (CConfig.Custom == CConfig.OEM.SYSAZO)
+            if (CConfig.Custom == CConfig.OEM.ZALRENO)
             {
                 string req = InsertSysazo(line);
 

@@ -253,7 +253,7 @@ namespace SODA
             AlignButtons();
 
             if(CConfig.Login)
-                MessageBox.Show("This version of SODA does not manage login!!");
+                ManageRights();
             else
                 m_Rights = 0xFFFFFFFF;
 

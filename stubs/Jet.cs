@@ -41,6 +41,11 @@ namespace JetEngine
 
         public static DbDataReader ExecuteReader(DbConnection conn, string sql)
         {
+            // An open SQLite connection prepares with the columns it last read; reading the
+            // schema first shows it the columns another connection added or dropped, as Jet does.
+            DbCommand schema = conn.CreateCommand();
+            schema.CommandText = "SELECT count(*) FROM sqlite_master";
+            schema.ExecuteScalar();
             DbCommand cmd = conn.CreateCommand();
             cmd.CommandText = Translate(sql);
             return new JetDataReader(cmd.ExecuteReader());

@@ -21,8 +21,9 @@ namespace SoltiLib
         IWorkbook m_Workbook = null;
 
         /// <summary>
-        /// Writes the sheet m_ExcelSheetNumber as a CSV file, each cell as Excel shows it: 0 when
-        /// it worked, 1 when the workbook could not be read.
+        /// Writes the sheet m_ExcelSheetNumber as a CSV file, each cell as Excel shows it but
+        /// numbers plain (1234.5, not "1,234.50", which the import would split at its comma): 0
+        /// when it worked, 1 when the workbook could not be read.
         /// </summary>
         public int ConvertFromXlsToCsv3(string XlsFile, string CsvFile, string Separator = ",", bool Quotes = false)
         {
@@ -40,7 +41,10 @@ namespace SoltiLib
                     if (row != null)
                         for (int c = 0; c < row.LastCellNum; c++)
                         {
-                            string v = format.FormatCellValue(row.GetCell(c), eval);
+                            ICell cell = row.GetCell(c);
+                            string v = cell != null && cell.CellType == CellType.Numeric && !DateUtil.IsCellDateFormatted(cell)
+                                ? cell.NumericCellValue.ToString(CultureInfo.InvariantCulture)
+                                : format.FormatCellValue(cell, eval);
                             cells.Add(Quotes ? "\"" + v + "\"" : v);
                         }
                     lines.Add(string.Join(Separator, cells));
