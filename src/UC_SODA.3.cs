@@ -643,7 +643,7 @@ namespace SODA
         public List<string> GetColumnsFormLabel()
         {
             List<string> ColumnNames = new List<string>();
-            for (int NumLine = 0; NumLine < Format.NbCol; NumLine++)
+            for (int NumLine = 0; NumLine < Math.Max(Format.NbCol, 12); NumLine++)
             {
                 // Label lines are numbered from 1 in the settings, so the entry for NumLine 0
                 // reads the key Line1.

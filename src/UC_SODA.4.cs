@@ -39,8 +39,7 @@ namespace SODA
             int ret = CConfBC.Open(FILE_INI);
             if(ret != 0) return;
 
-            // The query below reads indexes 0 to 11, so this list must hold at least twelve column
-            // names or the build throws.
+            // The query below reads indexes 0 to 11: the list holds at least twelve column names.
             ListSTR listColName = GetColumnsFormLabel();
 
             String qty = Format.NameCol(Format.ColQty,"t_data");

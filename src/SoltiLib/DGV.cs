@@ -27,11 +27,13 @@ namespace SoltiLib
 
         /// <summary>
         /// Writes the selected rows as a ';' list, a ';' inside a value written '|', as the label
-        /// list reads them back.
+        /// list reads them back. A row counts as selected when one of its cells is (Mono's
+        /// SelectAll selects the cells, not the rows, of a grid that selects rows by the header).
         /// </summary>
         public static int ExportCSV2(bool Header, string FileName, DataGridView Grid)
         {
-            IEnumerable<DataGridViewRow> rows = Grid.Rows.Cast<DataGridViewRow>().Where(r => r.Selected).OrderBy(r => r.Index);
+            IEnumerable<DataGridViewRow> rows = Grid.Rows.Cast<DataGridViewRow>()
+                .Where(r => r.Selected || r.Cells.Cast<DataGridViewCell>().Any(c => c.Selected)).OrderBy(r => r.Index);
             return Write(FileName, Grid, rows, Header, ";", v => v.Replace(';', '|'));
         }
 
