@@ -1224,7 +1224,7 @@ namespace SODA
                     continue;
                 if (!first)
                     strCmd += ", ";
-                strCmd = strCmd + "'" + kvp.Value + "'";
+                strCmd = strCmd + "'" + EscapeQuotes(kvp.Value) + "'";
                 first = false;
             }
             strCmd += ")";

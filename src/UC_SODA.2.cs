@@ -141,6 +141,7 @@ namespace SODA
 
                 SoltiLib.SoltiCombo.LoadComboBox2(comboBoxSearch2, m_FileComboSearch1, true);
                 SoltiLib.SoltiCombo.LoadComboBox2(comboBoxSearch1, m_FileComboSearch2, false);
+                SoltiLib.SoltiCombo.LoadComboBox2(comboBoxSearch3, m_FileComboSearch3, false);
 
                 checkBoxSearchAnd.Checked = SoltiLib.Persistant2.GetBool("ComboBoxSearchAnd.txt");
                 checkBoxSearchOr.Checked = SoltiLib.Persistant2.GetBool("ComboBoxSearchOr.txt");
@@ -599,6 +600,7 @@ namespace SODA
         /// <returns></returns>
         private List<CSoDaField> ItemModif(int row, int Col)
         {
+            DataGridView DGV1 = m_ModeLogbook ? DGV2 : this.DGV1; // the logbook shows in DGV2
             int ID = (int)DGV1.Rows[row].Cells[0].Value;
 
             if (CConfig.CUSTOM(CConfig.OEM.OEM_OBMEVIO))
@@ -667,6 +669,7 @@ namespace SODA
 
         public void ModifLine(F_Modif Myform, int i, int row)
         {
+            DataGridView DGV1 = m_ModeLogbook ? DGV2 : this.DGV1; // the logbook shows in DGV2
             string ST = DGV1.Rows[row].Cells[i].Value.ToString();
 
             string name = DGV1.Columns[i].HeaderCell.Value.ToString();
@@ -773,6 +776,7 @@ namespace SODA
 
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            DataGridView DGV1 = (DataGridView)sender; // DGV2 too: the logbook
             if (!Tools.TestBit(m_Rights, 13))
                 return;
 

@@ -405,15 +405,15 @@ namespace SODA
         }
 
         /// <summary>
-        /// Removes only the last occurrence of wordToFind, leaving the text around it in place. For
-        /// example, "a AND b AND c" with "AND " gives "a AND b c". It returns the request unchanged
-        /// when the word is absent.
+        /// Removes the last occurrence of wordToFind when only the ordering follows it, as the
+        /// dangling "AND " of SearchAnd: "a AND b AND  ORDER by ID DESC;" gives "a AND b  ORDER by
+        /// ID DESC;". Any other request is returned unchanged.
         /// </summary>
         private string RemoveLastCondition(string req, string wordToFind) 
         {
             int y = req.LastIndexOf(wordToFind);
 
-            if (y != -1)
+            if (y != -1 && req.Substring(y + wordToFind.Length).TrimStart().StartsWith("ORDER"))
             {
                 req = req.Remove(y, wordToFind.Length).Insert(y, "");
             }

@@ -233,7 +233,7 @@ namespace SODA
         /// </summary>
         private void LogbookPaint(int y, DataGridViewCellPaintingEventArgs e) {
             if (y < 0) return;
-            DataGridViewRow dataRow = DGV1.Rows[y];
+            DataGridViewRow dataRow = DGV2.Rows[y];
             // The check for more than three cells is there before reading the LogType column by
             // name, which throws if that column is missing.
             if (dataRow != null && dataRow.Cells.Count > 3) {

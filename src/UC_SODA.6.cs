@@ -525,9 +525,9 @@ namespace SODA
 
         private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
-            // 46 is the key code of the Delete key. Deletion also requires Ctrl, so a single
-            // keypress cannot remove lines.
-            if (e.KeyValue != 46) return; // DEL            
+            // The key code alone is compared: under Mono KeyValue also holds the Ctrl bit.
+            // Deletion also requires Ctrl, so a single keypress cannot remove lines.
+            if (e.KeyCode != Keys.Delete) return; // DEL            
             if (SoltiLib.Tools.ControlKeyPressed())
             {
                 DeleteLines();
@@ -673,7 +673,7 @@ namespace SODA
 
         private void DGV2_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue != 46) return; // DEL          
+            if (e.KeyCode != Keys.Delete) return; // DEL          
 
             int LogbookModif;
             LogbookModif = CConfig.LogbookModif;

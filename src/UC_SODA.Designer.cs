@@ -440,6 +440,8 @@ namespace SODA
             this.DGV2.RowHeadersWidth = 47;
             this.DGV2.Size = new System.Drawing.Size(1422, 483);
             this.DGV2.TabIndex = 6;
+            this.DGV2.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
+            this.DGV2.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridView1_CellPainting);
             this.DGV2.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.DGV2_ColumnWidthChanged);
             this.DGV2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DGV2_KeyDown);
             // 
@@ -714,6 +716,7 @@ namespace SODA
             this.comboBoxSearch1.Name = "comboBoxSearch1";
             this.comboBoxSearch1.Size = new System.Drawing.Size(169, 27);
             this.comboBoxSearch1.TabIndex = 67;
+            this.comboBoxSearch1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox1_KeyPress);
             // 
             // checkBoxSearchAnd
             // 
@@ -750,6 +753,7 @@ namespace SODA
             this.comboBoxSearch2.Name = "comboBoxSearch2";
             this.comboBoxSearch2.Size = new System.Drawing.Size(141, 27);
             this.comboBoxSearch2.TabIndex = 65;
+            this.comboBoxSearch2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBoxSearch2_KeyPress);
             // 
             // comboBoxSearch3
             // 
@@ -760,6 +764,7 @@ namespace SODA
             this.comboBoxSearch3.Name = "comboBoxSearch3";
             this.comboBoxSearch3.Size = new System.Drawing.Size(132, 27);
             this.comboBoxSearch3.TabIndex = 70;
+            this.comboBoxSearch3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBoxSearch3_KeyPress);
             // 
             // buttonSearch
             // 

@@ -1,11 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
-using SoltiSQL;
+using SoltiLib;
 
 namespace GsmLib
 {
+    /// <summary>
+    /// A field of a form: its label, then a combo where a value is picked or typed.
+    /// </summary>
     public partial class UC_MyCombo : UserControl
     {
         public UC_MyCombo()
@@ -15,27 +16,30 @@ namespace GsmLib
 
         public void SetLabel(string Label)
         {
-            throw new NotImplementedException("UC_MyCombo.SetLabel");
+            label1.Text = Label;
         }
 
         public void SetText(string Text)
         {
-            throw new NotImplementedException("UC_MyCombo.SetText");
+            comboBox.Text = Text ?? "";
         }
 
         public void SetText(decimal Value)
         {
-            throw new NotImplementedException("UC_MyCombo.SetText");
+            comboBox.Text = Value.ToString();
         }
 
         public string GetText()
         {
-            throw new NotImplementedException("UC_MyCombo.GetText");
+            return comboBox.Text;
         }
 
+        /// <summary>
+        /// The number typed, with a comma or a dot; 0 when it is not one.
+        /// </summary>
         public decimal GetDecimal()
         {
-            throw new NotImplementedException("UC_MyCombo.GetDecimal");
+            return Tools.ConvToDecimal(comboBox.Text);
         }
     }
 }

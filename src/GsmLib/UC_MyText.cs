@@ -1,11 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
-using SoltiSQL;
 
 namespace GsmLib
 {
+    /// <summary>
+    /// A field of a form: its label, then a text box.
+    /// </summary>
     public partial class UC_MyText : UserControl
     {
         public UC_MyText()
@@ -15,17 +15,17 @@ namespace GsmLib
 
         public void SetLabel(string Label)
         {
-            throw new NotImplementedException("UC_MyText.SetLabel");
+            label1.Text = Label;
         }
 
         public void SetText(string Text)
         {
-            throw new NotImplementedException("UC_MyText.SetText");
+            textBox.Text = Text ?? "";
         }
 
         public string GetText()
         {
-            throw new NotImplementedException("UC_MyText.GetText");
+            return textBox.Text;
         }
     }
 }

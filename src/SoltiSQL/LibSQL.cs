@@ -121,6 +121,32 @@ namespace SoltiSQL
         }
 
         /// <summary>
+        /// Runs a statement whose values are parameters, each written ? in the text, in order: 0
+        /// when it worked, else 1 with the message in ErrorMsg.
+        /// </summary>
+        public int NonQuery(string sql, params object[] Values)
+        {
+            try
+            {
+                DbCommand cmd = Conn.CreateCommand();
+                cmd.CommandText = m_Jet ? Jet.Translate(sql) : sql;
+                foreach (object value in Values)
+                {
+                    DbParameter p = cmd.CreateParameter();
+                    p.Value = value ?? DBNull.Value;
+                    cmd.Parameters.Add(p);
+                }
+                cmd.ExecuteNonQuery();
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                m_ErrorMsg = ex.Message + "\r\n" + sql;
+                return 1;
+            }
+        }
+
+        /// <summary>
         /// All the values of all the rows, one row after the other; null on error.
         /// </summary>
         public List<object> ExecuteReader(string sql)
