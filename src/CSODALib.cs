@@ -1317,7 +1317,7 @@ namespace SODA
                         case "INT":
                             if (val == "")
                             {
-                                new_val = ",0";
+                                new_val = "0";
                                 break;
                             }
                             new_val = val.Replace(',', '.');

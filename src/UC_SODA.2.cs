@@ -40,7 +40,7 @@ namespace SODA
                 return;
             }
 
-            if (CConfig.Custom == CConfig.OEM.OEM_VISION)
+            if (CConfig.Custom == CConfig.OEM.OEM_VISION || CConfig.Custom == CConfig.OEM.OBNEVAN)
             {
                 m_SODA.FillComboBox(comboBoxCustom, "SELECT DISTINCT Lot FROM t_data order by lot desc");
                 int lot = SoltiLib.Persistant.GetInt("NumeroLot.txt");
