@@ -33,14 +33,14 @@ namespace SODA
             m_SODA = lib;
 
             int ret = m_SODA.Open(null);
-            // ID 0 means a new record. Its ID comes from GetMaxID on t_custom before the insert.
+            // ID 0 means a new record. Its ID comes from GetMaxID on t_custom after the insert.
             if (ID == 0)
             {
                 m_Immo = new CSODALib.CImmo();
-                m_Immo.ID = m_SODA.GetMaxID("t_custom");
                 // Return codes are summed, so any nonzero total from Open or the insert reaches
                 // Error as a single value.
                 ret += m_SODA.InsertCustomImmo(m_Immo);
+                m_Immo.ID = m_SODA.GetMaxID("t_custom");
             }
 
             else

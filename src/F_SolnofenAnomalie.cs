@@ -51,8 +51,8 @@ namespace SODA
                 m_Custom.Produit =Produit;      
                 m_Custom.Detail = "";
 
-                m_Custom.ID = m_SODA.GetMaxID("t_custom");     
                 hr+=m_SODA.InsertCustom(m_Custom);
+                m_Custom.ID = m_SODA.GetMaxID("t_custom");     
                 }
             else
                 m_Custom=m_SODA.GetCustom(ID);

@@ -223,6 +223,10 @@ namespace SODA
             switch (CConfig.Custom)
             {
                 case CConfig.OEM.OEM_HEXA:
+                case CConfig.OEM.SOLNOFEN_PARTNERS:
+                case CConfig.OEM.CTRL:
+                case CConfig.OEM.SEM_CONTROLE:
+                case CConfig.OEM.JB:
                     break;
                 case CConfig.OEM.OEM_AIT:
                     break;

@@ -308,7 +308,7 @@ namespace SODA
             buttonNew.Visible = m_ModeData;
             if (CConfig.CUSTOM(CConfig.OEM.RGML)) buttonCustom1.Visible = m_ModeData;
 
-            if (CConfig.CUSTOM(CConfig.OEM.CTRL))
+            if (CConfig.CUSTOM(CConfig.OEM.CTRL) || CConfig.CUSTOM(CConfig.OEM.SOLNOFEN_PARTNERS) || CConfig.CUSTOM(CConfig.OEM.SEM_CONTROLE))
             {
                 buttonNew.Visible = m_ModeData|m_ModeCustom;
             }

@@ -499,6 +499,7 @@ namespace SODA
             switch (CConfig.Custom)
             {
                 case CConfig.OEM.IXVIREN:
+                case CConfig.OEM.JALTARIO:
                     CustomVisible("Entrée", "Sortie", true);
                     break;
                 case CConfig.OEM.DORRANOR:
@@ -513,16 +514,18 @@ namespace SODA
                 case CConfig.OEM.MELRAVIK:
                     CustomVisible(null, null, true);
                     break;
-                case CConfig.OEM.DRATATRO:
+                case CConfig.OEM.GARDATRO:
                     CustomVisible("Importer", "Couper", true);
                     break;
                 case CConfig.OEM.FGPTACH:
+                case CConfig.OEM.DRATATRO:
                     CustomVisible("Livraison", "Création par code barre", true);
                     break;
                 case CConfig.OEM.EVLALOR:
                     CustomVisible("Import", "Synthèse", true);
                     break;
                 case CConfig.OEM.SOLNOFEN:
+                case CConfig.OEM.SOLNOFEN_DESIGN:
                     CustomVisible("SOLNOFEN Synthèse", "SOLNOFEN Import", true);
                     tabPage2.Text = "Anomalies";
                     buttonCustom1.Image = null;
@@ -544,12 +547,16 @@ namespace SODA
                     CustomVisible("Comparer", null, false);
                     break;
                 case CConfig.OEM.MELMEZA:
+                case CConfig.OEM.LA_FACTORY_PLEIN_AIR:
+                case CConfig.OEM.GRASS_UNIVERSE:
                     if (m_ModeData) CustomVisible("Sortie", "Découpe", true); else CustomVisible(null, null, false);
                     break;
                 case CConfig.OEM.ALVORIA:
                     CustomVisible("Nouvel\r\ninventaire", null, false);
                     break;
                 case CConfig.OEM.SOLVIMEX:
+                case CConfig.OEM.EVVADEX:
+                case CConfig.OEM.BRAVEVIA:
                     CustomVisible(null, "Découpe", true);
                     break;
                 case CConfig.OEM.OBMEVIO:
