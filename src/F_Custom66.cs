@@ -10,8 +10,9 @@ namespace SODA
     /// <summary>
     /// Cutting a roll: the length cut off becomes a new row, a copy of the roll whose barcode
     /// takes the next suffix _1, _2... and whose Longueur is the length cut; the roll keeps
-    /// the rest. Logbook lines: New for the piece, Change for the roll. checkBoxPrint asks the
-    /// screen to print the label afterwards.
+    /// the rest (and each its surface Longueur x Largeur, where there is an m2 column). Logbook
+    /// lines: New for the piece, Change for the roll. checkBoxPrint asks the screen to print the
+    /// label afterwards.
     /// </summary>
     public partial class F_Custom66 : Form
     {
@@ -44,9 +45,17 @@ namespace SODA
             buttonCancel.BackColor = Button;
         }
 
-        string Value(string Column)
+        /// <summary>
+        /// The index of the column after the ID, -1 when the table has none of that name.
+        /// </summary>
+        int Column(string Name)
         {
-            return Tools.ConvToString(m_Roll[m_Names.FindIndex(n => string.Equals(n, Column, StringComparison.OrdinalIgnoreCase))]);
+            return m_Names.FindIndex(n => string.Equals(n, Name, StringComparison.OrdinalIgnoreCase)) - 1;
+        }
+
+        string Value(string Name)
+        {
+            return Tools.ConvToString(m_Roll[Column(Name) + 1]);
         }
 
         private void buttonCut_Click(object sender, EventArgs e)
@@ -59,15 +68,26 @@ namespace SODA
                 return;
             }
             string barcode = Value(Format.Barcode);
+            decimal width = Tools.ConvToDecimal(Value("Largeur"));
             m_SODA.Open(null);
             int n = m_SODA.GetMyStringList("SELECT " + Format.Barcode + " FROM t_data").Count(b => b.StartsWith(barcode + "_")) + 1;
             List<string> columns = m_Names.Skip(1).ToList();
             object[] piece = m_Roll.Skip(1).ToArray();
-            piece[columns.FindIndex(c => string.Equals(c, Format.Barcode, StringComparison.OrdinalIgnoreCase))] = barcode + "_" + n;
-            piece[columns.FindIndex(c => string.Equals(c, "Longueur", StringComparison.OrdinalIgnoreCase))] = cut.ToString();
+            piece[Column(Format.Barcode)] = barcode + "_" + n;
+            piece[Column("Longueur")] = cut.ToString();
+            // A surface in m2 is that of each part.
+            string set = "Longueur = ?";
+            List<object> values = new List<object> { (length - cut).ToString() };
+            if (Column("m2") >= 0)
+            {
+                piece[Column("m2")] = (cut * width).ToString();
+                set += ", m2 = ?";
+                values.Add(((length - cut) * width).ToString());
+            }
+            values.Add(m_ID);
             int err = m_SODA.NonQuery("INSERT INTO t_data (" + string.Join(", ", columns) + ") VALUES (" + string.Join(", ", columns.Select(c => "?")) + ")", piece);
             if (err == 0) err = m_SODA.InsertLogBook(CSODALib.LogType.New, m_SODA.GetMaxID("t_data"));
-            if (err == 0) err = m_SODA.NonQuery("UPDATE t_data SET Longueur = ? WHERE ID = ?", (length - cut).ToString(), m_ID);
+            if (err == 0) err = m_SODA.NonQuery("UPDATE t_data SET " + set + " WHERE ID = ?", values.ToArray());
             if (err == 0) err = m_SODA.InsertLogBook(CSODALib.LogType.Change, m_ID);
             m_SODA.Close();
             m_SODA.Error(err);

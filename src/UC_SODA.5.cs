@@ -912,6 +912,7 @@ namespace SODA
                 case CConfig.OEM.LA_FACTORY_PLEIN_AIR:
                 case CConfig.OEM.BRAVEVIA:
                 case CConfig.OEM.GRASS_UNIVERSE:
+                case CConfig.OEM.PELVEVIO:
                     // These clients need a selected row; with no selection the call does nothing.
                     if (selectedRow == null) return;
                     DecoupageGARDATRO((int)selectedRow.Cells[0].Value);

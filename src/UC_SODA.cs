@@ -557,6 +557,7 @@ namespace SODA
                 case CConfig.OEM.SOLVIMEX:
                 case CConfig.OEM.EVVADEX:
                 case CConfig.OEM.BRAVEVIA:
+                case CConfig.OEM.PELVEVIO:
                     CustomVisible(null, "Découpe", true);
                     break;
                 case CConfig.OEM.OBMEVIO:

@@ -51,10 +51,12 @@ namespace GsmLib
                 UC_MyText box = new UC_MyText();
                 box.SetLabel(m_Names[i]);
                 box.SetText(row == null ? "" : Tools.ConvToString(row[i]));
-                box.SetBounds(6, 6 + (i - 1) * (box.Height + 4), panelFields.ClientSize.Width - 30, box.Height);
+                box.SetBounds(6, 6 + (i - 1) * 28, ClientSize.Width - 30, box.Height);
+                box.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 panelFields.Controls.Add(box);
                 m_Boxes.Add(box);
             }
+            ClientSize = new Size(ClientSize.Width, Math.Min(m_Boxes.Count * 28 + 12, 600) + panelButtons.Height);
             Text = m_Create ? Local.Text("Nouveau", "New") : Table + " " + ID;
         }
 
