@@ -64,8 +64,13 @@ namespace SoltiLib
             Caption2 = textBox2.Text;
         }
 
+        /// <summary>
+        /// The form can ask again: Mono's ShowDialog keeps the answer of the last time, which
+        /// would close it at once.
+        /// </summary>
         void Ask()
         {
+            DialogResult = DialogResult.None;
             m_Resp = ShowDialog() == DialogResult.OK;
         }
 
