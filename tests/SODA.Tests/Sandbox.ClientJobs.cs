@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using NPOI.SS.UserModel;
+using SoltiLib;
+
+namespace SODA.Tests
+{
+    /// <summary>
+    /// The per-client jobs: the database read back, the files the program opens, its answers.
+    /// </summary>
+    public sealed partial class Sandbox
+    {
+        /// <summary>The rows of the query: values joined by |, rows by ;.</summary>
+        public static string Rows(string Sql)
+        {
+            CSODALib lib = new CSODALib();
+            DataTable table = new DataTable();
+            lib.LoadTable(Sql, table);
+            lib.Close();
+            return string.Join(";", table.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Tools.ConvToString))));
+        }
+
+        /// <summary>Statements run on the database before the job, as another program (GSM) leaves it.</summary>
+        public static void Exec(params string[] Sql)
+        {
+            CSODALib lib = new CSODALib();
+            foreach (string s in Sql) lib.ExecuteNonQuery(s);
+            lib.Close();
+        }
+
+        /// <summary>
+        /// Runs Action with an xdg-open that opens nothing: a file the program opens stays written.
+        /// </summary>
+        public void NoViewer(Action Action)
+        {
+            string bin = FilePath("bin");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\n");
+            Run("chmod", "+x " + Path.Combine(bin, "xdg-open"));
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try { Action(); }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+        }
+
+        /// <summary>The lines of the only workbook named Pattern: cells joined by |.</summary>
+        public string[] Workbook(string Pattern)
+        {
+            using (FileStream fs = File.OpenRead(Directory.GetFiles(Dir, Pattern).Single()))
+            {
+                ISheet sheet = WorkbookFactory.Create(fs).GetSheetAt(0);
+                DataFormatter format = new DataFormatter();
+                return Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r) == null ? "" :
+                    string.Join("|", sheet.GetRow(r).Cells.Select(c => format.FormatCellValue(c)))).ToArray();
+            }
+        }
+
+        /// <summary>A message form's answer: Text typed, then OK.</summary>
+        public static bool Reply(Form Form, string Text)
+        {
+            Field<TextBox>(Form, "textBox1").Text = Text;
+            Form.DialogResult = DialogResult.OK;
+            return true;
+        }
+
+        /// <summary>Step of a form the program shows again: it is answered again when it comes back.</summary>
+        public bool Again(Form Form, bool Done)
+        {
+            m_Seen.Remove(Form);
+            return Done;
+        }
+
+        /// <summary>A list form's answer: Item picked, then OK.</summary>
+        public static bool Pick(Form Form, string Item)
+        {
+            Field<ListBox>(Form, "listBox1").SelectedItem = Item;
+            Form.DialogResult = DialogResult.OK;
+            return true;
+        }
+
+        /// <summary>The form of that type the program shows (not modal).</summary>
+        public static T Shown<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().Last();
+        }
+
+        /// <summary>Runs Action and gives the texts of the Count PDFs the printer leaves for it.</summary>
+        public static List<string> NewPdfs(int Count, Action Action)
+        {
+            Directory.CreateDirectory(PdfFolder);
+            HashSet<string> before = new HashSet<string>(Directory.GetFiles(PdfFolder));
+            Action();
+            List<string> pdfs = new List<string>();
+            for (int i = 0; i < 300 && pdfs.Count < Count; i++)
+            {
+                Thread.Sleep(100);
+                pdfs = Directory.GetFiles(PdfFolder, "*.pdf").Where(f => !before.Contains(f) && Run("pdfinfo", f).Contains("Pages:")).ToList();
+            }
+            return pdfs.Select(PdfText).ToList();
+        }
+    }
+}
