@@ -40,7 +40,7 @@ namespace SODA
                 return;
             }
 
-            if (CConfig.Custom == CConfig.OEM.OEM_VISION || CConfig.Custom == CConfig.OEM.OBNEVAN)
+            if (CConfig.Custom == CConfig.OEM.OEM_VISION || CConfig.Custom == CConfig.OEM.OBNEVAN || CConfig.Custom == CConfig.OEM.DORRABEX)
             {
                 m_SODA.FillComboBox(comboBoxCustom, "SELECT DISTINCT Lot FROM t_data order by lot desc");
                 int lot = SoltiLib.Persistant.GetInt("NumeroLot.txt");
