@@ -95,7 +95,9 @@ namespace SoltiLib
 
         private void buttonMail_Click(object sender, EventArgs e)
         {
-            string text = new SoltiMessageForm().GetString(Local.Text("Votre message au support", "Your message to the support"));
+            SoltiMessageForm form = new SoltiMessageForm();
+            form.ShowCancelButton(Local.Text("Annuler", "Cancel"));
+            string text = form.GetString(Local.Text("Votre message au support", "Your message to the support"));
             if (text == null) return;
             SendMail("SoDa support", text, m_IniFile);
         }
