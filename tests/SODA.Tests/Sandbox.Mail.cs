@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 
 namespace SODA.Tests
 {
     public sealed partial class Sandbox
     {
-        /// <summary>
-        /// A mail server on this machine for the run: it takes the mails sent to it and keeps
-        /// their text.
-        /// </summary>
+        /// <summary>A mail server on this machine: it keeps the text of the mails sent to it.</summary>
         public sealed class MailServer : IDisposable
         {
             readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
@@ -24,50 +20,37 @@ namespace SODA.Tests
                 m_Listener.BeginAcceptTcpClient(Accept, null);
             }
 
-            public int Port
-            {
-                get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; }
-            }
+            public int Port { get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; } }
 
             void Accept(IAsyncResult Result)
             {
-                TcpClient client;
-                try { client = m_Listener.EndAcceptTcpClient(Result); }
-                catch (Exception) { return; }
-                using (client)
-                using (StreamReader reader = new StreamReader(client.GetStream()))
-                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                try
                 {
-                    writer.WriteLine("220 localhost");
-                    StringBuilder data = null;
-                    string line;
-                    while ((line = reader.ReadLine()) != null)
+                    using (TcpClient client = m_Listener.EndAcceptTcpClient(Result))
+                    using (StreamReader reader = new StreamReader(client.GetStream()))
+                    using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
                     {
-                        if (data != null)
+                        writer.WriteLine("220 localhost");
+                        string line, data = null;
+                        while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
                         {
-                            if (line != ".")
+                            if (data == null && line.StartsWith("DATA")) data = "";
+                            else if (data == null || line == ".")
                             {
-                                data.AppendLine(line);
+                                if (data != null) lock (Mails) Mails.Add(data);
+                                data = null;
+                            }
+                            else
+                            {
+                                data += line + "\n";
                                 continue;
                             }
-                            lock (Mails) Mails.Add(data.ToString());
-                            data = null;
-                            writer.WriteLine("250 OK");
+                            writer.WriteLine(data == null ? "250 OK" : "354 Go on");
                         }
-                        else if (line.StartsWith("DATA", StringComparison.OrdinalIgnoreCase))
-                        {
-                            data = new StringBuilder();
-                            writer.WriteLine("354 End with .");
-                        }
-                        else if (line.StartsWith("QUIT", StringComparison.OrdinalIgnoreCase))
-                        {
-                            writer.WriteLine("221 Bye");
-                            break;
-                        }
-                        else writer.WriteLine("250 OK");
+                        writer.WriteLine("221 Bye");
                     }
+                    m_Listener.BeginAcceptTcpClient(Accept, null);
                 }
-                try { m_Listener.BeginAcceptTcpClient(Accept, null); }
                 catch (Exception) { }
             }
 

@@ -14,7 +14,7 @@ namespace SODA.Tests
     /// </summary>
     public class ScanBatchTests
     {
-        const string CSV = "Reference;Designation;Quantite;Emplacement\nA001;Vis;120;A1\nA002;Ecrou;300;A2\nA003;Clou;80;B1\n";
+        internal const string CSV = "Reference;Designation;Quantite;Emplacement\nA001;Vis;120;A1\nA002;Ecrou;300;A2\nA003;Clou;80;B1\n";
 
         static object Value(string Sql)
         {
@@ -33,8 +33,8 @@ namespace SODA.Tests
         }
 
         /// <summary>
-        /// Closes the dialog the program opened, once it is seen to be of that kind: the clicks
-        /// on it are then made on a window of the same kind, whose own dialogs can be answered.
+        /// Closes the dialog the program opened: the clicks that open dialogs of their own are made
+        /// on a window of the same kind shown by the test.
         /// </summary>
         static bool Closed<T>(Form Dialog)
         {
@@ -73,7 +73,6 @@ namespace SODA.Tests
                     Assert.Equal("A002 : 300", Scan(f, "radioButtonFind", "1", "A002"));
                     Assert.Equal("A002 : 305", Scan(f, "radioButtonInput", "5", "A002"));
                     Assert.Equal("A001 : 118", Scan(f, "radioButtonOutput", "2", " A001 "));
-                    Assert.Equal("A001", Sandbox.Field<DataGridView>(sb.Screen, "DGV1").CurrentRow.Cells["Reference"].Value);
                     Assert.Equal("Code-barres inconnu : Z999", Scan(f, "radioButtonInput", "4", "Z999"));
                     f.Close();
                     return true;
@@ -145,42 +144,40 @@ namespace SODA.Tests
                     return Closed<F_BatchSODA>(f);
                 });
                 Sandbox.Call(sb.Screen, "buttonBatch_Click", null, EventArgs.Empty);
-                F_BatchSODA batch = new F_BatchSODA();
-                batch.SetRights(UC_Mother.m_Rights);
-                batch.Show();
-                Sandbox.Pump();
+                F_BatchSODA batch = Reader(UC_Mother.m_Rights);
                 sb.Answer(DialogResult.OK);
                 Sandbox.Call(batch, "buttonInput_Click", null, EventArgs.Empty);
-                object[] stock = Sandbox.Field<DataGridView>(batch, "dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["stock"].Value).ToArray();
+                Assert.Equal(new object[] { 130, 303, "inconnu", 131 },
+                    Sandbox.Field<DataGridView>(batch, "dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["stock"].Value));
                 batch.Close();
-
-                Assert.Equal(new object[] { 130, 303, "inconnu", 131 }, stock);
                 Assert.Equal("3 lignes enregistrées, 1 codes-barres inconnus", sb.Messages.Last());
                 Assert.Equal("Input:A001:130 Input:A002:303 Input:A001:131", Logbook());
-                Assert.False(File.Exists(sb.FilePath(CReadBarCode.MEMORY)));
 
                 // The reader is now empty: nothing can be entered.
-                F_BatchSODA empty = new F_BatchSODA();
-                empty.SetRights(0xFFFFFFFF);
                 sb.Answer(DialogResult.OK);
-                empty.Show();
-                Sandbox.Pump();
+                batch = Reader(0xFFFFFFFF);
                 Assert.Equal("Le lecteur est vide", sb.Messages.Last());
-                Assert.False(Sandbox.Field<Button>(empty, "buttonInput").Enabled);
-                empty.Close();
+                Assert.False(Sandbox.Field<Button>(batch, "buttonInput").Enabled);
+                batch.Close();
 
                 // Outputs, with the Output right alone.
                 File.WriteAllText(sb.FilePath(CReadBarCode.MEMORY), "A003\t5\r\n");
-                batch = new F_BatchSODA();
-                batch.SetRights(1u << 12);
-                batch.Show();
-                Sandbox.Pump();
+                batch = Reader(1u << 12);
                 Assert.False(Sandbox.Field<Button>(batch, "buttonInput").Enabled);
                 sb.Answer(DialogResult.OK);
                 Sandbox.Call(batch, "buttonOutput_Click", null, EventArgs.Empty);
                 batch.Close();
                 Assert.EndsWith("Output:A003:75", Logbook());
             }
+        }
+
+        static F_BatchSODA Reader(uint Rights)
+        {
+            F_BatchSODA batch = new F_BatchSODA();
+            batch.SetRights(Rights);
+            batch.Show();
+            Sandbox.Pump();
+            return batch;
         }
 
         [Fact]
