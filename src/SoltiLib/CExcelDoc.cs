@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -57,7 +58,7 @@ namespace SoltiLib
 
         /// <summary>
         /// Writes the CSV file as a workbook, .xls or .xlsx by the name of XlsFile; numbers become
-        /// number cells. 0 when it worked, 1 when not.
+        /// number cells, except codes that start with a zero. 0 when it worked, 1 when not.
         /// </summary>
         public static int ConvertFromCsvToXls(string CsvFile, string XlsFile, string Separator)
         {
@@ -65,16 +66,15 @@ namespace SoltiLib
             {
                 IWorkbook wb = XlsFile.EndsWith(".xls", StringComparison.OrdinalIgnoreCase) ? (IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
                 ISheet sheet = wb.CreateSheet("SODA");
-                string[] lines = Persistant.GetAll(CsvFile).Replace("\r", "").Split('\n');
                 int n = 0;
-                foreach (string line in lines.Where(l => l.Length > 0))
+                foreach (List<string> cells in ReadCsv(Persistant.GetAll(CsvFile), Separator).Where(l => l.Count > 1 || l[0].Length > 0))
                 {
                     IRow row = sheet.CreateRow(n++);
-                    string[] cells = line.Split(new string[] { Separator }, StringSplitOptions.None);
-                    for (int c = 0; c < cells.Length; c++)
+                    for (int c = 0; c < cells.Count; c++)
                     {
                         double d;
-                        if (n > 1 && double.TryParse(cells[c].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+                        bool zeroFirst = cells[c].Length > 1 && cells[c][0] == '0' && char.IsDigit(cells[c][1]);
+                        if (n > 1 && !zeroFirst && double.TryParse(cells[c].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                             row.CreateCell(c).SetCellValue(d);
                         else
                             row.CreateCell(c).SetCellValue(cells[c]);
@@ -88,6 +88,49 @@ namespace SoltiLib
                 Local.MsgBox("Impossible d'écrire " + XlsFile, "Cannot write " + XlsFile, ex.Message);
                 return 1;
             }
+        }
+
+        /// <summary>
+        /// The rows of CSV text; a value between quotes may hold the separator, a doubled quote
+        /// or a line break.
+        /// </summary>
+        static List<List<string>> ReadCsv(string Text, string Separator)
+        {
+            List<List<string>> rows = new List<List<string>>();
+            List<string> row = new List<string>();
+            StringBuilder cell = new StringBuilder();
+            bool quoted = false;
+            for (int i = 0; i < Text.Length; i++)
+            {
+                char c = Text[i];
+                if (quoted)
+                {
+                    if (c != '"') cell.Append(c);
+                    else if (i + 1 < Text.Length && Text[i + 1] == '"') cell.Append(Text[++i]);
+                    else quoted = false;
+                }
+                else if (c == '"' && cell.Length == 0) quoted = true;
+                else if (string.CompareOrdinal(Text, i, Separator, 0, Separator.Length) == 0)
+                {
+                    row.Add(cell.ToString());
+                    cell.Clear();
+                    i += Separator.Length - 1;
+                }
+                else if (c == '\n')
+                {
+                    row.Add(cell.ToString());
+                    cell.Clear();
+                    rows.Add(row);
+                    row = new List<string>();
+                }
+                else if (c != '\r') cell.Append(c);
+            }
+            if (cell.Length > 0 || row.Count > 0)
+            {
+                row.Add(cell.ToString());
+                rows.Add(row);
+            }
+            return rows;
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Windows.Forms;
 using SoltiLib;
 using JetEngine;
+using MySqlConnector;
 
 namespace SoltiSQL
 {
@@ -56,7 +57,11 @@ namespace SoltiSQL
             {
                 m_Jet = IsACCESS();
                 if (m_Jet) m_Conn = Jet.Connect(this.Connection);
-                else throw new NotImplementedException("MySQL connection");
+                else
+                {
+                    m_Conn = new MySqlConnection(this.Connection);
+                    m_Conn.Open();
+                }
                 return 0;
             }
             catch (Exception ex)

@@ -51,6 +51,8 @@ namespace SODA.Tests
                 File.Copy(f, dst);
             }
             foreach (string s in Ini) SetIni(s);
+            // Mono's file dialogs open on the desktop folder when their last folder is gone.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             m_OldDir = Environment.CurrentDirectory;
             Environment.CurrentDirectory = Dir;
             CConfig.Open(".\\GSM.ini");
@@ -166,6 +168,7 @@ namespace SODA.Tests
 
         void Tick(object sender, EventArgs e)
         {
+            m_Seen.RemoveWhere(f => !f.Visible); // a dialog shown again is a new step
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Modal || !f.Visible || m_Seen.Contains(f)) continue;
