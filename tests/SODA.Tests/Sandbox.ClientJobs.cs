@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using NPOI.SS.UserModel;
 using SoltiLib;
@@ -83,25 +81,5 @@ namespace SODA.Tests
             return true;
         }
 
-        /// <summary>The form of that type the program shows (not modal).</summary>
-        public static T Shown<T>() where T : Form
-        {
-            return Application.OpenForms.OfType<T>().Last();
-        }
-
-        /// <summary>Runs Action and gives the texts of the Count PDFs the printer leaves for it.</summary>
-        public static List<string> NewPdfs(int Count, Action Action)
-        {
-            Directory.CreateDirectory(PdfFolder);
-            HashSet<string> before = new HashSet<string>(Directory.GetFiles(PdfFolder));
-            Action();
-            List<string> pdfs = new List<string>();
-            for (int i = 0; i < 300 && pdfs.Count < Count; i++)
-            {
-                Thread.Sleep(100);
-                pdfs = Directory.GetFiles(PdfFolder, "*.pdf").Where(f => !before.Contains(f) && Run("pdfinfo", f).Contains("Pages:")).ToList();
-            }
-            return pdfs.Select(PdfText).ToList();
-        }
     }
 }
