@@ -318,54 +318,44 @@ namespace SODA.Tests
         }
 
         [Fact]
-        public void GardatroImportsBothPdfTextsFromTheClipboard()
+        public void GardatroImportThenCuttingWithLabel()
         {
-            using (Sandbox sb = new Sandbox("SODA:CUSTOM=GARDATRO"))
+            using (Sandbox sb = new Sandbox("SODA:CUSTOM=GARDATRO", "ETIQUETTE:LINE1=1", "ETIQUETTE:LINE2=3", "ETIQUETTE:LINE3=1", "ETIQUETTE:LINE4=6",
+                "ETIQUETTE:LINE5=2", "ETIQUETTE:LINE6=2", "LABEL:WIDTH=70", "LABEL:HEIGHT=37", "LABEL:COLUMNS=3", "LABEL:ROWS=8"))
             {
-                sb.StartOn("CodeBarres;ReferenceFournisseur;Reference_GAZON;Arrivee;Longueur;Largeur\nGR0;G;Turf;2026;25;4\n");
+                sb.StartOn("CodeBarres;ReferenceFournisseur;Reference_GAZON;Arrivee;Longueur;Largeur;m2;C;D;Emplacement\nGR1;GRASS inc;Turf;2026;25;4;100;x;x;Depot\nGR2;G;Luxe;2026;30;2;60;x;x;Chantier\n");
                 // The first line is a title; short lines, lines without FUNgrass or with too many words are not rolls.
-                foreach (string text in new[] { "BL 12\nProduct: title\nSoft Turf 40 GR1 4 25\r\nToo short\n",
+                foreach (string text in new[] { "BL 12\nProduct: title\nSoft Turf 40 GT1 4 25\r\nToo short\n",
                     "Votre référence: 88\n1 FUNgrass Prestige FG1 25,5 400/CM 12.50\nSans FG9 1 2 3\n2 FUNgrass A B C D E F G H I J\n3 FUNgrass X Y\n" })
                 {
                     Clipboard.SetText(text);
                     sb.ThenLater(f => { Click(f, "buttonAnalyse_Click"); Click(f, "buttonSave_Click"); f.Close(); });
                     sb.Click("buttonCustom1_Click");
                 }
-                Assert.Equal("GRASS inc|Soft Turf 40|GR1|3000-01-01|25|4;FUN GRASS|Prestige|FG1|3000-01-01|25.5|400",
-                    Rows("SELECT ReferenceFournisseur, Reference_GAZON, CodeBarres, Arrivee, Longueur, Largeur FROM t_data WHERE ID > 1"));
-                Assert.Equal("New|GR1;New|FG1", Rows("SELECT LogType, CodeBarres FROM t_logbook"));
-
-            }
-        }
-
-        [Fact]
-        public void CuttingMakesPiecesAndPrintsTheLabel()
-        {
-            using (Sandbox sb = new Sandbox("SODA:CUSTOM=GARDATRO", "ETIQUETTE:LINE1=1", "ETIQUETTE:LINE2=3", "ETIQUETTE:LINE3=1", "ETIQUETTE:LINE4=6",
-                "ETIQUETTE:LINE5=2", "ETIQUETTE:LINE6=2", "LABEL:WIDTH=70", "LABEL:HEIGHT=37", "LABEL:COLUMNS=3", "LABEL:ROWS=8"))
-            {
-                sb.StartOn("CodeBarres;Fournisseur;Gazon;Arrivee;Longueur;Largeur;m2;C;D;Emplacement\nGR1;GRASS inc;Turf;2026;25;4;100;x;x;Depot\nGR2;G;Luxe;2026;30;2;60;x;x;Chantier\n");
+                Assert.Equal("GRASS inc|Soft Turf 40|GT1|3000-01-01|25|4;FUN GRASS|Prestige|FG1|3000-01-01|25.5|400",
+                    Rows("SELECT ReferenceFournisseur, Reference_GAZON, CodeBarres, Arrivee, Longueur, Largeur FROM t_data WHERE ID > 2"));
                 Action<Form, string, bool> cut = (f, length, print) =>
                 {
                     Field<TextBox>(f, "textBoxCut").Text = length;
                     ((F_Custom66)f).checkBoxPrint.Checked = print;
                     Click(f, "buttonCut_Click");
                 };
+                sb.Click("buttonRefresh_Click");
                 sb.Grid().ClearSelection();
                 sb.Click("buttonCustom2_Click");
-                sb.Select(1);
+                sb.Select(3);
                 sb.ThenLater(f => { cut(f, "30", true); cut(f, "10", true); });
                 sb.Answer(DialogResult.OK);
                 Assert.Contains("GRASS inc", PdfText(NewPdf(() => sb.Click("buttonCustom2_Click"))));
-                sb.Select(2);
+                sb.Select(4);
                 sb.ThenLater(f => cut(f, "5", false));
                 sb.Click("buttonCustom2_Click");
                 Assert.Equal("Longueur à couper entre 0 et 25", sb.Messages.Single());
-                Assert.Equal("GR1|10|40;GR2|30|60;GR1_1|10|40;GR1_2|5|20", Rows("SELECT CodeBarres, Longueur, m2 FROM t_data"));
-                Assert.Equal("New|GR1_1;Change|GR1;New|GR1_2;Change|GR1", Rows("SELECT LogType, CodeBarres FROM t_logbook"));
+                Assert.Equal("GR1|10|40;GR1_1|10|40;GR1_2|5|20", Rows("SELECT CodeBarres, Longueur, m2 FROM t_data WHERE CodeBarres LIKE 'GR1%'"));
+                Assert.Equal("New|GT1;New|FG1;New|GR1_1;Change|GR1;New|GR1_2;Change|GR1", Rows("SELECT LogType, CodeBarres FROM t_logbook"));
 
                 Restart(sb, "PELVEVIO");
-                sb.Select(2);
+                sb.Select(4);
                 sb.Answer(DialogResult.OK);
                 sb.Click("buttonCustom2_Click");
                 Assert.Equal("Découpe impossible sur un rouleau en chantier", sb.Messages.Last());
