@@ -51,8 +51,8 @@ namespace SODA
                 m_Custom.Produit =Produit;      
                 m_Custom.Detail = "";
 
-                m_Custom.ID = m_SODA.GetMaxID("t_custom");     
                 hr+=m_SODA.InsertCustom(m_Custom);
+                m_Custom.ID = m_SODA.GetMaxID("t_custom");     
                 }
             else
                 m_Custom=m_SODA.GetCustom(ID);
@@ -95,12 +95,12 @@ namespace SODA
 
         private void F_SolnofenAnomalie_Load(object sender, EventArgs e)
             {
-            DataToForm();
             uC_MyComboType.SetLabel("Type d'anomalie");
             uC_MyComboType.comboBox.Items.Add("SECU");
             uC_MyComboType.comboBox.Items.Add("VOL");
             uC_MyComboType.comboBox.Items.Add("PRODUIT");
             uC_MyComboType.comboBox.Text = "PRODUIT";
+            DataToForm();
 
             uC_MyTextDetail.SetLabel("Détail");
 
