@@ -1224,7 +1224,7 @@ namespace SODA
                     continue;
                 if (!first)
                     strCmd += ", ";
-                strCmd = strCmd + "'" + kvp.Value + "'";
+                strCmd = strCmd + "'" + EscapeQuotes(kvp.Value) + "'";
                 first = false;
             }
             strCmd += ")";
@@ -1317,7 +1317,7 @@ namespace SODA
                         case "INT":
                             if (val == "")
                             {
-                                new_val = ",0";
+                                new_val = "0";
                                 break;
                             }
                             new_val = val.Replace(',', '.');

@@ -39,8 +39,7 @@ namespace SODA
             int ret = CConfBC.Open(FILE_INI);
             if(ret != 0) return;
 
-            // The query below reads indexes 0 to 11, so this list must hold at least twelve column
-            // names or the build throws.
+            // The query below reads indexes 0 to 11: the list holds at least twelve column names.
             ListSTR listColName = GetColumnsFormLabel();
 
             String qty = Format.NameCol(Format.ColQty,"t_data");
@@ -233,7 +232,7 @@ namespace SODA
         /// </summary>
         private void LogbookPaint(int y, DataGridViewCellPaintingEventArgs e) {
             if (y < 0) return;
-            DataGridViewRow dataRow = DGV1.Rows[y];
+            DataGridViewRow dataRow = DGV2.Rows[y];
             // The check for more than three cells is there before reading the LogType column by
             // name, which throws if that column is missing.
             if (dataRow != null && dataRow.Cells.Count > 3) {

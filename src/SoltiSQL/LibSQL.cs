@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Windows.Forms;
 using SoltiLib;
 using JetEngine;
+using MySqlConnector;
 
 namespace SoltiSQL
 {
@@ -56,7 +57,11 @@ namespace SoltiSQL
             {
                 m_Jet = IsACCESS();
                 if (m_Jet) m_Conn = Jet.Connect(this.Connection);
-                else throw new NotImplementedException("MySQL connection");
+                else
+                {
+                    m_Conn = new MySqlConnection(this.Connection);
+                    m_Conn.Open();
+                }
                 return 0;
             }
             catch (Exception ex)
@@ -111,6 +116,32 @@ namespace SoltiSQL
             try
             {
                 ExecuteNonQuery(sql);
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                m_ErrorMsg = ex.Message + "\r\n" + sql;
+                return 1;
+            }
+        }
+
+        /// <summary>
+        /// Runs a statement whose values are parameters, each written ? in the text, in order: 0
+        /// when it worked, else 1 with the message in ErrorMsg.
+        /// </summary>
+        public int NonQuery(string sql, params object[] Values)
+        {
+            try
+            {
+                DbCommand cmd = Conn.CreateCommand();
+                cmd.CommandText = m_Jet ? Jet.Translate(sql) : sql;
+                foreach (object value in Values)
+                {
+                    DbParameter p = cmd.CreateParameter();
+                    p.Value = value ?? DBNull.Value;
+                    cmd.Parameters.Add(p);
+                }
+                cmd.ExecuteNonQuery();
                 return 0;
             }
             catch (Exception ex)
