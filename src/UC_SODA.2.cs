@@ -336,7 +336,7 @@ namespace SODA
                     break;
             } // end switch Mode
 
-            if (CConfig.CUSTOM(CConfig.OEM.OEM_DETECTABLE))
+            if (CConfig.CUSTOM(CConfig.OEM.BELVAVIA))
             {
                 uC_CustomBelvaVias = new UC_CustomSearchBelvaVias();
                 LoadCMSolution();
@@ -400,7 +400,7 @@ namespace SODA
             if (m_ModeLogbook)
                 request += AndRequest("LogType", uC_Search13);
 
-            if (CConfig.CUSTOM(CConfig.OEM.OEM_DETECTABLE))
+            if (CConfig.CUSTOM(CConfig.OEM.BELVAVIA))
             {
                 request += CheckboxesSearchDorbeLix();
             }

@@ -780,7 +780,7 @@ namespace SODA
             foreach(string gamme in lgamme) {
                 if(gamme == "Total") continue;
                 // Uses only the first row of each group.
-                List<object> lcol = m_SODA.ExecuteReader("SELECT * FROM t_data WHERE GAMME ='"+gamme.Replace("'", "''")+"'");
+                List<object> lcol = m_SODA.ExecReadLine("SELECT * FROM t_data WHERE GAMME ='"+gamme.Replace("'", "''")+"'");
                 if(lcol != null) {
                     string dim = Tools.ConvToString(lcol[1]);
                     for(int i=2;i<lcol.Count;i++) {

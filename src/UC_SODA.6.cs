@@ -249,9 +249,15 @@ namespace SODA
             if (CConfig.CUSTOM(CConfig.OEM.RWJB)) DisplayRWJB();
         }
 
+        /// <summary>
+        /// RWJB works from its barcode entry (F_RWJB): the scan button shows in data mode, whatever
+        /// the BARCODE setting, and the buttons are laid out again with it.
+        /// </summary>
         private void DisplayRWJB()
         {
-            throw new NotImplementedException("DisplayRWJB");
+            if (buttonScan.Visible == m_ModeData) return;
+            buttonScan.Visible = m_ModeData;
+            AlignButtons();
         }
 
         private void TabControl1_SelectedIndexChanged(object sender, EventArgs e)

@@ -506,6 +506,7 @@ namespace SODA
                     CustomVisible("Facture", null, true);
                     break;
                 case CConfig.OEM.FENVODOR:
+                case CConfig.OEM.SAGE_FENVODOR:
                     CustomVisible("Export GAMME FENVODOR", null, true);
                     break;
                 case CConfig.OEM.NORRITO:
@@ -522,6 +523,7 @@ namespace SODA
                     CustomVisible("Livraison", "Création par code barre", true);
                     break;
                 case CConfig.OEM.EVLALOR:
+                case CConfig.OEM.VULCAIN:
                     CustomVisible("Import", "Synthèse", true);
                     break;
                 case CConfig.OEM.SOLNOFEN:
@@ -541,6 +543,7 @@ namespace SODA
                     CustomVisible(null, "Couper", true);
                     break;
                 case CConfig.OEM.BELVAVIA:
+                case CConfig.OEM.DORBELIX:
                     CustomVisible("Sortie", null, true);
                     break;
                 case CConfig.OEM.ALTADOR:
@@ -552,6 +555,7 @@ namespace SODA
                     if (m_ModeData) CustomVisible("Sortie", "Découpe", true); else CustomVisible(null, null, false);
                     break;
                 case CConfig.OEM.ALVORIA:
+                case CConfig.OEM.ZALVIRIO:
                     CustomVisible("Nouvel\r\ninventaire", null, false);
                     break;
                 case CConfig.OEM.SOLVIMEX:

@@ -126,6 +126,27 @@ namespace SoltiSQL
         }
 
         /// <summary>
+        /// The command of a request whose ? marks take the Values, in order, as parameters.
+        /// </summary>
+        DbCommand Command(string sql, object[] Values)
+        {
+            DbCommand cmd = Conn.CreateCommand();
+            cmd.CommandText = m_Jet ? Jet.Translate(sql) : sql;
+            foreach (object value in Values)
+            {
+                DbParameter p = cmd.CreateParameter();
+                p.Value = value ?? DBNull.Value;
+                cmd.Parameters.Add(p);
+            }
+            return cmd;
+        }
+
+        DbDataReader Reader(DbCommand Command)
+        {
+            return m_Jet ? new JetDataReader(Command.ExecuteReader()) : Command.ExecuteReader();
+        }
+
+        /// <summary>
         /// Runs a statement whose values are parameters, each written ? in the text, in order: 0
         /// when it worked, else 1 with the message in ErrorMsg.
         /// </summary>
@@ -133,15 +154,7 @@ namespace SoltiSQL
         {
             try
             {
-                DbCommand cmd = Conn.CreateCommand();
-                cmd.CommandText = m_Jet ? Jet.Translate(sql) : sql;
-                foreach (object value in Values)
-                {
-                    DbParameter p = cmd.CreateParameter();
-                    p.Value = value ?? DBNull.Value;
-                    cmd.Parameters.Add(p);
-                }
-                cmd.ExecuteNonQuery();
+                Command(sql, Values).ExecuteNonQuery();
                 return 0;
             }
             catch (Exception ex)
@@ -311,13 +324,14 @@ namespace SoltiSQL
         }
 
         /// <summary>
-        /// Fills the table with the rows of the request: 0 when it worked, else 1.
+        /// Fills the table with the rows of the request, whose ? marks take the Values: 0 when it
+        /// worked, else 1.
         /// </summary>
-        public int LoadTable(string sql, DataTable Table)
+        public int LoadTable(string sql, DataTable Table, params object[] Values)
         {
             try
             {
-                using (DbDataReader r = Reader(sql))
+                using (DbDataReader r = Values.Length == 0 ? Reader(sql) : Reader(Command(sql, Values)))
                 {
                     for (int i = 0; i < r.FieldCount; i++)
                     {
