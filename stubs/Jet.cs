@@ -1,7 +1,8 @@
 // Stand-in for the Microsoft Jet OLE DB engine (Access .mdb), which does not run here.
 // It keeps the database in the same file (GSM.mdb) as an SQLite database through Mono's
 // Mono.Data.Sqlite, and takes the Jet SQL that SODA sends as Access does: AUTOINCREMENT keys,
-// SELECT TOP n, #date# literals, + joining text, FORMAT(x, 'yyyy/mm/dd') and ALTER COLUMN.
+// SELECT TOP n, #date# literals, + joining text, FORMAT(x, 'yyyy/mm/dd'), ALTER COLUMN and
+// sums of numbers written with a decimal comma.
 // Its readers give Int32 integers and DATE columns as dates, as the Jet provider does.
 using System;
 using System.Collections.Generic;
@@ -129,6 +130,8 @@ namespace JetEngine
             s = Regex.Replace(s, @"#(\d{4}-\d{1,2}-\d{1,2}(?:\s+\d{1,2}:\d{2}(?::\d{2})?)?)#", "'$1'");
             s = TranslateFormat(s);
             s = JoinText(s);
+            // Jet reads numbers kept as text with the French decimal comma: "120,5" sums as 120.5.
+            s = Regex.Replace(s, @"\bSUM\s*\(\s*([^()]+?)\s*\)", "SUM(REPLACE($1, ',', '.'))", RegexOptions.IgnoreCase);
             Match top = Regex.Match(s, @"^SELECT\s+(DISTINCT\s+)?TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
             if (top.Success)
             {

@@ -47,6 +47,8 @@ namespace SODA.Tests
                 Assert.Equal(0, lib.NonQuery("UPDATE t_data SET Designation = Designation + '; 4-13/12/26' WHERE ID=1"));
                 Assert.Equal("Vis; 4-13/12/26", lib.GetValue("SELECT Designation FROM t_data WHERE ID=1", true));
                 Assert.Equal(5, Tools.ConvToInt(lib.GetValue("SELECT 2 + 3", true)));
+                Assert.Equal(0, lib.InsertData("A4;Boulon;0,5", false));
+                Assert.Equal(500.5m, Tools.ConvToDecimal(lib.GetValue("SELECT SUM(Quantite) FROM t_data", true)));
                 Assert.Equal("A3    Clou", lib.GetValue("SELECT [Reference] + '    ' + Designation FROM t_data WHERE ID=3", true));
                 lib.Close();
             }
