@@ -31,9 +31,9 @@ namespace SoltiDoc
                 return 1;
             }
             List<string> lines = new List<string>();
-            lines.Add(string.Join(";", table.Columns.Cast<DataColumn>().Select(c => Quote(c.ColumnName))));
+            lines.Add(string.Join(";", table.Columns.Cast<DataColumn>().Select(c => DGV.Quote(c.ColumnName, ";"))));
             foreach (DataRow row in table.Rows)
-                lines.Add(string.Join(";", row.ItemArray.Select(v => Quote(v is DateTime ? ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss") : Tools.ConvToString(v)))));
+                lines.Add(string.Join(";", row.ItemArray.Select(v => DGV.Quote(v is DateTime ? ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss") : Tools.ConvToString(v), ";"))));
             try
             {
                 SoltiFile.CreateDirectoryIfNotExists(Dir);
@@ -45,12 +45,6 @@ namespace SoltiDoc
                 CLog.Trace(ex.Message);
                 return 2;
             }
-        }
-
-        static string Quote(string Value)
-        {
-            if (!Value.Contains(";") && !Value.Contains("\"") && !Value.Contains("\n")) return Value;
-            return "\"" + Value.Replace("\"", "\"\"") + "\"";
         }
     }
 }

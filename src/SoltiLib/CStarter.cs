@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Reflection;
 
 namespace SoltiLib
@@ -42,22 +41,11 @@ namespace SoltiLib
         /// </summary>
         public int Launch(string Arguments)
         {
-            string exe = Assembly.GetEntryAssembly().Location;
-            ProcessStartInfo start = new ProcessStartInfo(exe, Arguments ?? "");
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-                start = new ProcessStartInfo("mono", "\"" + exe + "\" " + Arguments);
-            start.WorkingDirectory = Directory;
-            start.UseShellExecute = false;
-            try
-            {
-                Process.Start(start);
-                return 0;
-            }
-            catch (Exception ex)
-            {
-                Local.MsgBox("Impossible de lancer " + ButtonText, "Cannot start " + ButtonText, ex.Message);
-                return 1;
-            }
+            string dir = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory;
+            int ret = Tools.Launcher(Assembly.GetEntryAssembly().Location, Arguments ?? "");
+            Environment.CurrentDirectory = dir;
+            return ret;
         }
     }
 }

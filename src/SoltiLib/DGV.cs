@@ -62,7 +62,7 @@ namespace SoltiLib
         /// <summary>
         /// A value holding the separator, a quote or a line break is written between quotes.
         /// </summary>
-        static string Quote(string Value, string Separator)
+        internal static string Quote(string Value, string Separator)
         {
             if (!Value.Contains(Separator) && !Value.Contains("\"") && !Value.Contains("\n")) return Value;
             return "\"" + Value.Replace("\"", "\"\"") + "\"";
