@@ -61,7 +61,8 @@ namespace SODA.Tests
             sb.Answer(DialogResult.Yes);
             for (int i = 0; i < 3; i++)
                 sb.Then(f => { string output = Output(Field<Label>(f, "label1").Text); f.DialogResult = DialogResult.Cancel; return output == null || Reply(f, output); });
-            sb.NoViewer(() => sb.Click("buttonCustom1_Click"));
+            Sandbox.FakeOpener();
+            sb.Click("buttonCustom1_Click");
             return sb;
         }
 
@@ -81,7 +82,8 @@ namespace SODA.Tests
                 File.Delete(Directory.GetFiles(sb.Dir, "BLT_*.xlsx").Single());
                 Tab(sb.Screen, 1);
                 foreach (DataGridViewRow row in sb.Grid("DGV2").Rows) row.Selected = true;
-                sb.NoViewer(() => sb.Click("buttonCustom1_Click"));
+                Sandbox.FakeOpener();
+                sb.Click("buttonCustom1_Click");
                 Assert.Equal("Total 3||||||||||44|1460|||", sb.Workbook("BLT_*.xlsx").Last());
 
                 Exec("CREATE TABLE t_produits (ID AUTOINCREMENT PRIMARY KEY, reference VARCHAR(48))", "INSERT INTO t_produits (reference) VALUES ('POM')", "INSERT INTO t_produits (reference) VALUES ('POI')");
@@ -135,7 +137,8 @@ namespace SODA.Tests
                 Assert.Contains("Produit Palettes Quantite PoidsPalette Poires 1 20 500 Pommes 1 10 400 Total 2 30 900", synthesis);
 
                 sb.Then(f => Pick(f, "Excel"));
-                sb.NoViewer(() => sb.Click("buttonPrint_Click_1"));
+                Sandbox.FakeOpener();
+                sb.Click("buttonPrint_Click_1");
                 Assert.Equal(new[] { "3|103|LECLAIR|x|Pommes|x|x|8|320||EN STOCK|", "1|101|CARFOUR|x|Pommes|x|x|10|400||EN STOCK|ok", "", "Total 2|||||||18|720|||" },
                     sb.Workbook("ETAT_*.xlsx").Skip(3));
 
@@ -269,7 +272,8 @@ namespace SODA.Tests
 
                 Tab(screen, 0);
                 Restart(sb, "SOLNOFEN_DESIGN");
-                sb.NoViewer(() => sb.Click("buttonCustom1_Click"));
+                Sandbox.FakeOpener();
+                sb.Click("buttonCustom1_Click");
                 Assert.Equal(new[] { "GAMME;PRODUIT;STATUT;TOTAL;TOTAL PRODUIT;TOTAL GAMME", "PHONE;P10;MAGASIN;1", "PHONE;P10;STOCK;1", ";;;;2",
                     "PHONE;P20;MAGASIN;1", ";;;;1", ";;;;;3", "TAB;T5;MAGASIN;1", ";;;;1", ";;;;;1", ";;;;;4" },
                     File.ReadAllLines(Directory.GetFiles(sb.FilePath("TEMP"), "STOCK*.csv").Single()));

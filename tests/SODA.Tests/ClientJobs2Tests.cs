@@ -286,21 +286,16 @@ namespace SODA.Tests
         [Fact]
         public void SageFenvodorExportsOneSmeeLineAFilledCellOfTheFirstRowOfEachGamme()
         {
-            string path = Environment.GetEnvironmentVariable("PATH");
             using (Sandbox sb = new Sandbox("SODA:CUSTOM=SAGE_FENVODOR"))
             {
                 sb.StartOn("GAMME;COL1;COL2;COL3\nG1;A;B;\nG2;C;;D\nTotal;9;9;9\nG1;X;Y;Z\n");
                 // The file opens through xdg-open: here one that notes what it was given.
-                File.WriteAllText(sb.FilePath("xdg-open"), "#!/bin/sh\necho \"$1\" > opened.txt\n");
-                System.Diagnostics.Process.Start("chmod", "+x " + sb.FilePath("xdg-open")).WaitForExit();
-                Environment.SetEnvironmentVariable("PATH", sb.Dir + ":" + path);
+                Sandbox.FakeOpener();
                 sb.Answer(DialogResult.OK);
                 sb.Click("buttonCustom1_Click");
-                Environment.SetEnvironmentVariable("PATH", path);
                 Assert.Equal(new[] { "G1;10000;G1;A", "G1;10001;G1;B", "G2;10002;G2;C", "G2;10003;G2;D" },
                     File.ReadAllLines(sb.FilePath("GSM-SMEE.csv")));
-                System.Threading.Thread.Sleep(500);
-                Assert.Equal("GSM-SMEE.csv\n", File.ReadAllText(sb.FilePath("opened.txt")));
+                Assert.Equal(new[] { "GSM-SMEE.csv" }, sb.Opened());
             }
         }
 

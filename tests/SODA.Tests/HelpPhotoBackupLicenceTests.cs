@@ -21,50 +21,39 @@ namespace SODA.Tests
             using (Sandbox.MailServer server = new Sandbox.MailServer())
             using (Sandbox sb = new Sandbox("MAIL:SERVER=127.0.0.1", "MAIL:PORT=" + server.Port, "MAIL:SUPPORT=support@example.org"))
             {
-                string launched = sb.FilePath("launched.txt");
-                Directory.CreateDirectory(sb.FilePath("bin"));
-                File.WriteAllText(sb.FilePath("bin/xdg-open"), "#!/bin/sh\necho \"$@\" >> " + launched + "\n");
-                System.Diagnostics.Process.Start("chmod", "+x " + sb.FilePath("bin/xdg-open")).WaitForExit();
-                string path = Environment.GetEnvironmentVariable("PATH");
-                Environment.SetEnvironmentVariable("PATH", sb.FilePath("bin") + ":" + path);
-                try
-                {
-                    sb.Start();
-                    Sandbox.Call(sb.Screen, "button_Help_Click", null, EventArgs.Empty);
-                    SoltiHelp help = Application.OpenForms.OfType<SoltiHelp>().Single();
+                Sandbox.FakeOpener();
+                string launched = sb.FilePath("opened.txt");
+                sb.Start();
+                Sandbox.Call(sb.Screen, "button_Help_Click", null, EventArgs.Empty);
+                SoltiHelp help = Application.OpenForms.OfType<SoltiHelp>().Single();
 
-                    sb.Then(f =>
-                    {
-                        Sandbox.Find(f, c => c is TextBox).Text = "Le stock ne bouge pas";
-                        f.DialogResult = DialogResult.OK;
-                        return true;
-                    });
-                    sb.Answer(DialogResult.OK);
-                    Sandbox.Call(help, "buttonMail_Click", null, EventArgs.Empty);
-                    sb.Answer(DialogResult.OK);
-                    Sandbox.Call(help, "buttonSendFile_Click", null, EventArgs.Empty);
-                    Assert.Equal("Message envoyé à support@example.org", sb.Messages.Last());
-                    Assert.Contains("Le stock ne bouge pas", server.Mails[0]);
-                    Assert.Contains("filename=GSM.ini", server.Mails[0]);
-                    Assert.Contains("filename=GSM.mdb", server.Mails[1]);
-
-                    Sandbox.Call(help, "buttonManual_Click", null, EventArgs.Empty);
-                    File.WriteAllText(sb.FilePath("Soda.pdf"), "%PDF-1.4");
-                    Sandbox.Call(help, "buttonManual_Click", null, EventArgs.Empty);
-                    sb.Answer(DialogResult.OK);
-                    Sandbox.Call(help, "buttonUpdate_Click", null, EventArgs.Empty);
-                    Assert.Equal("Pas de mise à jour : SODA-MAJ.zip est absent", sb.Messages.Last());
-                    File.WriteAllText(sb.FilePath("SODA-MAJ.zip"), "");
-                    Sandbox.Call(help, "buttonUpdate_Click", null, EventArgs.Empty);
-                    for (int i = 0; i < 100 && (!File.Exists(launched) || File.ReadAllLines(launched).Length < 3); i++) Thread.Sleep(100);
-                    Assert.Equal(new[] { "Soda.pdf", "https://www.stock-vendor.example/gestion-stock-soda.html", "soda-update.bat" },
-                        File.ReadAllLines(launched).OrderBy(l => l, StringComparer.Ordinal));
-                    help.Close();
-                }
-                finally
+                sb.Then(f =>
                 {
-                    Environment.SetEnvironmentVariable("PATH", path);
-                }
+                    Sandbox.Find(f, c => c is TextBox).Text = "Le stock ne bouge pas";
+                    f.DialogResult = DialogResult.OK;
+                    return true;
+                });
+                sb.Answer(DialogResult.OK);
+                Sandbox.Call(help, "buttonMail_Click", null, EventArgs.Empty);
+                sb.Answer(DialogResult.OK);
+                Sandbox.Call(help, "buttonSendFile_Click", null, EventArgs.Empty);
+                Assert.Equal("Message envoyé à support@example.org", sb.Messages.Last());
+                Assert.Contains("Le stock ne bouge pas", server.Mails[0]);
+                Assert.Contains("filename=GSM.ini", server.Mails[0]);
+                Assert.Contains("filename=GSM.mdb", server.Mails[1]);
+
+                Sandbox.Call(help, "buttonManual_Click", null, EventArgs.Empty);
+                File.WriteAllText(sb.FilePath("Soda.pdf"), "%PDF-1.4");
+                Sandbox.Call(help, "buttonManual_Click", null, EventArgs.Empty);
+                sb.Answer(DialogResult.OK);
+                Sandbox.Call(help, "buttonUpdate_Click", null, EventArgs.Empty);
+                Assert.Equal("Pas de mise à jour : SODA-MAJ.zip est absent", sb.Messages.Last());
+                File.WriteAllText(sb.FilePath("SODA-MAJ.zip"), "");
+                Sandbox.Call(help, "buttonUpdate_Click", null, EventArgs.Empty);
+                for (int i = 0; i < 100 && (!File.Exists(launched) || File.ReadAllLines(launched).Length < 3); i++) Thread.Sleep(100);
+                Assert.Equal(new[] { "Soda.pdf", "https://www.stock-vendor.example/gestion-stock-soda.html", "soda-update.bat" },
+                    File.ReadAllLines(launched).OrderBy(l => l, StringComparer.Ordinal));
+                help.Close();
             }
         }
 

@@ -31,21 +31,6 @@ namespace SODA.Tests
             lib.Close();
         }
 
-        /// <summary>
-        /// Runs Action with an xdg-open that opens nothing: a file the program opens stays written.
-        /// </summary>
-        public void NoViewer(Action Action)
-        {
-            string bin = FilePath("bin");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\n");
-            Run("chmod", "+x " + Path.Combine(bin, "xdg-open"));
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            try { Action(); }
-            finally { Environment.SetEnvironmentVariable("PATH", path); }
-        }
-
         /// <summary>The lines of the only workbook named Pattern: cells joined by |.</summary>
         public string[] Workbook(string Pattern)
         {
