@@ -26,9 +26,10 @@ namespace SODA
                     return 1;
                 }
                 F_SolnofenAnomalie f = new F_SolnofenAnomalie();
-                string NumInter = DGV3.SelectedRows[0].Cells[1].Value.ToString();
+                // t_custom's columns: ID, Gamme, Produit, IMEI...
+                string NumInter = DGV3.SelectedRows[0].Cells[3].Value.ToString();
                 string Resultat = DGV3.SelectedRows[0].Cells[1].Value.ToString();
-                string Detail = DGV3.SelectedRows[0].Cells[1].Value.ToString();
+                string Detail = DGV3.SelectedRows[0].Cells[2].Value.ToString();
                 f.Set(m_SODA, 0, NumInter, Resultat, Detail, "", "");
                 f.SetColors(this.BackColor, button_Refresh.BackColor);
                 f.ShowDialog();

@@ -88,7 +88,7 @@ namespace SODA
             m_SODA.Close();
             Cursor.Current = Cursors.Default;
 
-            Tools.Launcher("Temp\\Log.txt");
+            Tools.Launcher("TEMP\\Log.txt");
         }
 
         /// <summary>
@@ -689,6 +689,7 @@ namespace SODA
             Cursor.Current = Cursors.WaitCursor;
             switch (CConfig.Custom)
             {
+                case CConfig.OEM.FGPTACH:
                 case CConfig.OEM.DRATATRO:
                     if (m_ModeLogbook)
                     {
@@ -728,9 +729,11 @@ namespace SODA
                     f2.NewSodaBase(true);
                     break;
 
+                case CConfig.OEM.FENVODOR:
                 case CConfig.OEM.SAGE_FENVODOR:
                     Import_SAGE_SMEE();
                     break;
+                case CConfig.OEM.IXVIREN:
                 case CConfig.OEM.JALTARIO:
                     ApproMetal("Entrée");
                     break;
@@ -738,12 +741,15 @@ namespace SODA
                 case CConfig.OEM.GARDATRO:
                     ImportGARDATRO();
                     break;
+                case CConfig.OEM.EVLALOR:
                 case CConfig.OEM.VULCAIN:
                     CustomEvlalorImport();
                     break;
+                case CConfig.OEM.SOLNOFEN:
                 case CConfig.OEM.SOLNOFEN_DESIGN:
                     m_SODA.CustomSolnofenSyntheseStock();
                     break;
+                case CConfig.OEM.BELVAVIA:
                 case CConfig.OEM.DORBELIX:
                     CustomCMSolution();
                     break;
@@ -754,6 +760,7 @@ namespace SODA
                     CustomOutputPelouses();
                     RefreshAll();
                     break;
+                case CConfig.OEM.ALVORIA:
                 case CConfig.OEM.ZALVIRIO:
                     ResetInventoryZalvirio();
                     break;
@@ -901,13 +908,19 @@ namespace SODA
 
             switch (CConfig.Custom)
             {
+                case CConfig.OEM.IXVIREN:
                 case CConfig.OEM.JALTARIO:
                     ApproMetal("Sortie");
                     break;
+                case CConfig.OEM.EVLALOR:
                 case CConfig.OEM.VULCAIN:
                     CustomEvlalorSynthese();
                     break;
                 case CConfig.OEM.GARDATRO:
+                case CConfig.OEM.NORVIVIO:
+                case CConfig.OEM.SOLVIMEX:
+                case CConfig.OEM.MELMEZA:
+                case CConfig.OEM.OBMEVIO:
                 case CConfig.OEM.EVVADEX:
                 case CConfig.OEM.LA_FACTORY_PLEIN_AIR:
                 case CConfig.OEM.BRAVEVIA:
@@ -917,9 +930,11 @@ namespace SODA
                     if (selectedRow == null) return;
                     DecoupageGARDATRO((int)selectedRow.Cells[0].Value);
                     break;
+                case CConfig.OEM.SOLNOFEN:
                 case CConfig.OEM.SOLNOFEN_DESIGN:
                     ImportSolnofenDesign();
                     break;
+                case CConfig.OEM.FGPTACH:
                 case CConfig.OEM.DRATATRO:
                     BarCodePalletCreation();
                     break;

@@ -73,7 +73,8 @@ namespace SoltiLib
             CRM = GetIntValue("DIVERS", "CRM", 0);
             Display = GetIntValue("DIVERS", "Display", 0);
             LogbookModif = GetIntValue("DIVERS", "LogbookModif", 0);
-            Logout = GetIntValue("DIVERS", "Logout", 0);
+            // With no Logout key the logout timer never ends the program.
+            Logout = GetIntValue("DIVERS", "Logout", int.MaxValue);
             FastLogin = GetBoolValue("DIVERS", "FastLogin", 0);
             Login = GetBoolValue("DIVERS", "Login", 0);
             Trace = GetBoolValue("DIVERS", "Trace", 0);

@@ -169,7 +169,7 @@ namespace SoltiSQL
         /// </summary>
         public List<object> ExecuteReader(string sql)
         {
-            return Read(sql, int.MaxValue, int.MaxValue);
+            return EmptyAsText(Read(sql, int.MaxValue, int.MaxValue));
         }
 
         /// <summary>
@@ -177,7 +177,18 @@ namespace SoltiSQL
         /// </summary>
         public List<object> ExecReadLine(string sql)
         {
-            return Read(sql, 1, int.MaxValue);
+            return EmptyAsText(Read(sql, 1, int.MaxValue));
+        }
+
+        /// <summary>
+        /// An empty field gives an empty text: the callers read these values as strings.
+        /// </summary>
+        static List<object> EmptyAsText(List<object> list)
+        {
+            if (list != null)
+                for (int i = 0; i < list.Count; i++)
+                    if (list[i] == DBNull.Value) list[i] = "";
+            return list;
         }
 
         List<object> Read(string sql, int maxRows, int maxCols)

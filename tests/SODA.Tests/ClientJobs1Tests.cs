@@ -241,7 +241,7 @@ namespace SODA.Tests
                 CSODALib lib = new CSODALib();
                 lib.CreateTableCustomSolnofen();
                 lib.InsertCustom(new CSODALib.CAnomalie { Gamme = "PHONE", IMEI = "350001", Type = "VOL" });
-                lib.InsertCustom(new CSODALib.CAnomalie { Gamme = "TAB", IMEI = "350004", Type = "PRODUIT" });
+                lib.InsertCustom(new CSODALib.CAnomalie { Gamme = "TAB", Produit = "T5", IMEI = "350004", Type = "PRODUIT" });
                 lib.Close();
                 Tab(screen, 2);
                 sb.Answer(DialogResult.OK);
@@ -250,7 +250,7 @@ namespace SODA.Tests
                 sb.ThenLater(f => { Field<UC_MyCombo>(f, "uC_MyComboType").SetText("SECU"); Click(f, "buttonSave_Click"); });
                 sb.Click("buttonAdd_Click");
                 Assert.Equal("Choisissez une ligne", sb.Messages.Single());
-                Assert.Equal("1|350001|VOL;2|350004|PRODUIT;3|TAB|SECU", Rows("SELECT ID, IMEI, Type FROM t_custom"));
+                Assert.Equal("1|PHONE||350001|VOL;2|TAB|T5|350004|PRODUIT;3|TAB|T5|350004|SECU", Rows("SELECT ID, Gamme, Produit, IMEI, Type FROM t_custom"));
 
                 screen = Restart(sb, "CTRL");
                 sb.ThenLater(f => { Field<UC_MyText>(f, "uC_MyTextTracking").SetText("TRK9"); Click(f, "buttonSave_Click"); });
@@ -274,9 +274,10 @@ namespace SODA.Tests
                 Restart(sb, "SOLNOFEN_DESIGN");
                 Sandbox.FakeOpener();
                 sb.Click("buttonCustom1_Click");
+                string stock = Directory.GetFiles(sb.FilePath("TEMP"), "STOCK*.csv").Single();
                 Assert.Equal(new[] { "GAMME;PRODUIT;STATUT;TOTAL;TOTAL PRODUIT;TOTAL GAMME", "PHONE;P10;MAGASIN;1", "PHONE;P10;STOCK;1", ";;;;2",
-                    "PHONE;P20;MAGASIN;1", ";;;;1", ";;;;;3", "TAB;T5;MAGASIN;1", ";;;;1", ";;;;;1", ";;;;;4" },
-                    File.ReadAllLines(Directory.GetFiles(sb.FilePath("TEMP"), "STOCK*.csv").Single()));
+                    "PHONE;P20;MAGASIN;1", ";;;;1", ";;;;;3", "TAB;T5;MAGASIN;1", ";;;;1", ";;;;;1", ";;;;;4" }, File.ReadAllLines(stock));
+                File.Delete(stock);
                 sb.ThenLater(f =>
                 {
                     Field<ComboBox>(f, "comboBoxGamme").Text = "PHONE";
@@ -287,6 +288,9 @@ namespace SODA.Tests
                 });
                 sb.Click("buttonCustom2_Click");
                 Assert.Equal("PHONE|P20|350020|350020;PHONE|P20|350021|350021", Rows("SELECT GAMME, PRODUIT, N_IMEI, N_SERIE FROM t_data WHERE ID > 4"));
+                // The imported phones have no status: the synthesis still writes every line.
+                sb.Click("buttonCustom1_Click");
+                Assert.Contains("PHONE;P20;;0", File.ReadAllLines(Directory.GetFiles(sb.FilePath("TEMP"), "STOCK*.csv").Single()));
             }
         }
 

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using GsmLib;
 using SoltiLib;
@@ -58,12 +60,67 @@ namespace SODA.Tests
             return Application.OpenForms.OfType<T>().Single();
         }
 
+        /// <summary>
+        /// What Custom 1 / Custom 2 do on rows 0 and 1 under a client name, from the program's
+        /// start: the caption, the windows opened (each closed with Cancel), the files written,
+        /// the rows shown after, or the error.
+        /// </summary>
+        static string Effect(Sandbox Sb, string Name, int[] Buttons)
+        {
+            Sb.SetIni("SODA:CUSTOM=" + Name);
+            Sb.Main.Close();
+            Sb.Start();
+            List<string> shown = Sandbox.Field<List<string>>(Sb, "m_Unexpected");
+            string effect = "";
+            foreach (int b in Buttons)
+            {
+                Sb.Select(0, 1);
+                string[] before = Directory.GetFiles(Sb.Dir, "*", SearchOption.AllDirectories);
+                effect += Box<Button>(Sb.Screen, "buttonCustom" + b).Text + ":";
+                try { Sb.Click("buttonCustom" + b + "_Click"); }
+                catch (Exception ex) { effect += ex.InnerException.GetType().Name; }
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != Sb.Main).ToList())
+                {
+                    effect += f.GetType().Name;
+                    f.Close();
+                }
+                foreach (string f in Directory.GetFiles(Sb.Dir, "*", SearchOption.AllDirectories).Except(before).Where(f => !f.EndsWith("opened.txt")))
+                {
+                    effect += Regex.Replace(Path.GetFileName(f), "[0-9]", "");
+                    File.Delete(f);
+                }
+                effect += string.Join(",", shown) + "," + Sb.Grid().Rows.Count + ";";
+                shown.Clear();
+            }
+            return effect;
+        }
+
+        [Fact]
+        public void CustomButtonsDoUnderEitherNameOfAClientTheSameJob()
+        {
+            string[] joins = { "IXVIREN JALTARIO 1 2", "FENVODOR SAGE_FENVODOR 1", "FGPTACH DRATATRO 1 2", "EVLALOR VULCAIN 1 2",
+                "SOLNOFEN SOLNOFEN_DESIGN 1 2", "BELVAVIA DORBELIX 1", "ALVORIA ZALVIRIO 1", "NORVIVIO GARDATRO 2",
+                "SOLVIMEX EVVADEX 2", "MELMEZA BRAVEVIA 2", "OBMEVIO PELVEVIO 2" };
+            using (Sandbox sb = new Sandbox("SODA:Search=1"))
+            {
+                sb.StartOn("Reference;Designation;Client;Quantite;Inventaire;GAMME;PRODUIT;STATUT;N_AFFAIRE;CODE_ANALYTIQUE;CODE_OUVRAGE;Longueur;Largeur\n" +
+                    "A1;Vis;Martin;10;8;G1;P1;EN STOCK;AF1;AN1;OUV1;25;4\nA2;Ecrou;Durand;5;5;G1;P2;EN STOCK;AF1;AN1;OUV2;30;2\n");
+                Sandbox.FakeOpener();
+                foreach (string join in joins)
+                {
+                    string[] j = join.Split(' ');
+                    int[] buttons = j.Skip(2).Select(int.Parse).ToArray();
+                    Assert.Equal(Effect(sb, j[1], buttons), Effect(sb, j[0], buttons));
+                }
+            }
+        }
+
         [Fact]
         public void VulcainImportsThenSynthesisOfBoxes4_8_9()
         {
             using (Sandbox sb = new Sandbox("SODA:CUSTOM=VULCAIN", "SODA:Search=1"))
             {
-                File.WriteAllText(sb.FilePath("v.csv"), "REFERENCE;DESIGNATION;QUANTITE;N_AFFAIRE;CLIENT;LIVRAISON;MONTANT;CODE_ANALYTIQUE;CODE_OUVRAGE\n" +
+                File.WriteAllText(sb.FilePath("v.csv"), "REFERENCE;DESIGNATION;QUANTITE;N_AFFAIRE;CLIENT;LIVRAISON;MONTANT;CODE_ANALYTIQUE;CODE_OUVRAGE;Longueur;Largeur\n" +
                     "V1;Poutre;4;AF1;Martin;x;1200;AN10;OUV-A\nV2;Tole;10;AF1;Martin;x;300;AN20;OUV-B\n" +
                     "V3;Boulon;200;AF2;Durand;x;80;AN10;OUV-A\nV4;IPN;2;AF1;Martin;x;950;AN10;OUV-A\n");
                 sb.Start();
@@ -275,7 +332,9 @@ namespace SODA.Tests
             {
                 sb.StartOn("CODE_BARRE;CODE_ARTICLE;CODE_ARTICLE_MERE;REF3\n1001;ART-100;;\n1002;ART-100-B;art-100;\n1003;ART-200;ART-999;\n");
                 Assert.Equal("ARMOR", Box<Button>(sb.Screen, "buttonCustom1").Text);
+                Sandbox.FakeOpener();
                 sb.Click("buttonCustom1_Click");
+                Assert.True(File.Exists(sb.FilePath(sb.Opened().Single())));
                 Assert.Equal(new[] { "", "1001", "" }, Values("SELECT REF3 FROM t_data ORDER BY ID"));
                 string log = File.ReadAllText(sb.FilePath(Path.Combine("TEMP", "Log.txt")));
                 Assert.Contains("La mère de 1002  est ART-100", log);

@@ -203,7 +203,7 @@ namespace SODA.Tests
         [Fact]
         public void RightsStoredPerUserHideTheButtons()
         {
-            using (Sandbox sb = new Sandbox("DIVERS:Login=1", "DIVERS:Logout=100000"))
+            using (Sandbox sb = new Sandbox("DIVERS:Login=1"))
             {
                 sb.NewData(Header + "A1;Vis;10;B1\n");
                 sb.Then(f =>
@@ -230,6 +230,10 @@ namespace SODA.Tests
                 Assert.False(Sandbox.Named(sb.Screen, "button_Export").Visible);
                 Assert.True(Sandbox.Named(sb.Screen, "buttonToolBox").Visible);
                 Assert.Equal("paul", CConfig.LoginUser);
+                // No Logout key: the logout timer never ends the program.
+                for (int i = 0; i < 3; i++) Sandbox.Call(sb.Screen, "Timer1_Tick", null, EventArgs.Empty);
+                Sandbox.Pump();
+                Assert.True(sb.Main.Visible);
             }
         }
 
