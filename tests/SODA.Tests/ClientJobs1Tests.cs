@@ -43,13 +43,6 @@ namespace SODA.Tests
             ((Button)Find(Form, c => c.Text == "Enregistrer")).PerformClick();
         }
 
-        static UC_SODA Restart(Sandbox Sb, string Custom)
-        {
-            Sb.SetIni("SODA:CUSTOM=" + Custom);
-            Sb.Main.Close();
-            return (UC_SODA)Sb.Start().Controls[0];
-        }
-
         /// <summary>Partial outputs are asked once for the clients of DRATATRO_PartialPalets.txt.</summary>
         static Sandbox Delivery(string Csv, Func<string, string> Output)
         {
@@ -222,7 +215,7 @@ namespace SODA.Tests
                 Call(screen, "RefreshRecursiveCompoObmevio");
                 Assert.Equal(new[] { "C1", "C2", "C3", "KIT1" }, sb.Column("CodeBarres").OrderBy(c => c));
 
-                Restart(sb, "BELBEVIA_VAGUE");
+                sb.Restart("BELBEVIA_VAGUE");
                 Assert.False(sb.Grid().Columns.Contains("Prix_A_Delai"));
                 sb.Select(3);
                 sb.ThenLater(f => { Fields(f)[0].SetText("ST5"); Save(f); });
@@ -252,7 +245,7 @@ namespace SODA.Tests
                 Assert.Equal("Choisissez une ligne", sb.Messages.Single());
                 Assert.Equal("1|PHONE||350001|VOL;2|TAB|T5|350004|PRODUIT;3|TAB|T5|350004|SECU", Rows("SELECT ID, Gamme, Produit, IMEI, Type FROM t_custom"));
 
-                screen = Restart(sb, "CTRL");
+                screen = sb.Restart("CTRL");
                 sb.ThenLater(f => { Field<UC_MyText>(f, "uC_MyTextTracking").SetText("TRK9"); Click(f, "buttonSave_Click"); });
                 Call(screen, "dataGridView3_CellDoubleClick", sb.Grid("DGV3"), new DataGridViewCellEventArgs(1, 2));
                 Assert.Equal("1|VOL|TRK9", Rows("SELECT ID, Type, Tracking FROM t_custom WHERE ID = 1"));
@@ -265,13 +258,13 @@ namespace SODA.Tests
                 Call(screen, "dataGridView1_CellMouseClick", sb.Grid(), new DataGridViewCellMouseEventArgs(6, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
                 Assert.Equal("1|FNOC|Bordeaux;2|FNOC|Bordeaux;3|BORVA|Nice", Rows("SELECT ID, ENSEIGNE, MAGASIN FROM t_data WHERE ID < 4"));
 
-                screen = Restart(sb, "OEM_HEXA");
+                screen = sb.Restart("OEM_HEXA");
                 Call(screen, "dataGridView1_CellDoubleClick", sb.Grid(), new DataGridViewCellEventArgs(9, 3));
                 Assert.Equal(2, Field<TabControl>(screen, "tabControl1").SelectedIndex);
                 Assert.Equal(new[] { "350001" }, sb.Column("IMEI", "DGV3"));
 
                 Tab(screen, 0);
-                Restart(sb, "SOLNOFEN_DESIGN");
+                sb.Restart("SOLNOFEN_DESIGN");
                 Sandbox.FakeOpener();
                 sb.Click("buttonCustom1_Click");
                 string stock = Directory.GetFiles(sb.FilePath("TEMP"), "STOCK*.csv").Single();
@@ -318,7 +311,7 @@ namespace SODA.Tests
                 sb.Click("buttonSearch_Click");
                 Assert.Equal(new[] { "2" }, sb.Column("ID", "DGV3"));
 
-                screen = Restart(sb, "JB");
+                screen = sb.Restart("JB");
                 sb.ThenLater(f => { Field<UC_MyCombo>(f, "uC_MyCombo16").SetText("600"); Click(f, "buttonSave_Click"); });
                 Call(screen, "dataGridView3_CellDoubleClick", sb.Grid("DGV3"), new DataGridViewCellEventArgs(1, 1));
                 Assert.Equal("1|SN-AAA|600", Rows("SELECT ID, NoSerie, VNC FROM t_custom WHERE ID = 1"));
@@ -362,7 +355,7 @@ namespace SODA.Tests
                 Assert.Equal("GR1|10|40;GR1_1|10|40;GR1_2|5|20", Rows("SELECT CodeBarres, Longueur, m2 FROM t_data WHERE CodeBarres LIKE 'GR1%'"));
                 Assert.Equal("New|GT1;New|FG1;New|GR1_1;Change|GR1;New|GR1_2;Change|GR1", Rows("SELECT LogType, CodeBarres FROM t_logbook"));
 
-                Restart(sb, "PELVEVIO");
+                sb.Restart("PELVEVIO");
                 sb.Select(4);
                 sb.Answer(DialogResult.OK);
                 sb.Click("buttonCustom2_Click");

@@ -67,9 +67,7 @@ namespace SODA.Tests
         /// </summary>
         static string Effect(Sandbox Sb, string Name, int[] Buttons)
         {
-            Sb.SetIni("SODA:CUSTOM=" + Name);
-            Sb.Main.Close();
-            Sb.Start();
+            Sb.Restart(Name);
             List<string> shown = Sandbox.Field<List<string>>(Sb, "m_Unexpected");
             string effect = "";
             foreach (int b in Buttons)

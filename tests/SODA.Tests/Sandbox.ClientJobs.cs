@@ -13,6 +13,15 @@ namespace SODA.Tests
     /// </summary>
     public sealed partial class Sandbox
     {
+        /// <summary>Ends the program and starts it again under this client name.</summary>
+        public UC_SODA Restart(string Custom)
+        {
+            SetIni("SODA:CUSTOM=" + Custom);
+            Main.Close();
+            Start();
+            return Screen;
+        }
+
         /// <summary>The rows of the query: values joined by |, rows by ;.</summary>
         public static string Rows(string Sql)
         {
