@@ -252,7 +252,8 @@ namespace SODA
             // shift the tokens.
             string[] lignecmd = System.Environment.CommandLine.Split(' ');
             // A fast login needs at least three tokens and the FastLogin setting. Otherwise the
-            // dialog is shown, and a return of 1 closes the application.
+            // dialog is shown, and a return of 1 (Exit) ends the program at once, before the main
+            // window is shown.
             if (lignecmd.Length > 2 && CConfig.FastLogin)
             {
                 Login.SetUser(lignecmd[1]);
@@ -260,9 +261,7 @@ namespace SODA
             }
             else
             {
-                // Application.Exit only posts the shutdown. The rest of this method still runs, so
-                // the user name and the password check are still evaluated.
-                if (Login.ShowLogin() == 1) Application.Exit();
+                if (Login.ShowLogin() == 1) Environment.Exit(0);
             }
             this.Text = this.Text + " " + Login.GetUser();
             if (CConfig.Trace) CLog.Trace("User: " + Login.GetUser());
@@ -281,9 +280,8 @@ namespace SODA
                 ok = Login.CheckPassword();
                 m_Rights = Login.GetRights();
             }
-            // The exit flag is used because the break leaves only the loop. The rights assignment
-            // below still runs after Application.Exit is requested.
-            if (exit) Application.Exit();
+            // Exit in the dialog ends the program there too.
+            if (exit) Environment.Exit(0);
 
 
             if (ok) m_Rights = Login.GetRights();

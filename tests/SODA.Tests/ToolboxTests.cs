@@ -238,6 +238,26 @@ namespace SODA.Tests
         }
 
         [Fact]
+        public void QuitAtTheLoginWindowEndsTheProgram()
+        {
+            using (Sandbox sb = new Sandbox("DIVERS:Login=1"))
+            {
+                File.WriteAllText(sb.FilePath("Common.dll"), "paul\tpw\t16382\r\n");
+                var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SODA.exe") + "\"") { WorkingDirectory = sb.Dir, UseShellExecute = false };
+                using (System.Diagnostics.Process soda = System.Diagnostics.Process.Start(start))
+                {
+                    string quit = "";
+                    for (int i = 0; i < 300 && quit == ""; i++, System.Threading.Thread.Sleep(100))
+                        quit = Sandbox.Run("xdotool", "search --onlyvisible --name ^Quitter$").Split('\n')[0].Trim();
+                    Sandbox.Run("xdotool", "mousemove --window " + quit + " 10 10 click 1");
+                    bool ended = soda.WaitForExit(10000);
+                    if (!ended) soda.Kill();
+                    Assert.True(ended);
+                }
+            }
+        }
+
+        [Fact]
         public void ToolboxLabelLayoutDuplicatesExpertAndArchive()
         {
             Sandbox.FakeOpener();
