@@ -204,88 +204,94 @@ namespace SODA
 			file.WriteLine(CSolnofenStats.Title());
 
             Open(null);
-			// la liste des produits
-			string cmd = "SELECT DISTINCT PRODUIT FROM t_data";			
-			List<object> ProduitList = ExecuteReader(cmd) ;	
-			string Condition = " AND ANOMALIE ='OUI' ";
-           
-            int total_produit = ProduitList.Count;
-
-            MessageBox.Show(total_produit.ToString() + " Produits à analyser");
-			foreach (string prod in ProduitList)
+			try
 			{
-				int TOTAL_GAMME_COUNT = 0;
-                int TOTAL_ENSEIGNE_CUMUL = 0;
-                int TOTAL_VOL = 0;
-                int TOTAL_SECU = 0;
-                int TOTAL_PRODUIT = 0;
-                
-                if (total_produit-- % 10 == 0)
-                {
-                    SoltiWait.Launch("Produit : " + prod + "\r\n", total_produit);
-                    CLog.Trace("Produit : " + prod);
-                }
+				// la liste des produits
+				string cmd = "SELECT DISTINCT PRODUIT FROM t_data";			
+				List<object> ProduitList = ExecuteReader(cmd) ;	
+				string Condition = " AND ANOMALIE ='OUI' ";
+           
+                int total_produit = ProduitList.Count;
 
-                List<CSolnofenStats> array = new List<CSolnofenStats>(); 
-                int TotalPark = GetPark(prod);
-                cmd = "SELECT DISTINCT ENSEIGNE FROM t_data WHERE ENSEIGNE is not null";
-                List<object> EnseigneList = ExecuteReader(cmd);
-			
-                foreach (string Enseigne in EnseigneList)
-                {
-
-                    if (Tools.IsValidString(Enseigne))
-                    {
-                        if (!Tools.IsValidString(prod)) // ce produit
-                            continue;
-                        CSolnofenStats k = new CSolnofenStats(prod, Enseigne);
-                        k.parc = GetPark(prod, Enseigne);
-                        if (TotalPark == 0)
-                            k.ratioparc = 0;
-                        else 
-                            k.ratioparc = ((k.parc * 100) / TotalPark);
-                        
-                        k.anomaliescumul = GetProduitEnseigne( Enseigne, prod, Condition);
-                        TOTAL_ENSEIGNE_CUMUL += k.anomaliescumul;
-                        if (k.parc == 0)
-                            k.ratioanomaliesparc = 0;
-                        else
-                            k.ratioanomaliesparc = ((k.anomaliescumul*100) / k.parc);
-                        k.vol= GetCountAnomalies(Enseigne, prod, "TYPE='VOL'");
-                        k.secu = GetCountAnomalies(Enseigne, prod, "TYPE='SECU'");
-                        k.produit = GetCountAnomalies(Enseigne, prod, "TYPE='PRODUIT'");
-
-                        array.Add(k);
-                        TOTAL_GAMME_COUNT += k.cumul;
-                        TOTAL_VOL += k.vol;
-                        TOTAL_SECU += k.secu;
-                        TOTAL_PRODUIT +=  k.produit;
-                    }
-                }
-
-				foreach(CSolnofenStats k in array)
+                MessageBox.Show(total_produit.ToString() + " Produits à analyser");
+				foreach (string prod in ProduitList)
 				{
-					if (TOTAL_GAMME_COUNT == 0)
-						k.ratioenseigne = 0;
-					else 
-						k.ratioenseigne = (k.anomaliescumul *100) / TOTAL_GAMME_COUNT;
-					file.WriteLine(k.ToMyString()) ;
-				}
+					int TOTAL_GAMME_COUNT = 0;
+                    int TOTAL_ENSEIGNE_CUMUL = 0;
+                    int TOTAL_VOL = 0;
+                    int TOTAL_SECU = 0;
+                    int TOTAL_PRODUIT = 0;
+                
+                    if (total_produit-- % 10 == 0)
+                    {
+                        SoltiWait.Launch("Produit : " + prod + "\r\n", total_produit);
+                        CLog.Trace("Produit : " + prod);
+                    }
 
-				string t= ";TOTAL;" + TotalPark.ToString() + 
-					";";
-                    t+= ";";
-                    t+= TOTAL_ENSEIGNE_CUMUL.ToString() +
-						";"; 
-						t+= ";" + TOTAL_VOL.ToString()
-                            +
-					    ";" + TOTAL_SECU.ToString() +
-                        ";"  + TOTAL_PRODUIT.ToString() + 
+                    List<CSolnofenStats> array = new List<CSolnofenStats>(); 
+                    int TotalPark = GetPark(prod);
+                    cmd = "SELECT DISTINCT ENSEIGNE FROM t_data WHERE ENSEIGNE is not null";
+                    List<object> EnseigneList = ExecuteReader(cmd);
+			
+                    foreach (string Enseigne in EnseigneList)
+                    {
+
+                        if (Tools.IsValidString(Enseigne))
+                        {
+                            if (!Tools.IsValidString(prod)) // ce produit
+                                continue;
+                            CSolnofenStats k = new CSolnofenStats(prod, Enseigne);
+                            k.parc = GetPark(prod, Enseigne);
+                            if (TotalPark == 0)
+                                k.ratioparc = 0;
+                            else 
+                                k.ratioparc = ((k.parc * 100) / TotalPark);
+                        
+                            k.anomaliescumul = GetProduitEnseigne( Enseigne, prod, Condition);
+                            TOTAL_ENSEIGNE_CUMUL += k.anomaliescumul;
+                            if (k.parc == 0)
+                                k.ratioanomaliesparc = 0;
+                            else
+                                k.ratioanomaliesparc = ((k.anomaliescumul*100) / k.parc);
+                            k.vol= GetCountAnomalies(Enseigne, prod, "TYPE='VOL'");
+                            k.secu = GetCountAnomalies(Enseigne, prod, "TYPE='SECU'");
+                            k.produit = GetCountAnomalies(Enseigne, prod, "TYPE='PRODUIT'");
+
+                            array.Add(k);
+                            TOTAL_GAMME_COUNT += k.cumul;
+                            TOTAL_VOL += k.vol;
+                            TOTAL_SECU += k.secu;
+                            TOTAL_PRODUIT +=  k.produit;
+                        }
+                    }
+
+					foreach(CSolnofenStats k in array)
+					{
+						if (TOTAL_GAMME_COUNT == 0)
+							k.ratioenseigne = 0;
+						else 
+							k.ratioenseigne = (k.anomaliescumul *100) / TOTAL_GAMME_COUNT;
+						file.WriteLine(k.ToMyString()) ;
+					}
+
+					string t= ";TOTAL;" + TotalPark.ToString() + 
 						";";
-				file.WriteLine(t);
+                        t+= ";";
+                        t+= TOTAL_ENSEIGNE_CUMUL.ToString() +
+							";"; 
+							t+= ";" + TOTAL_VOL.ToString()
+                                +
+						    ";" + TOTAL_SECU.ToString() +
+                            ";"  + TOTAL_PRODUIT.ToString() + 
+							";";
+					file.WriteLine(t);
+				}
 			}
-			file.Close();
-			Close();
+			finally
+			{
+				file.Close();
+				Close();
+			}
 			
 			Tools.Launcher(file_name, true);
 		}
@@ -295,51 +301,57 @@ namespace SODA
 			StreamWriter file = new StreamWriter(file_name);
 			file.WriteLine("GAMME;PRODUIT;STATUT;TOTAL;TOTAL PRODUIT;TOTAL GAMME");
 			Open(null);
-			// la liste des gamme			
-			string cmd = "SELECT DISTINCT GAMME FROM t_data  WHERE GAMME is not null";
-			List<object> GammeList = ExecuteReader(cmd);
-			int TOTAL_GAMME=0;
-			foreach (string gam in GammeList)
+			try
 			{
-				// not null
-				if (!Tools.IsValidString2(gam))
-					continue;
+				// la liste des gamme			
+				string cmd = "SELECT DISTINCT GAMME FROM t_data  WHERE GAMME is not null";
+				List<object> GammeList = ExecuteReader(cmd);
+				int TOTAL_GAMME=0;
+				foreach (string gam in GammeList)
+				{
+					// not null
+					if (!Tools.IsValidString2(gam))
+						continue;
     
-				// produits dans gamme
-				cmd ="SELECT DISTINCT PRODUIT FROM t_data WHERE GAMME ='"+ EscapeQuotes(gam.ToString()) + "'";
-				List<object> ProduitList = ExecuteReader(cmd);
-                int TOTAL_PRODUIT =0;
+					// produits dans gamme
+					cmd ="SELECT DISTINCT PRODUIT FROM t_data WHERE GAMME ='"+ EscapeQuotes(gam.ToString()) + "'";
+					List<object> ProduitList = ExecuteReader(cmd);
+                    int TOTAL_PRODUIT =0;
 
-                foreach (string prod in ProduitList)
-                {
-                    if (!Tools.IsValidString2(prod))
-                        continue;
-
-                    cmd = "SELECT DISTINCT STATUT FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod.ToString()) + "'";
-                    List<object> StatusList = ExecuteReader(cmd);
-                    int TOTAL_STATUS=0;
-
-                    foreach (string Statut in StatusList)
+                    foreach (string prod in ProduitList)
                     {
-						cmd = "SELECT COUNT(*) FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod.ToString()) + "'";
-						cmd += " AND STATUT = '" + EscapeQuotes(Statut.ToString()) + "'";
-						List<object> array = ExecuteReader(cmd) ;	
-						int TotalStatut = Tools.ConvToInt(array[0]);
-						file.WriteLine(gam.ToString() + ";" +  prod.ToString()  + ";" + Statut.ToString() + ";"
-							+ TotalStatut.ToString());
-						TOTAL_STATUS += TotalStatut;
-					}               
-					file.WriteLine( ";"  + ";"  + ";"  + ";" + TOTAL_STATUS.ToString())	;
-					TOTAL_PRODUIT+= TOTAL_STATUS;
-                    
-				}
-				file.WriteLine( ";"  + ";"  + ";"  + ";"  + ";" + TOTAL_PRODUIT.ToString())	;
+                        if (!Tools.IsValidString2(prod))
+                            continue;
 
-				TOTAL_GAMME+= TOTAL_PRODUIT;
+                        cmd = "SELECT DISTINCT STATUT FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod.ToString()) + "'";
+                        List<object> StatusList = ExecuteReader(cmd);
+                        int TOTAL_STATUS=0;
+
+                        foreach (string Statut in StatusList)
+                        {
+							cmd = "SELECT COUNT(*) FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod.ToString()) + "'";
+							cmd += " AND STATUT = '" + EscapeQuotes(Statut.ToString()) + "'";
+							List<object> array = ExecuteReader(cmd) ;	
+							int TotalStatut = Tools.ConvToInt(array[0]);
+							file.WriteLine(gam.ToString() + ";" +  prod.ToString()  + ";" + Statut.ToString() + ";"
+								+ TotalStatut.ToString());
+							TOTAL_STATUS += TotalStatut;
+						}               
+						file.WriteLine( ";"  + ";"  + ";"  + ";" + TOTAL_STATUS.ToString())	;
+						TOTAL_PRODUIT+= TOTAL_STATUS;
+                    
+					}
+					file.WriteLine( ";"  + ";"  + ";"  + ";"  + ";" + TOTAL_PRODUIT.ToString())	;
+
+					TOTAL_GAMME+= TOTAL_PRODUIT;
+				}
+				file.WriteLine( ";"  + ";"  + ";"  + ";"  + ";" + TOTAL_GAMME.ToString())	;
 			}
-			file.WriteLine( ";"  + ";"  + ";"  + ";"  + ";" + TOTAL_GAMME.ToString())	;
-			file.Close();
-			Close();
+			finally
+			{
+				file.Close();
+				Close();
+			}
 			Tools.Launcher(file_name, true);
 
 		}
@@ -432,7 +444,7 @@ namespace SODA
 			}
 			catch 
 			{
-				Local.MsgBox("Donnée immobilisation incorrecte paramètre " + i.ToString() + " = " + array[--i].ToString());
+				Local.MsgBox("Donnée immobilisation incorrecte paramètre " + i.ToString() + " = " + (--i < array.Length ? Convert.ToString(array[i]) : ""));
 			}
 			return Immo;
 		}
@@ -1039,7 +1051,7 @@ namespace SODA
             }
 
 
-            string SQL = "INSERT INTO t_data (NbrColis,NoDA,NoFacture,Barcode, Designation,Fournisseur,Unite, Quantite, Fichier)";
+            string SQL = "INSERT INTO t_data (NbrColis,NoDA,NoFacture,Barcode, Designation,Fournisseur,Quantite, Unite, Fichier)";
             SQL += " Values (";
 
             // NbrColis
@@ -1052,7 +1064,7 @@ namespace SODA
 
             // NoBon
             // qq fois T[11]
-            if (!Token[pos].Contains("HG"))
+            if (pos >= Token.Length || !Token[pos].Contains("HG"))
             {
                 for (int i = 0; i < Token.Length; i++)
                 {
@@ -1074,6 +1086,9 @@ namespace SODA
                     return null;
                 }
             }
+            // une ligne trop courte n'a pas toutes les colonnes lues ci-dessous
+            if (pos + 8 >= Token.Length)
+                return null;
             SQL = SQL + "'" + EscapeQuotes(Token[pos]) + "'" + ",";
             pos += 2;
             // NoFacture
@@ -1254,9 +1269,9 @@ namespace SODA
         {
             object array;
             if (entier == false)
-                array = GetValue("SELECT id FROM t_data WHERE " + Col + "= '" + Ref + "'", true);
+                array = GetValue("SELECT id FROM t_data WHERE " + Col + "= ?", true, Ref);
             else
-                array = GetValue("SELECT id FROM t_data WHERE " + Col + "= " + Ref, true);
+                array = GetValue("SELECT id FROM t_data WHERE " + Col + "= ?", true, Ref);
 
             if (array == null)
             {
@@ -1288,7 +1303,7 @@ namespace SODA
 
         public bool     AlreadyExists(string Barcode)
         {
-            List<object> liste = ExecReadLine("SELECT * FROM t_data WHERE "+ Format.Barcode + " = '"+ Barcode+"'");
+            List<object> liste = ExecReadLine("SELECT * FROM t_data WHERE "+ Format.Barcode + " = ?", Barcode);
             return (liste != null && liste.Count > 0);
         }
 

@@ -88,7 +88,7 @@ namespace SODA
             for (int i = 0; i < m_Lines.Count; i++)
             {
                 DataGridViewRow row = dataGridView1.Rows[i];
-                int id = m_SODA.GetID(m_Lines[i].barcode.Replace("'", "''"), Format.Barcode);
+                int id = m_SODA.GetID(m_Lines[i].barcode, Format.Barcode);
                 if (id == 0)
                 {
                     row.Cells["stock"].Value = Local.Text("inconnu", "unknown");

@@ -60,6 +60,8 @@ namespace SODA
         private void Analyse1(string PdfText)
         {
             m_Fournisseur = "GRASS inc";
+            // A new analysis replaces the rows of the previous one.
+            dataGridView1.Rows.Clear();
             string[] lines = PdfText.Split('\n');
             int num = -1;
             foreach (string line in lines)
@@ -94,6 +96,7 @@ namespace SODA
         private void Analyse2(string PdfText)
         {
             m_Fournisseur = "FUN GRASS";
+            dataGridView1.Rows.Clear();
             string toto = "";
             string[] lines = PdfText.Split('\n');
             int num = -1;
@@ -113,8 +116,9 @@ namespace SODA
                 {
                     continue;
                 }
-                // Skips the 9 characters following the start of the match.
-                string str7 = line.Substring(ind+9);
+                // Skips the 9 characters following the start of the match, or up to the end of
+                // a line that ends with the match.
+                string str7 = line.Substring(Math.Min(ind + 9, line.Length));
                 string[] splits = str7.Split(' ');
                 int count = splits.Length;
                 if (count > 9)

@@ -57,7 +57,7 @@ namespace SODA {
             
             int b = test[m_Num++];
             b -= 65;
-            return test[m_Num++];
+            return b;
         }
 
         void RefreshAll() {
@@ -75,7 +75,7 @@ namespace SODA {
                 comboBox1.Items.Add(item.Replace(".ini", ""));
             }
 
-            // Only EN and DE are mapped here. FR, ES and CN leave every language button unchecked.
+            // The stored language's button is checked.
             string lang = Persistant2.Get("language.txt");
             switch (lang) {
                 case "EN":
@@ -83,6 +83,15 @@ namespace SODA {
                     break;
                 case "DE":
                     checkBoxGerman.Checked = true;
+                    break;
+                case "FR":
+                    checkBoxFrench.Checked = true;
+                    break;
+                case "ES":
+                    radioButtonSpanish.Checked = true;
+                    break;
+                case "CN":
+                    radioButtonChinese.Checked = true;
                     break;
             }
 
@@ -166,9 +175,9 @@ namespace SODA {
 
             try {
                 if (checkBoxFrench.Checked) {
-                    // French has no source file. The current Messages.txt is kept as
+                    // French has no source file. The current Messages.txt, if any, is kept as
                     // Messages_OLD.txt and then removed.
-                    File.Copy("Messages.txt", "Messages_OLD.txt", true);
+                    if (File.Exists("Messages.txt")) File.Copy("Messages.txt", "Messages_OLD.txt", true);
                     File.Delete("Messages.txt");
                     Persistant2.Set("language.txt", "FR");
                 }
@@ -218,9 +227,10 @@ namespace SODA {
 
             string sourceFileName;
             // The database is copied first, so a missing set aborts before the current .ini is
-            // touched.
+            // touched; a set without its .ini aborts before the database is.
             try {
                 sourceFileName = TEST_DIRECTORY + @"\" + text + ".mdb";
+                if (!File.Exists(TEST_DIRECTORY + @"\" + text + ".ini")) throw new FileNotFoundException(text + ".ini");
                 File.Copy(sourceFileName, TASK_NAME + ".mdb", true);
             }
             catch {

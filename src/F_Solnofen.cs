@@ -36,13 +36,15 @@ namespace SODA
 
         private void buttonSave_Click(object sender, EventArgs e)
             {
-        // Splitting on LF, then dropping CR, handles CRLF lines and Mono's LF ones; a trailing
-        // newline still inserts an empty identifier.
+        // Splitting on LF, then dropping CR, handles CRLF lines and Mono's LF ones; a blank line,
+        // such as the one after a trailing newline, is skipped.
         string[] imeiList = textBox1.Text.Split('\n');
         int hr = m_SODA.Open();
         foreach (String imei in imeiList)
             {
             String imeiS = imei.Replace("\r","");
+            if (imeiS.Trim() == "")
+                continue;
             String s = "INSERT into t_data (GAMME, PRODUIT, N_IMEI, N_SERIE) Values ";
             s+="('"+SqlText(comboBoxGamme.Text)+"','"+SqlText(comboBoxModel.Text)+"','"+SqlText(imeiS)+"','"+SqlText(imeiS)+"')";
             // The sum includes Open's result; the first nonzero sum stops the loop, keeping rows

@@ -95,12 +95,13 @@ namespace SODA
 
         private void F_SolnofenAnomalie_Load(object sender, EventArgs e)
             {
+            DataToForm();
             uC_MyComboType.SetLabel("Type d'anomalie");
             uC_MyComboType.comboBox.Items.Add("SECU");
             uC_MyComboType.comboBox.Items.Add("VOL");
             uC_MyComboType.comboBox.Items.Add("PRODUIT");
-            uC_MyComboType.comboBox.Text = "PRODUIT";
-            DataToForm();
+            // PRODUIT is the type of an anomaly that has none yet; a stored type stays.
+            if (uC_MyComboType.GetText() == "") uC_MyComboType.comboBox.Text = "PRODUIT";
 
             uC_MyTextDetail.SetLabel("Détail");
 

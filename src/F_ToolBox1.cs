@@ -79,7 +79,8 @@ namespace SODA
                 SoltiLib.CExcelDoc ED = new SoltiLib.CExcelDoc();
                 // Nb is only set on the Excel path. A CSV input returns 0.
                 Nb = ED.ConvertFromXlsToCsv3(FileName, m_CSV_FILE, ";", false);
-                ReplaceInFile(m_CSV_FILE, ',', '\t');
+                // The converter's semicolons become tabs, as on the CSV path.
+                ReplaceInFile(m_CSV_FILE, ';', '\t');
                 m_FromExcel = true;
             }
             return Nb;
@@ -183,7 +184,7 @@ namespace SODA
             switch (result)
             {
                 case "Excel (.csv)":
-                    if (File.Exists(FileName)) File.Delete(FileName + ".csv");
+                    if (File.Exists(FileName + ".csv")) File.Delete(FileName + ".csv");
                     DGV.ExportCSV(FileName + ".csv", m_GridFromParent, false, CConfig.SeparatorCSV);
                     break;
 
@@ -201,6 +202,8 @@ namespace SODA
                                 over = true;
                                 File.Copy(".\\GSM.mdb", FileName + ".mdb", over);
                             }
+                            else
+                                break;
                         }
                         else
                             File.Copy(".\\GSM.mdb", FileName + ".mdb", over);

@@ -52,7 +52,7 @@ namespace SODA
                 return null;
             }
             StreamReader Sr = null;
-            // m_FromXls is set only by ImportDataFile, and only for .xls sources (not .xlsx). The
+            // m_FromXls is set by ImportDataFile, true only for .xls sources (not .xlsx). The
             // header must therefore be read after ImportDataFile has run for the current file.
             if (m_FromXls) Sr = new StreamReader(FileName, System.Text.Encoding.UTF7);
             else Sr = new StreamReader(FileName, System.Text.Encoding.UTF8);
@@ -145,7 +145,9 @@ namespace SODA
                     else
                     {
                         m_SysazoEmpty = 0;
-                        Line = CSODALib.FilterSimpleLine(Line, false);
+                        // The characters are filtered as FilterSimpleLine does, but its quotes are
+                        // left single: InsertData doubles them in each field.
+                        Line = CSODALib.FilterFrench(Line, true);
                         // The first line is the header, which was already read by ReadCSVHeader.
                         // It is skipped only after filtering, but it still counts toward the line
                         // numbers.
@@ -281,16 +283,10 @@ namespace SODA
                     // For ZALRENO, the data is taken from sheet number 2 of the workbook.
                     excel.m_ExcelSheetNumber = 2;
                 }
+                // The conversion writes tab-separated lines, so a comma inside a cell stays in it.
                 nRes = excel.ConvertFromXlsToCsv3(FileName, m_CSV_FILE, "\t", false);
 
-                // Any comma left after conversion becomes a tab, so a comma inside a cell value
-                // also splits that cell.
-                ReplaceInFile(m_CSV_FILE, ',', '\t');
-
-                if (!FileName.ToUpper().Contains(".XLSX"))
-                {
-                    m_FromXls = true;
-                }
+                m_FromXls = !FileName.ToUpper().Contains(".XLSX");
             }
             return nRes;
         }
@@ -328,7 +324,8 @@ namespace SODA
         {
             // Only a first column named ID or ID_ (case-insensitive) is dropped. Setting
             // m_RemoveFirstCol makes ReadCSVData drop the first field of every data line too, so
-            // header and data stay aligned.
+            // header and data stay aligned; it is set again for each file.
+            m_RemoveFirstCol = false;
             if (Col[0].ToUpper() != "ID" && Col[0].ToUpper() != "ID_") return Col;
             string[] Col2 = new string[Col.Length - 1];
             for (int i = 0; i < Col2.Length; i++)
@@ -416,12 +413,16 @@ namespace SODA
                     try
                     {
                         // The copy happens before any table is dropped, so the old database
-                        // survives in GSM_OLD.mdb. Copy failures are ignored and the import goes
-                        // on.
+                        // survives in GSM_OLD.mdb. When it fails, the import goes on only if the
+                        // user agrees.
                         File.Copy("GSM.mdb", BACKUP, true);
                         File.Copy("GSM.ini", "GSM_OLD.ini", true);
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        if (!Local.MyQuestion(this, "Sauvegarde impossible : " + ex.Message + "\r\nContinuer sans sauvegarde ?", "Backup failed: " + ex.Message + "\r\nContinue without backup ?"))
+                            return;
+                    }
                 }
             }
 
@@ -470,6 +471,8 @@ namespace SODA
                 if (nRes != 0)
                 {
                     m_Lib.Error();
+                    m_Lib.Close();
+                    Cursor.Current = Cursors.Default;
                     return;
                 }
             }
@@ -571,17 +574,17 @@ namespace SODA
                 string[] Tab = actual.Split(new char[] { '\\' });
                 int n = Tab.Length;
                 bool doit = true;
-                // A current folder named 1 to 7 is taken to be a backup folder itself, so the user
-                // is asked before backing up from it.
+                // A current folder named 0 to 6, as the weekday folders are, is taken to be a
+                // backup folder itself, so the user is asked before backing up from it.
                 switch (Tab[n - 1])
                 {
+                    case "0":
                     case "1":
                     case "2":
                     case "3":
                     case "4":
                     case "5":
                     case "6":
-                    case "7":
                         doit = Local.MyQuestion(this, "Nous sommes dans un dossier de sauvegarde. Voulez-vous tout de même effectuer une sauvegarde automatique ?", false);
                         break;
                     default:
@@ -761,13 +764,16 @@ namespace SODA
         }
 
         /// <summary>
-        /// A rename is a delete followed by a create. The old column's values are lost, and the new
-        /// column is always TEXT(48).
+        /// A rename creates the new column, copies the old column's values into it, then deletes
+        /// the old one. The new column is always TEXT(48).
         /// </summary>
         private int RenameColumn(string Name1, string Name2)
         {
-            int nErr = DeleteColumn(Name1);
-            if (nErr == 0) nErr = CreateColumn(Name2);
+            int nErr = CreateColumn(Name2);
+            if (nErr == 0) nErr = m_Lib.NonQuery("UPDATE t_data SET " + SqlName(Name2) + " = " + SqlName(Name1)) + m_Lib.NonQuery("UPDATE t_logbook SET " + SqlName(Name2) + " = " + SqlName(Name1));
+            m_Lib.Close();
+            if (nErr == 0) nErr = DeleteColumn(Name1);
+            else m_Lib.Error();
             return nErr;
         }
 

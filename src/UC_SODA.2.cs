@@ -352,7 +352,7 @@ namespace SODA
                         string str = CConfig.GetValue("COLUMN", i.ToString());
 
                         if (str == "DATE")
-                            DGV1.Columns[i].DefaultCellStyle.Format = "dd/MM/yyyy hh:mm";
+                            DGV1.Columns[i].DefaultCellStyle.Format = "dd/MM/yyyy HH:mm";
                     }
                 }
             }
@@ -438,6 +438,8 @@ namespace SODA
                 string str = Tools.CutStringAfter(ST, "NOT ");
                 return "( NOT " + field + " LIKE '%" + str + "%') AND ";
             }
+            else if (ST.Length < 1)
+                return "";
             else if (field.Contains("LONGUEUR"))
                 return "(" + field + " >= '" + ST + "') AND ";
             else if (field.Contains("LARGEUR"))
@@ -745,6 +747,7 @@ namespace SODA
 
             DGV1.Enabled = false;
             DGV1.Enabled = true;
+            m_SODA.Close();
         }
 
         private void GSMProduct(String reference)
@@ -963,15 +966,21 @@ namespace SODA
                 case F_SodaExport.Format.csvTab:
                     {
                         int TextCol = CConfig.GetIntValue("COLUMN", "TEXT_ONLY", 0);
+                        // The column is written with a leading ' and given back its values after.
+                        object[] TextValues = new object[dat.Rows.Count];
                         if( TextCol != 0)
                         {
                             foreach (DataGridViewRow row in dat.Rows)
                             {
-                                string str = (string)row.Cells[TextCol].Value;
+                                TextValues[row.Index] = row.Cells[TextCol].Value;
+                                string str = Tools.ConvToString(row.Cells[TextCol].Value);
                                 row.Cells[TextCol].Value = "'"+str;
                             }
                         }
                         Err = SoltiLib.DGV.DGV_CopyToCSV2(m_ExportFile, dat, true, separator);
+                        if (TextCol != 0)
+                            foreach (DataGridViewRow row in dat.Rows)
+                                row.Cells[TextCol].Value = TextValues[row.Index];
                         if (CConfig.Custom == CConfig.OEM.OEM_VISION) // La colonne id fait trainer excel
                         {
                             SoltiLib.SoltiFile.CSV_RemoveColumn(m_ExportFile, "TEMP.csv", 0);

@@ -73,6 +73,8 @@ namespace SODA
             {
                 for (int col = 0; col < Format.NbCol; col++)
                 {
+                    // Stops at the grid width, as below.
+                    if (col >= DGV1.ColumnCount) break;
                     string name = CConfig.GetValue("COLUMN", col.ToString(), "TEXT");
                     string Text = DGV1.Columns[col].HeaderCell.Value.ToString();
                     string Select = DGV1.SelectedRows[0].Cells[col].Value.ToString();

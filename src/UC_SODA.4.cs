@@ -445,9 +445,9 @@ namespace SODA
                     }
 
                     int nlist = 0;
-                    // Reads positions [PRINT] 1..MAX_PRODUCTS_FREE, with -1 when a key is missing.
-                    // The list is added to on each print and never cleared, so on later prints the
-                    // first entries are still the ones in use.
+                    // Reads positions [PRINT] 1..MAX_PRODUCTS_FREE, with -1 when a key is missing,
+                    // again on each print.
+                    ListPositions.Clear();
                     for (int i = 0; i < MAX_PRODUCTS_FREE; i++) {
                         int pos = CConfig.GetIntValue("PRINT", (i + 1).ToString(), -1);
                         ListPositions.Add(pos);
@@ -560,9 +560,11 @@ namespace SODA
             myPic.Size = new System.Drawing.Size(400, 400);
             myPic.SizeMode = PictureBoxSizeMode.Zoom;
 
-            // Image.FromFile keeps the file locked until the image is disposed.
+            // Image.FromFile keeps the file locked until the image is disposed, when its window
+            // closes.
             myPic.Image = Image.FromFile(file);
             ShowPhoto(myPic);
+            m_PhotoForm.FormClosed += delegate { myPic.Image.Dispose(); };
             return 0;
         }
 
@@ -721,14 +723,15 @@ namespace SODA
             Total();
         }
         public void GetImageFromServer(string url) {
-            System.Net.WebClient wc = new System.Net.WebClient();
-            Stream objStream = wc.OpenRead(url);
-            Bitmap img = new Bitmap(objStream);
-            objStream.Flush();
-            objStream.Close();
-            // Saves to the PHOTO folder under the current directory, named by the first cell of
-            // the current row. The directory must already exist.
-            img.Save(Environment.CurrentDirectory + "\\PHOTO\\" + DGV1.CurrentRow.Cells[0].Value.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+            using (System.Net.WebClient wc = new System.Net.WebClient())
+            using (Stream objStream = wc.OpenRead(url))
+            using (Bitmap img = new Bitmap(objStream))
+            {
+                // Saves to the PHOTO folder under the current directory, named by the first cell
+                // of the current row, while the stream is still open as the bitmap needs. The
+                // directory must already exist.
+                img.Save(Environment.CurrentDirectory + "\\PHOTO\\" + DGV1.CurrentRow.Cells[0].Value.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
         }
         public int GetFile(string Url) {
             try {
@@ -773,27 +776,31 @@ namespace SODA
             MessageBox.Show("Exportation SMEE avec GAMME,COL1,COL2 etc..");
             StreamWriter file = new StreamWriter("GSM-SMEE.csv");
             m_SODA.Open();
-            int cmdID = 10000;
-            List<object> lgamme = m_SODA.ExecuteReader("SELECT distinct GAMME from t_data");
-            // Each distinct GAMME except "Total". Item 1 of the row is the dimension, and each
-            // non-empty item from 2 onward becomes a line with an ID that goes up from 10000.
-            foreach(string gamme in lgamme) {
-                if(gamme == "Total") continue;
-                // Uses only the first row of each group.
-                List<object> lcol = m_SODA.ExecReadLine("SELECT * FROM t_data WHERE GAMME ='"+gamme.Replace("'", "''")+"'");
-                if(lcol != null) {
-                    string dim = Tools.ConvToString(lcol[1]);
-                    for(int i=2;i<lcol.Count;i++) {
-                        string col = Tools.ConvToString(lcol[i]);
-                        if(col.Length>0) {
-                            string smee = gamme + ";" + cmdID++ + ";" + dim +";" + col;
-                            file.WriteLine(smee);
+            try {
+                int cmdID = 10000;
+                List<object> lgamme = m_SODA.ExecuteReader("SELECT distinct GAMME from t_data");
+                // Each distinct GAMME except "Total". Item 1 of the row is the dimension, and each
+                // non-empty item from 2 onward becomes a line with an ID that goes up from 10000.
+                foreach(string gamme in lgamme) {
+                    if(gamme == "Total") continue;
+                    // Uses only the first row of each group.
+                    List<object> lcol = m_SODA.ExecReadLine("SELECT * FROM t_data WHERE GAMME ='"+gamme.Replace("'", "''")+"'");
+                    if(lcol != null) {
+                        string dim = Tools.ConvToString(lcol[1]);
+                        for(int i=2;i<lcol.Count;i++) {
+                            string col = Tools.ConvToString(lcol[i]);
+                            if(col.Length>0) {
+                                string smee = gamme + ";" + cmdID++ + ";" + dim +";" + col;
+                                file.WriteLine(smee);
+                            }
                         }
                     }
                 }
             }
-            file.Close();
-            m_SODA.Close();
+            finally {
+                file.Close();
+                m_SODA.Close();
+            }
             Tools.Launcher("GSM-SMEE.csv", true);
         }
         private void Import_SAGE_SMEE() {

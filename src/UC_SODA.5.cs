@@ -325,7 +325,7 @@ namespace SODA
             f.SetReadOnly();
             DialogResult resp = f.ShowDialog();
 
-            if (resp != DialogResult.OK) return output;
+            if (resp != DialogResult.OK) { m_SODA.Close(); return output; }
 
             output[0] = f.GetString(false);
             f.Clear();
@@ -334,7 +334,7 @@ namespace SODA
             f.SetReadOnly();
             resp = f.ShowDialog();
 
-            if (resp != DialogResult.OK) return output;
+            if (resp != DialogResult.OK) { m_SODA.Close(); return output; }
 
             output[1] = f.GetString(false);            
             m_SODA.Close();
@@ -578,11 +578,11 @@ namespace SODA
                 request += " WHERE id=" + id.ToString();
 
                 err = m_SODA.NonQuery(request);
-                err = m_SODA.InsertLogBook(CSODALib.LogType.Output, Tools.ConvToInt(id));
+                if (err == 0) err = m_SODA.InsertLogBook(CSODALib.LogType.Output, Tools.ConvToInt(id));
 
                 // Si c'est un chantier, on garde la ligne
-                // Sinon on la supprime car c'est une sortie définitive
-                if(output != "Chantier")
+                // Sinon on la supprime car c'est une sortie définitive, une fois notée au journal
+                if(output != "Chantier" && err == 0)
                 {
                     err = m_SODA.Delete("t_data", (uint)id);
                 }
@@ -657,7 +657,8 @@ namespace SODA
                 if (!multipleOutput)
                 {
                     queryAfterOutput = CustomOutputCMSolution(multipleOutput);
-                    err = m_SODA.NonQuery(queryAfterOutput);
+                    // A cancelled dialog gives no statement to run.
+                    if (queryAfterOutput != "") err = m_SODA.NonQuery(queryAfterOutput);
                 }
                 else
                 {
@@ -665,7 +666,7 @@ namespace SODA
                     {
                         queryAfterOutput = CustomOutputCMSolution(multipleOutput, row);
                         // Only the result of the last statement is kept in err.
-                        err = m_SODA.NonQuery(queryAfterOutput);
+                        if (queryAfterOutput != "") err = m_SODA.NonQuery(queryAfterOutput);
                     }
                 }
                 m_SODA.Error(err);
@@ -712,12 +713,13 @@ namespace SODA
                             // were selected.
                             if (DGV1.Rows.Count > listIndex.Count)
                             {
+                                // A row past the end of the refreshed grid is not reselected.
                                 foreach (int item in listIndex)
                                 {
-                                    DGV1.Rows[item].Selected = true;
+                                    if (item < DGV1.Rows.Count) DGV1.Rows[item].Selected = true;
                                 }
                                 // Scrolls to the topmost restored row.
-                                int indexFocus = listIndex.Min();
+                                int indexFocus = Math.Min(listIndex.Min(), DGV1.Rows.Count - 1);
                                 DGV1.FirstDisplayedCell = DGV1.Rows[indexFocus].Cells[0];
                             }
                         }

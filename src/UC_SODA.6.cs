@@ -57,73 +57,80 @@ namespace SODA
             // Sets the connection character set before any insert, so text read from the file is
             // stored in the same encoding it is sent in.
             m_SODA.NonQuery("SET NAMES UTF8");
-            while (!streamReader.EndOfStream)
+            try
             {
-                // Lets the form repaint and handle input during a long import, because the whole
-                // loop runs on the UI thread.
-                Application.DoEvents();
-                // The counter file is read again on every line, because line 107 increments it
-                // after each new article.
-                int num2 = Persistant.GetInt(Environment.CurrentDirectory + "\\cptBC.txt");
-                text = streamReader.ReadLine();
-                string[] array = text.Split(';');
-                text2 = array[0];
-                text3 = array[4];
-                text4 = array[18];
-                text5 = array[3];
-                text6 = array[9];
-                text7 = array[10];
-                text8 = array[21];
-                // Every line needs at least 22 fields, because index 21 is always read. When a
-                // line has more than 22 fields, index 23 is read too, so such lines need 24.
-                // Shorter lines take an empty location and the quantity "0".
-                if (array.Length > 22)
+                while (!streamReader.EndOfStream)
                 {
-                    if (array[22] != null)
+                    // Lets the form repaint and handle input during a long import, because the whole
+                    // loop runs on the UI thread.
+                    Application.DoEvents();
+                    // The counter file is read again on every line, because it is incremented after
+                    // each inserted row.
+                    int num2 = Persistant.GetInt(Environment.CurrentDirectory + "\\cptBC.txt");
+                    text = streamReader.ReadLine();
+                    string[] array = text.Split(';');
+                    text2 = array[0];
+                    text3 = array[4];
+                    text4 = array[18];
+                    text5 = array[3];
+                    text6 = array[9];
+                    text7 = array[10];
+                    text8 = array[21];
+                    // Every line needs at least 22 fields, because index 21 is always read. A line
+                    // with more than 22 fields gives the location, and its quantity when it has 24.
+                    // Shorter lines take an empty location and the quantity "0".
+                    if (array.Length > 22)
                     {
-                        text9 = array[22];
+                        if (array[22] != null)
+                        {
+                            text9 = array[22];
+                        }
+                        else
+                        {
+                            text9 = "";
+                        }
+                        text10 = array.Length > 23 ? array[23] : "0";
                     }
                     else
                     {
                         text9 = "";
+                        text10 = "0";
                     }
-                    text10 = array[23];
-                }
-                else
-                {
-                    text9 = "";
-                    text10 = "0";
-                }
-                // Apostrophes in the designation are replaced with a space rather than escaped, so
-                // the stored text never contains a quote.
-                if (text7.Contains("'"))
-                {
-                    text7 = text7.Replace("'", " ");
-                }
-                // Only lines whose tenth field (index 9) contains "C_" are imported. All other
-                // lines are skipped without any database call.
-                if (!text6.Contains("C_"))
-                {
-                    continue;
-                }
-                string s = "SELECT * FROM t_data WHERE Article = '" + SqlText(text6) + "'";
-                List<object> list = m_SODA.ExecuteReader(s);
-                if (list.Count == 0)
-                {
-                    // New article: the barcode comes from the counter read at the top of the loop,
-                    // and the counter is advanced only in this branch.
-                    string command = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(text6) + "', '" + num2.ToString() + "', '" + SqlText(text7) + "', '" + SqlText(text2) + "','" + SqlText(text4) + "', '" + SqlText(text5) + "', '" + SqlText(text3) + "','" + SqlText(text8) + "','','" + SqlText(text10) + "','','','','','','" + SqlText(text9) + "','','','10','10','30','30')";
-                    m_SODA.ExecuteReader(command);
+                    // Apostrophes in the designation are replaced with a space rather than escaped, so
+                    // the stored text never contains a quote.
+                    if (text7.Contains("'"))
+                    {
+                        text7 = text7.Replace("'", " ");
+                    }
+                    // Only lines whose tenth field (index 9) contains "C_" are imported. All other
+                    // lines are skipped without any database call.
+                    if (!text6.Contains("C_"))
+                    {
+                        continue;
+                    }
+                    string s = "SELECT * FROM t_data WHERE Article = '" + SqlText(text6) + "'";
+                    List<object> list = m_SODA.ExecuteReader(s);
+                    if (list.Count == 0)
+                    {
+                        // New article: the barcode comes from the counter read at the top of the loop,
+                        // and the counter is advanced only in this branch.
+                        string command = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(text6) + "', '" + num2.ToString() + "', '" + SqlText(text7) + "', '" + SqlText(text2) + "','" + SqlText(text4) + "', '" + SqlText(text5) + "', '" + SqlText(text3) + "','" + SqlText(text8) + "','','" + SqlText(text10) + "','','','','','','" + SqlText(text9) + "','','','10','10','30','30')";
+                        m_SODA.ExecuteReader(command);
+                        Persistant.Add(Environment.CurrentDirectory + "\\cptBC.txt", 1);
+                        continue;
+                    }
+                    // The article already exists: a row is still inserted, with the next barcode
+                    // counter value, and the counter is advanced as for a new article.
+                    string command2 = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(text6) + "', '" + num2.ToString() + "', '" + SqlText(text7) + "', '" + SqlText(text2) + "', '" + SqlText(text4) + "', '" + SqlText(text5) + "', '" + SqlText(text3) + "', '" + SqlText(text8) + "', '', '" + SqlText(text10) + "', '', '', '', '', '', '" + SqlText(text9) + "', '', '', '10', '10', '30', '30')";
+                    m_SODA.NonQuery(command2);
                     Persistant.Add(Environment.CurrentDirectory + "\\cptBC.txt", 1);
-                    continue;
                 }
-                // The article already exists: a row is still inserted, with the same barcode
-                // counter value, but the counter is not advanced.
-                string command2 = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(text6) + "', '" + num2.ToString() + "', '" + SqlText(text7) + "', '" + SqlText(text2) + "', '" + SqlText(text4) + "', '" + SqlText(text5) + "', '" + SqlText(text3) + "', '" + SqlText(text8) + "', '', '" + SqlText(text10) + "', '', '', '', '', '', '" + SqlText(text9) + "', '', '', '10', '10', '30', '30')";
-                m_SODA.NonQuery(command2);
             }
-            m_SODA.Close();
-            streamReader.Close();
+            finally
+            {
+                m_SODA.Close();
+                streamReader.Close();
+            }
             MessageBox.Show("Importation terminées !");
         }
 
@@ -172,10 +179,11 @@ namespace SODA
             Cursor.Current = Cursors.WaitCursor;
             int result = 0;
             // The extension test is case-insensitive and matches ".CSV" anywhere in the name. For
-            // CSV, quotes are stripped and ';' becomes a tab.
+            // CSV, the file is copied to m_CSV_FILE, whose quotes are stripped and ';' becomes a tab.
             if (FileName.ToUpper().Contains(".CSV"))
             {
-                SoltiFile.ReplaceInFile(FileName, "\"", "");
+                File.Copy(FileName, m_CSV_FILE, true);
+                SoltiFile.ReplaceInFile(m_CSV_FILE, "\"", "");
                 SoltiFile.ReplaceInFile(m_CSV_FILE, ';', '\t');
                 m_FromXls = false;
             }
@@ -188,9 +196,9 @@ namespace SODA
                 // ReadCSVHeader can split on tabs in both paths.
                 SoltiFile.ReplaceInFile(m_CSV_FILE, ',', '\t');
 
-                // m_FromXls is set only for non-xlsx Excel files. It selects the UTF-7 reader in
+                // m_FromXls is true only for non-xlsx Excel files. It selects the UTF-7 reader in
                 // ReadCSVHeader.
-                if (!FileName.ToUpper().Contains(".XLSX")) m_FromXls = true;
+                m_FromXls = !FileName.ToUpper().Contains(".XLSX");
             }
             return result;
         }
@@ -393,7 +401,7 @@ namespace SODA
                 List<int> IDs = new List<int>();
                 foreach (DataGridViewRow row in DGV1.SelectedRows) IDs.Add((int)(row.Cells[0].Value));
 
-                MessageBox.Show(IDs[0].ToString() + "\r\n" + (IDs[1].ToString()));
+                MessageBox.Show(IDs[0].ToString() + "\r\n" + (IDs.Count > 1 ? IDs[1].ToString() : ""));
 
                 string magasin = "magasin";    
                 string enseigne = " enseigne";

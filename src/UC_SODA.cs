@@ -405,7 +405,7 @@ namespace SODA
 
         /// <summary>
         /// Builds a t_data query from the combo text. "&amp;" joins its two parts with OR, "|"
-        /// joins them with AND, and "NOT" negates the first part. For example, "A&amp;B" gives
+        /// joins them with AND, and "NOT" negates the text after it. For example, "A&amp;B" gives
         /// Condition(A) OR Condition(B). Text with none of these returns the whole table.
         /// </summary>
         public string verifEtat(string combotext, string buttonText)
@@ -425,10 +425,9 @@ namespace SODA
             }
             else if ((combotext.Contains("NOT")))
             {
-                // Splitting on the letters N, O and T also cuts the value wherever one of those
-                // letters appears, not only at the word NOT. Only the first piece is kept.
-                verif = combotext.Split('N', 'O', 'T');
-                return "SELECT * from t_data WHERE NOT " + uC_Search2.Condition(buttonText, verif[0]);
+                // The value is the text after the word NOT.
+                verif = combotext.Split(new string[] { "NOT" }, StringSplitOptions.None);
+                return "SELECT * from t_data WHERE NOT " + uC_Search2.Condition(buttonText, verif[1].Trim());
             }
             else
                 return "SELECT * FROM t_data";
@@ -650,9 +649,8 @@ namespace SODA
 
         }
         /// <summary>
-        /// Lists the components of the composition in search field 6. It expands one level deeper,
-        /// but only the sub-list of the last component that is itself a composition is kept,
-        /// because tmp is overwritten on each loop.
+        /// Lists the components of the composition in search field 6, and one level deeper those of
+        /// each component that is itself a composition.
         /// </summary>
         private void RefreshRecursiveCompoObmevio()
         {
@@ -660,13 +658,13 @@ namespace SODA
             m_SODA.Open(null);
             string req = "SELECT composant from t_compos WHERE composition = '" + compo.Replace("'", "''") + "'";
             List<string> bloc = m_SODA.GetMyStringList(req);
-            List<string> tmp = null;
+            List<string> tmp = new List<string>();
             foreach (string code in bloc)
             {
                 if (m_GSM.IsCompo(code))
                 {
                     req = "SELECT composant from t_compos WHERE composition = '" + code.Replace("'", "''") + "'";
-                    tmp = m_SODA.GetMyStringList(req);
+                    tmp.AddRange(m_SODA.GetMyStringList(req));
                 }
             }
             m_SODA.Close();
@@ -674,9 +672,9 @@ namespace SODA
                 foreach (string code in tmp)
                     bloc.Add(code);
             bool first = true;
-            // The OR terms are appended after "WHERE ". An empty component list leaves a bare
-            // WHERE.
+            // The OR terms are appended after "WHERE ". An empty component list selects no row.
             req = "SELECT * FROM t_data WHERE ";
+            if (bloc.Count == 0) req += "1=0";
             foreach (string code in bloc)
             {
                 if (!first) req += " OR ";

@@ -173,11 +173,12 @@ namespace SoltiSQL
         }
 
         /// <summary>
-        /// The values of the first row, empty when there is none; null on error.
+        /// The values of the first row, empty when there is none; null on error. The ? marks of
+        /// the request take the Values, in order.
         /// </summary>
-        public List<object> ExecReadLine(string sql)
+        public List<object> ExecReadLine(string sql, params object[] Values)
         {
-            return EmptyAsText(Read(sql, 1, int.MaxValue));
+            return EmptyAsText(Read(sql, 1, int.MaxValue, Values));
         }
 
         /// <summary>
@@ -191,12 +192,12 @@ namespace SoltiSQL
             return list;
         }
 
-        List<object> Read(string sql, int maxRows, int maxCols)
+        List<object> Read(string sql, int maxRows, int maxCols, params object[] Values)
         {
             List<object> list = new List<object>();
             try
             {
-                using (DbDataReader r = Reader(sql))
+                using (DbDataReader r = Values.Length == 0 ? Reader(sql) : Reader(Command(sql, Values)))
                 {
                     int rows = 0;
                     while (rows++ < maxRows && r.Read())
@@ -241,11 +242,12 @@ namespace SoltiSQL
         }
 
         /// <summary>
-        /// The first value of the first row, or null. Silent skips the error message.
+        /// The first value of the first row, or null. Silent skips the error message. The ? marks
+        /// of the request take the Values, in order.
         /// </summary>
-        public object GetValue(string sql, bool Silent)
+        public object GetValue(string sql, bool Silent, params object[] Values)
         {
-            List<object> values = Read(sql, 1, 1);
+            List<object> values = Read(sql, 1, 1, Values);
             if (values == null && !Silent) Error();
             if (values == null || values.Count == 0 || values[0] == DBNull.Value) return null;
             return values[0];

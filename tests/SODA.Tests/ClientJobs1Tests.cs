@@ -97,6 +97,17 @@ namespace SODA.Tests
                 Assert.Equal("Produit XXX inconnu dans GSM", sb.Messages.Last());
                 Assert.Equal("105|LECLAIR|POM|10|400|EN STOCK;106|LECLAIR|POI|12|300|EN STOCK", Rows("SELECT Palette, CLIENT, Produit, Quantite, PoidsPalette, STATUT FROM t_data WHERE ID > 4"));
                 Assert.Equal("New|5;New|6", Rows("SELECT LogType, ID FROM t_logbook WHERE LogType = 'New'"));
+
+                // Delivered from a search, the last pallet found leaves the rows found again.
+                Tab(sb.Screen, 0);
+                ComboBox search = Field<ComboBox>(sb.Screen, "comboBoxSearch1");
+                search.Text = "EN STOCK";
+                Raise(search, "OnKeyPress", new KeyPressEventArgs('\r'));
+                sb.Select(2);
+                sb.Answer(DialogResult.Yes);
+                sb.Answer(DialogResult.No);
+                sb.Click("buttonCustom1_Click");
+                Assert.Equal(new[] { "106", "105" }, sb.Column("Palette"));
             }
         }
 
@@ -191,7 +202,8 @@ namespace SODA.Tests
                 string insert = "INSERT INTO t_compos (composition, composant) VALUES ";
                 Exec("CREATE TABLE t_produits (ID AUTOINCREMENT PRIMARY KEY, reference VARCHAR(48), prix VARCHAR(16))", "INSERT INTO t_produits (reference, prix) VALUES ('ST1', '1.50')",
                     "CREATE TABLE t_compos (ID AUTOINCREMENT PRIMARY KEY, composition VARCHAR(48), composant VARCHAR(48))",
-                    insert + "('KIT1', 'C1')", insert + "('KIT1', 'C2')", insert + "('KIT2', 'KIT1')", insert + "('KIT2', 'C3')");
+                    insert + "('KIT1', 'C1')", insert + "('KIT1', 'C2')", insert + "('KIT2', 'KIT1')", insert + "('KIT2', 'C3')",
+                    insert + "('KIT2', 'KIT3')", insert + "('KIT3', 'C9')");
                 DataGridView grid = sb.Grid();
                 sb.ThenLater(f => { Fields(f)[5].SetText("b.pdf"); Save(f); });
                 Call(screen, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(3, 2));
@@ -240,7 +252,12 @@ namespace SODA.Tests
                 sb.Answer(DialogResult.OK);
                 sb.Click("buttonAdd_Click");
                 sb.Grid("DGV3").Rows[0].Selected = true;
-                sb.ThenLater(f => { Field<UC_MyCombo>(f, "uC_MyComboType").SetText("SECU"); Click(f, "buttonSave_Click"); });
+                sb.ThenLater(f =>
+                {
+                    Assert.Equal("PRODUIT", Field<UC_MyCombo>(f, "uC_MyComboType").GetText());
+                    Field<UC_MyCombo>(f, "uC_MyComboType").SetText("SECU");
+                    Click(f, "buttonSave_Click");
+                });
                 sb.Click("buttonAdd_Click");
                 Assert.Equal("Choisissez une ligne", sb.Messages.Single());
                 Assert.Equal("1|PHONE||350001|VOL;2|TAB|T5|350004|PRODUIT;3|TAB|T5|350004|SECU", Rows("SELECT ID, Gamme, Produit, IMEI, Type FROM t_custom"));
@@ -257,6 +274,12 @@ namespace SODA.Tests
                 sb.Then(f => Reply(f, "Bordeaux"));
                 Call(screen, "dataGridView1_CellMouseClick", sb.Grid(), new DataGridViewCellMouseEventArgs(6, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
                 Assert.Equal("1|FNOC|Bordeaux;2|FNOC|Bordeaux;3|BORVA|Nice", Rows("SELECT ID, ENSEIGNE, MAGASIN FROM t_data WHERE ID < 4"));
+                sb.Select(1);
+                sb.Answer(DialogResult.OK);
+                sb.Then(f => sb.Again(f, Reply(f, "LANMERIO")));
+                sb.Then(f => Reply(f, "Nice"));
+                Call(screen, "dataGridView1_CellMouseClick", sb.Grid(), new DataGridViewCellMouseEventArgs(6, 1, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+                Assert.Equal("3|LANMERIO|Nice", Rows("SELECT ID, ENSEIGNE, MAGASIN FROM t_data WHERE ID = 3"));
 
                 screen = sb.Restart("OEM_HEXA");
                 Call(screen, "dataGridView1_CellDoubleClick", sb.Grid(), new DataGridViewCellEventArgs(9, 3));
@@ -275,7 +298,7 @@ namespace SODA.Tests
                 {
                     Field<ComboBox>(f, "comboBoxGamme").Text = "PHONE";
                     Field<ComboBox>(f, "comboBoxModel").Text = "P20";
-                    Field<TextBox>(f, "textBox1").Text = "350020\n350021";
+                    Field<TextBox>(f, "textBox1").Text = "350020\n350021\n";
                     Click(f, "buttonSave_Click");
                     f.Close();
                 });
@@ -326,11 +349,12 @@ namespace SODA.Tests
             {
                 sb.StartOn("CodeBarres;ReferenceFournisseur;Reference_GAZON;Arrivee;Longueur;Largeur;m2;C;D;Emplacement\nGR1;GRASS inc;Turf;2026;25;4;100;x;x;Depot\nGR2;G;Luxe;2026;30;2;60;x;x;Chantier\n");
                 // The first line is a title; short lines, lines without FUNgrass or with too many words are not rolls.
+                // A second analysis replaces the rows of the first.
                 foreach (string text in new[] { "BL 12\nProduct: title\nSoft Turf 40 GT1 4 25\r\nToo short\n",
-                    "Votre référence: 88\n1 FUNgrass Prestige FG1 25,5 400/CM 12.50\nSans FG9 1 2 3\n2 FUNgrass A B C D E F G H I J\n3 FUNgrass X Y\n" })
+                    "Votre référence: 88\n1 FUNgrass Prestige FG1 25,5 400/CM 12.50\nSans FG9 1 2 3\n2 FUNgrass A B C D E F G H I J\n3 FUNgrass X Y\n4 FUNgrass\n" })
                 {
                     Clipboard.SetText(text);
-                    sb.ThenLater(f => { Click(f, "buttonAnalyse_Click"); Click(f, "buttonSave_Click"); f.Close(); });
+                    sb.ThenLater(f => { Click(f, "buttonAnalyse_Click"); Click(f, "buttonAnalyse_Click"); Click(f, "buttonSave_Click"); f.Close(); });
                     sb.Click("buttonCustom1_Click");
                 }
                 Assert.Equal("GRASS inc|Soft Turf 40|GT1|3000-01-01|25|4;FUN GRASS|Prestige|FG1|3000-01-01|25.5|400",
@@ -368,8 +392,8 @@ namespace SODA.Tests
         {
             using (Sandbox sb = new Sandbox("SODA:CUSTOM=JALTARIO"))
             {
-                sb.StartOn("Code;Designation;Quantite;Emplacement\nTUB;Tube;50;R1\nPLA;Plaque;10;R2\nCOR;Corniere;5;R3\n");
-                foreach (string[] moves in new[] { new[] { "TUB", "5", "PLA", "3" }, new[] { "COR", "8", "COR", "2", "TUB", "15" } })
+                sb.StartOn("Code;Designation;Quantite;Emplacement\nTUB;Tube;50;R1\nPL'A;Plaque;10;R2\nCOR;Corniere;5;R3\n");
+                foreach (string[] moves in new[] { new[] { "TUB", "5", "PL'A", "3" }, new[] { "COR", "8", "COR", "2", "TUB", "15" } })
                     sb.ThenLater(f =>
                     {
                         for (int i = 0; i < moves.Length; i += 2)
@@ -384,8 +408,8 @@ namespace SODA.Tests
                 sb.Answer(DialogResult.OK);
                 sb.Click("buttonCustom2_Click");
                 Assert.Equal("Quantité supérieure au stock : 5", sb.Messages.Single());
-                Assert.Equal("TUB|40;PLA|13;COR|3", Rows("SELECT Code, Quantite FROM t_data"));
-                Assert.Equal("Input|TUB|55;Input|PLA|13;Output|COR|3;Output|TUB|40", Rows("SELECT LogType, Code, Quantite FROM t_logbook"));
+                Assert.Equal("TUB|40;PL'A|13;COR|3", Rows("SELECT Code, Quantite FROM t_data"));
+                Assert.Equal("Input|TUB|55;Input|PL'A|13;Output|COR|3;Output|TUB|40", Rows("SELECT LogType, Code, Quantite FROM t_logbook"));
             }
         }
     }

@@ -150,11 +150,10 @@ namespace SODA.Tests
                 File.WriteAllText(sb.FilePath("LieuSortie.txt"), "Atelier\nClient\nRebut\n");
                 Assert.Equal("Sortie", Box<Button>(sb.Screen, "buttonCustom1").Text);
 
-                // A cancelled date runs the empty request: its error shows and the row stays.
+                // A cancelled date runs nothing and the row stays.
                 sb.Select(2);
                 sb.Answer(DialogResult.Yes);
                 sb.Answer(DialogResult.Cancel);
-                sb.Answer(DialogResult.OK);
                 sb.Click("buttonCustom1_Click");
                 Assert.Equal(3, sb.Grid().Rows.Count);
                 Assert.Empty(Values("SELECT LID FROM t_logbook"));
@@ -371,7 +370,7 @@ namespace SODA.Tests
                 Assert.Equal(3, sb.Grid().Rows.Count);
 
                 Assert.Equal("SELECT * from t_data WHERE Etat LIKE '%a%' AND Etat LIKE '%b%'", sb.Screen.verifEtat("a|b", "Etat"));
-                Assert.Equal("SELECT * from t_data WHERE NOT Etat LIKE '%%'", sb.Screen.verifEtat("NOT HS", "Etat"));
+                Assert.Equal("SELECT * from t_data WHERE NOT Etat LIKE '%HS%'", sb.Screen.verifEtat("NOT HS", "Etat"));
                 Assert.Equal("SELECT * from t_data WHERE Etat LIKE '%a%' OR Etat LIKE '%b%'", sb.Screen.verifEtat("a&b&c", "Etat"));
             }
         }

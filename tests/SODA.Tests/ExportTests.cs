@@ -55,6 +55,22 @@ namespace SODA.Tests
                 Assert.Equal(new[] { "ID,Reference,Designation,Quantite,Emplacement", "3,A003,Clou,\"80,5\",B1",
                     "2,A002,\"Ecrou, M6\",300,A2", "1,0012,Vis inox,120,A1" }, File.ReadAllLines(file));
             }
+            using (Sandbox sb = new Sandbox("COLUMN:TEXT_ONLY=1"))
+            {
+                // The TEXT_ONLY column is written as text at each export; the grid keeps its values.
+                sb.NewData(CSV);
+                new CSODALib().NonQuery("UPDATE t_data SET Reference = NULL WHERE ID = 2");
+                sb.Start();
+                foreach (string name in new[] { "1.csv", "2.csv" })
+                {
+                    sb.ExportChoice("radioCsvSemi");
+                    sb.SaveFile(sb.FilePath(name));
+                    sb.Answer(DialogResult.OK);
+                    Export(sb);
+                }
+                Assert.Equal(new[] { "3;'A003", "2;'", "1;'0012" }, File.ReadAllLines(sb.FilePath("2.csv")).Skip(1).Select(l => l.Substring(0, l.IndexOf(';', 2))));
+                Assert.Equal("A003", Grid(sb, "DGV1").Rows[0].Cells[1].Value);
+            }
         }
 
         [Fact]

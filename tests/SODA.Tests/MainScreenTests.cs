@@ -171,6 +171,15 @@ namespace SODA.Tests
                 sb.Start();
                 Assert.Equal(new[] { "B0" }, Get<UC_Search>(sb, "uC_Search1").comboBox1.Items.Cast<string>());
             }
+            using (Sandbox sb = new Sandbox("SODA:Search=1"))
+            {
+                // An empty LONGUEUR box adds no condition.
+                sb.StartOn("Reference;LONGUEUR;Lieu;Note\nL1;;A;x\nL2;30;B;y\n");
+                new CSODALib().NonQuery("UPDATE t_data SET LONGUEUR = NULL WHERE ID = 1");
+                Get<UC_Search>(sb, "uC_Search1").comboBox1.Text = "L";
+                sb.Click("buttonMultiple_Click_1");
+                Assert.Equal(new[] { "L2", "L1" }, sb.Column("Reference"));
+            }
         }
 
         [Fact]
@@ -199,7 +208,9 @@ namespace SODA.Tests
         {
             using (Sandbox sb = Made())
             {
-                sb.Grid().Rows[sb.RowOf("B001")].Selected = true;
+                new CSODALib().NonQuery("UPDATE t_data SET Reference = 'B''001' WHERE Reference = 'B001'");
+                sb.Click("buttonRefresh_Click");
+                sb.Grid().Rows[sb.RowOf("B'001")].Selected = true;
                 string[] given = null;
                 sb.ThenLater(f =>
                 {
@@ -212,8 +223,8 @@ namespace SODA.Tests
                 });
                 sb.Answer(DialogResult.OK);
                 sb.Click("buttonAdd_Click");
-                Assert.Equal(new[] { "B001", "Clou acier", "80" }, given);
-                Assert.Equal("Le code-barres B001 existe déjà", sb.Messages.Last());
+                Assert.Equal(new[] { "B'001", "Clou acier", "80" }, given);
+                Assert.Equal("Le code-barres B'001 existe déjà", sb.Messages.Last());
                 Assert.Equal("Pièce d'usure", sb.Grid().Rows[0].Cells["Designation"].Value);
                 Assert.Equal("80", sb.Grid().Rows[0].Cells["Quantite"].Value);
                 Assert.Equal("B003", Value("SELECT Reference FROM t_logbook WHERE LogType = 'New'"));

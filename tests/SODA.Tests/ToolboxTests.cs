@@ -41,7 +41,7 @@ namespace SODA.Tests
             using (Sandbox sb = new Sandbox())
             {
                 object[] head = { "Reference", "Désignation", "Quantite", "Emplacement" };
-                Import(sb, sb.Workbook("new.xlsx", 1, head, new object[] { "Y1", "Rondelle", 1234.5, "F1" }), true, OK);
+                Import(sb, sb.Workbook("new.xlsx", 1, head, new object[] { "Y1", "Rondelle, M6", 1234.5, "F1" }), true, OK);
                 Assert.Equal("1 lignes importées", sb.Messages.Last());
                 Assert.True(File.Exists(sb.FilePath("GSM_OLD.mdb")));
                 sb.Start();
@@ -52,6 +52,22 @@ namespace SODA.Tests
                 Assert.Equal(new[] { "Y1", "X1", "X2" }, Sandbox.Column(t, "Reference"));
                 Assert.Equal(new[] { "1234.5", "5", "7" }, Sandbox.Column(t, "Quantite"));
                 Assert.Equal("Ecrou é", t.Rows[1]["Designation"]);
+                Assert.Equal("Rondelle, M6", t.Rows[0]["Designation"]);
+            }
+            using (Sandbox sb = new Sandbox(@"DIVERS:Connection=Provider=Microsoft.Jet.OLEDB.4.0;Data Source=.\base.mdb"))
+            {
+                // The data elsewhere than in GSM.mdb has no backup: it is replaced only if the user agrees.
+                File.Move(sb.FilePath("GSM.mdb"), sb.FilePath("base.mdb"));
+                sb.Answer(Yes);
+                sb.Answer(Yes);
+                sb.ChooseFile(sb.WriteFile("in.csv", Header + "A1;Vis;1;B1\n"));
+                sb.Answer(OK);
+                using (F_ToolBox2 tools = sb.Expert()) Click(tools, "buttonNew_Click");
+                sb.Answer(Yes);
+                sb.Answer(No);
+                using (F_ToolBox2 tools = sb.Expert()) Click(tools, "buttonNew_Click");
+                Assert.StartsWith("Sauvegarde impossible", sb.Messages.Last());
+                Assert.Single(sb.Query("SELECT * FROM t_data").Rows);
             }
         }
 
@@ -64,10 +80,19 @@ namespace SODA.Tests
                 sb.NewData(Header + "A1;Vis;1;B1\n");
                 sb.Start();
                 sb.Main.Close();
-                Import(sb, sb.WriteFile("bad.csv", "Reference;Designation;Qte;Place\nZ1;x;1;y\n"), false, OK);
-                Assert.Equal("Erreur colonne Qte différente de Quantite", sb.Messages.Last());
-
-                Import(sb, sb.WriteFile("empty.csv", Header + "C1;Vis;1;C1\n\nC2;Clou;2;C2\n;;;\nC3;Bout;3;C3\n"), false, OK, Yes, OK);
+                // The same tools refuse a file with an ID column, then take one without it.
+                using (F_ToolBox2 tools = sb.Expert())
+                {
+                    sb.Answer(No);
+                    sb.ChooseFile(sb.WriteFile("bad.csv", "ID;Reference;Designation;Qte;Place\n9;Z1;x;1;y\n"));
+                    sb.Answer(OK);
+                    Click(tools, "buttonNew_Click");
+                    Assert.Equal("Erreur colonne Qte différente de Quantite", sb.Messages.Last());
+                    sb.Answer(No);
+                    sb.ChooseFile(sb.WriteFile("empty.csv", Header + "C1;Vis;1;C1\n\nC2;Clou;2;C2\n;;;\nC3;Bout;3;C3\n"));
+                    foreach (DialogResult a in new[] { OK, Yes, OK }) sb.Answer(a);
+                    Click(tools, "buttonNew_Click");
+                }
                 Assert.Equal(new[] { "Ligne 3 trop courte: ", "Ligne vide: 5 : \t\t\t\r\nContinuer ?", "4 lignes importées" }, sb.Messages.Skip(5));
 
                 Import(sb, sb.WriteFile("err.csv", Header + "D1;Vis;1;D1\nD2;Clou;2;D2;extra\nD3;Bout;3;D3;extra\nD4;Ecrou;4;D4\n"), false, OK, Yes, OK);
@@ -118,7 +143,7 @@ namespace SODA.Tests
                 title[0] = "Livraisons";
                 Func<string, string, string, object[]> line = (da, name, supplier) =>
                     new object[] { "model", "", "Simple 1P", 2, 0, 142886, "4121330", 40, 9269.3, 0, da, "", "F1", name, supplier, "a", "b", 40, "PCE" };
-                string xls = sb.Workbook("z.xls", 2, title, line("HG1", "Vis 6.5", "ACME"), null, line("HG2", "Ecrou", "BOLT"),
+                string xls = sb.Workbook("z.xls", 2, title, line("HG1", "Vis 6.5", "ACME"), null, line("HG2", "Ecrou", "BOLT"), new object[] { "model", "", "Cut", "HG9" },
                     new object[] { "", "", "Total", "", "", "", "", "", "", "", "", "", "", "Total" }, line("HG3", "Vis 6.5", "ACME"));
                 Persistant.Set("VRD.txt", "41");
                 sb.Answer(Yes);
@@ -132,6 +157,7 @@ namespace SODA.Tests
                 Assert.Equal(new[] { "HG1", "HG2", "HG3" }, Sandbox.Column(t, "NoDA"));
                 Assert.Equal(new[] { "42", "1", "42" }, Sandbox.Column(t, "Barcode"));
                 Assert.Equal(xls, t.Rows[0]["Fichier"]);
+                Assert.Equal("40|PCE", Sandbox.Column(t, "Quantite")[0] + "|" + Sandbox.Column(t, "Unite")[0]);
                 Assert.Equal("3 lignes importées", sb.Messages.Last());
             }
         }
@@ -146,8 +172,13 @@ namespace SODA.Tests
                 using F_ToolBox2 tools = sb.Expert();
                 sb.Fill("textBox1", "Couleur");
                 Click(tools, "buttonNewColumn_Click_1");
+                // A new article from a row of the grid not yet refreshed.
+                Sandbox.Field<DataGridView>(sb.Screen, "DGV1").Rows[0].Selected = true;
+                sb.Answer(DialogResult.Cancel);
+                Click(sb.Screen, "buttonAdd_Click");
                 Click(sb.Screen, "buttonRefresh_Click");
                 Assert.Equal("Couleur", Sandbox.Field<DataGridView>(sb.Screen, "DGV1").Columns[5].Name);
+                new CSODALib().NonQuery("UPDATE t_data SET Couleur = 'Rouge' WHERE ID = 2");
 
                 sb.Fill("comboBox1", "Couleur");
                 sb.Fill("textBox1", "Teinte");
@@ -160,6 +191,7 @@ namespace SODA.Tests
 
                 DataTable t = sb.Query("SELECT * FROM t_data ORDER BY ID");
                 Assert.Equal(new[] { "ID", "Reference", "Designation", "Quantite", "Teinte" }, Names(t));
+                Assert.Equal(new[] { "", "Rouge" }, Sandbox.Column(t, "Teinte"));
                 Assert.Equal(typeof(double), t.Columns["Quantite"].DataType);
                 Assert.Equal(Names(t), Format.GetNames());
                 Assert.Equal(Names(t).Skip(1), Names(sb.Query("SELECT * FROM t_logbook")).Skip(4));
