@@ -1267,11 +1267,8 @@ namespace SODA
 
         public int GetID(string Ref, string Col,bool entier=false)
         {
-            object array;
-            if (entier == false)
-                array = GetValue("SELECT id FROM t_data WHERE " + Col + "= ?", true, Ref);
-            else
-                array = GetValue("SELECT id FROM t_data WHERE " + Col + "= ?", true, Ref);
+            // As a parameter, the reference matches a text or a whole number column alike.
+            object array = GetValue("SELECT id FROM t_data WHERE " + Col + "= ?", true, Ref);
 
             if (array == null)
             {

@@ -668,9 +668,7 @@ namespace SODA
                 }
             }
             m_SODA.Close();
-            if (tmp != null)
-                foreach (string code in tmp)
-                    bloc.Add(code);
+            bloc.AddRange(tmp);
             bool first = true;
             // The OR terms are appended after "WHERE ". An empty component list selects no row.
             req = "SELECT * FROM t_data WHERE ";
