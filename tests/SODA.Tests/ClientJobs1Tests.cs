@@ -12,7 +12,7 @@ using static SODA.Tests.Sandbox;
 namespace SODA.Tests
 {
     /// <summary>
-    /// Jobs C1 to C6: pallets, OBMEVIO, SOLNOFEN, fixed assets, cutting, in / out.
+    /// Per-client functions: pallets, OBMEVIO, SOLNOFEN, fixed assets, cutting, in / out.
     /// </summary>
     public class ClientJobs1Tests
     {

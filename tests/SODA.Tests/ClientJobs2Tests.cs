@@ -12,7 +12,7 @@ using Xunit;
 namespace SODA.Tests
 {
     /// <summary>
-    /// Per-client jobs C7 to C12: Custom buttons, outputs, searches, the CRM and RWJB display.
+    /// Per-client functions: Custom buttons, outputs, searches, the CRM and RWJB display.
     /// </summary>
     public class ClientJobs2Tests
     {

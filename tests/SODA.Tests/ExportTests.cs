@@ -12,7 +12,7 @@ using Xunit;
 namespace SODA.Tests
 {
     /// <summary>
-    /// J10: the Export button (CSV, workbooks, MySQL, web by FTP) and SODA on a MySQL database.
+    /// The Export button (CSV, workbooks, MySQL, web by FTP) and SODA on a MySQL database.
     /// MariaDB and the FTP server are the ones .ci/run starts on 127.0.0.1.
     /// </summary>
     public class ExportTests

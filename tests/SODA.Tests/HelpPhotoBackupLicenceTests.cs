@@ -11,7 +11,7 @@ using Xunit;
 namespace SODA.Tests
 {
     /// <summary>
-    /// J17 Help, J19 Photos, J20 daily backup and logout timer, and the licence of J1.
+    /// Help, photos, the daily backup and logout timer, and the licence at start.
     /// </summary>
     public class HelpPhotoBackupLicenceTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace SODA.Tests
 {
     /// <summary>
-    /// Jobs J3 to J9 and J18 of the main screen, on tables made by the program's import.
+    /// The main screen's searches, articles, logbook, totals and colours, on tables made by the program's import.
     /// </summary>
     public class MainScreenTests
     {

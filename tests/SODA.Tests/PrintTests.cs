@@ -10,7 +10,7 @@ using Xunit;
 namespace SODA.Tests
 {
     /// <summary>
-    /// J11 to J14: the list print, labels and label lists, printed on the CUPS PDF printer.
+    /// The list print, labels and label lists, printed on the CUPS PDF printer.
     /// </summary>
     public class PrintTests
     {

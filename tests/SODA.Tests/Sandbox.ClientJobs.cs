@@ -9,7 +9,7 @@ using SoltiLib;
 namespace SODA.Tests
 {
     /// <summary>
-    /// The per-client jobs: the database read back, the files the program opens, its answers.
+    /// The per-client functions: the database read back, the files the program opens, its answers.
     /// </summary>
     public sealed partial class Sandbox
     {
@@ -32,7 +32,7 @@ namespace SODA.Tests
             return string.Join(";", table.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Tools.ConvToString))));
         }
 
-        /// <summary>Statements run on the database before the job, as another program (GSM) leaves it.</summary>
+        /// <summary>Statements run on the database before the test, as another program (GSM) leaves it.</summary>
         public static void Exec(params string[] Sql)
         {
             CSODALib lib = new CSODALib();

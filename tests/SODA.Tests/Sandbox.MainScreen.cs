@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace SODA.Tests
 {
     /// <summary>
-    /// The main screen's grids and search boxes, for the data jobs.
+    /// The main screen's grids and search boxes.
     /// </summary>
     public sealed partial class Sandbox
     {

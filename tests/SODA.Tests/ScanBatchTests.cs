@@ -9,7 +9,7 @@ using Xunit;
 namespace SODA.Tests
 {
     /// <summary>
-    /// J15 Scan (F_Keyboard, VALLATRA F_RWJB, TALDEVEL F_ImportTextAJ) and J16 Batch
+    /// Scan (F_Keyboard, VALLATRA F_RWJB, TALDEVEL F_ImportTextAJ) and Batch
     /// (F_BatchSODA, DORRABEX Première Vision, OEM_VISION lots).
     /// </summary>
     public class ScanBatchTests

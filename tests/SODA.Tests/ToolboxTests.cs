@@ -10,7 +10,7 @@ using Xunit;
 namespace SODA.Tests
 {
     /// <summary>
-    /// The toolboxes (T1-T4, E1-E9) and the configuration sets.
+    /// The toolbox, the expert tools and the configuration sets.
     /// </summary>
     public class ToolboxTests
     {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace SODA.Tests
 {
     /// <summary>
-    /// Per-client jobs: a dialog that the program shows again at once.
+    /// A dialog that the program shows again at once.
     /// </summary>
     public sealed partial class Sandbox
     {
