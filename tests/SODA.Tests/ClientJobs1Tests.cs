@@ -67,7 +67,7 @@ namespace SODA.Tests
                 Assert.Equal("101|6|240|EN STOCK;102|0|0|LIVREE;103|-12|-480|LIVREE;104|12|240|LIVREE",
                     Rows("SELECT Palette, Quantite, PoidsPalette, STATUT FROM t_data ORDER BY ID"));
                 Assert.Equal("101|4|160;102|20|500;103|20|800", Rows("SELECT Palette, Quantite, PoidsPalette FROM t_logbook ORDER BY Palette"));
-                string[] note = sb.Workbook("BLT_*.xlsx");
+                string[] note = sb.WorkbookLines("BLT_*.xlsx");
                 Assert.StartsWith("Bon de livraison|", note[0]);
                 Assert.Equal(new[] { "3|103|CARFOUR|x|Pommes|x|x|20|800||LIVREE|", "2|102|CARFOUR|x|Poires|x|x|20|500||LIVREE|",
                     "1|101|CARFOUR|x|Pommes|x|x|4|160||LIVREE|ok", "", "Total 3|||||||44|1460|||" }, note.Skip(3));
@@ -77,7 +77,7 @@ namespace SODA.Tests
                 foreach (DataGridViewRow row in sb.Grid("DGV2").Rows) row.Selected = true;
                 Sandbox.FakeOpener();
                 sb.Click("buttonCustom1_Click");
-                Assert.Equal("Total 3||||||||||44|1460|||", sb.Workbook("BLT_*.xlsx").Last());
+                Assert.Equal("Total 3||||||||||44|1460|||", sb.WorkbookLines("BLT_*.xlsx").Last());
 
                 Exec("CREATE TABLE t_produits (ID AUTOINCREMENT PRIMARY KEY, reference VARCHAR(48))", "INSERT INTO t_produits (reference) VALUES ('POM')", "INSERT INTO t_produits (reference) VALUES ('POI')");
                 sb.Click("buttonCustom2_Click");
@@ -144,7 +144,7 @@ namespace SODA.Tests
                 Sandbox.FakeOpener();
                 sb.Click("buttonPrint_Click_1");
                 Assert.Equal(new[] { "3|103|LECLAIR|x|Pommes|x|x|8|320||EN STOCK|", "1|101|CARFOUR|x|Pommes|x|x|10|400||EN STOCK|ok", "", "Total 2|||||||18|720|||" },
-                    sb.Workbook("ETAT_*.xlsx").Skip(3));
+                    sb.WorkbookLines("ETAT_*.xlsx").Skip(3));
 
                 DataGridView grid = sb.Grid();
                 int col = grid.Columns["Commande"].Index;

@@ -41,7 +41,7 @@ namespace SODA.Tests
         }
 
         /// <summary>The lines of the only workbook named Pattern: cells joined by |.</summary>
-        public string[] Workbook(string Pattern)
+        public string[] WorkbookLines(string Pattern)
         {
             using (FileStream fs = File.OpenRead(Directory.GetFiles(Dir, Pattern).Single()))
             {
