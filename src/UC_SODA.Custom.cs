@@ -463,8 +463,8 @@ namespace SODA
         {
             Dictionary<int, double> priceForLine = new Dictionary<int, double>();
             int n = 0;
-            int actualNumberRow = DGV1.ColumnCount - 6;
-            for (int i = 0; i < actualNumberRow; i++)
+            int priceColumnCount = DGV1.ColumnCount - 6;
+            for (int i = 0; i < priceColumnCount; i++)
             {
                 n = 6 +  i;
                 object obj = row.Cells[n].Value;
@@ -541,18 +541,18 @@ namespace SODA
 
         private void CustomOutputPelouses()
         {
-            List<string> m_OutputChoice = SoltiFile.FileToList("PelousesMotifsSortie.txt");
-            SoltiSelectCombo m_LineValue = new SoltiSelectCombo();
-            m_LineValue.Set(m_OutputChoice, "Selectionnez le type de sortie\r\n(Toute sortie définitive supprimera le produit du stock)\r\n", "Sélection");
-            m_LineValue.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
-            m_LineValue.ShowDialog(this);
-            if (m_LineValue.DialogResult == DialogResult.Cancel) return;
+            List<string> outputChoices = SoltiFile.FileToList("PelousesMotifsSortie.txt");
+            SoltiSelectCombo outputTypeDialog = new SoltiSelectCombo();
+            outputTypeDialog.Set(outputChoices, "Selectionnez le type de sortie\r\n(Toute sortie définitive supprimera le produit du stock)\r\n", "Sélection");
+            outputTypeDialog.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
+            outputTypeDialog.ShowDialog(this);
+            if (outputTypeDialog.DialogResult == DialogResult.Cancel) return;
 
-            string output = m_LineValue.GetString(false);
+            string output = outputTypeDialog.GetString(false);
 
-            SoltiMessageForm m_CommentNumBl = new SoltiMessageForm();
-            m_CommentNumBl.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
-            m_CommentNumBl.ShowCancelButton("ANNULER");
+            SoltiMessageForm commentForm = new SoltiMessageForm();
+            commentForm.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
+            commentForm.ShowCancelButton("ANNULER");
 
             string captionComment = "Commentaire";
             string defaultComment = "";
@@ -560,9 +560,9 @@ namespace SODA
             string defaultBL = "";
             // The entered comment and BL number come back in the two caption variables passed by
             // ref.
-            m_CommentNumBl.GetString(ref captionComment, defaultComment, ref captionNumBL, defaultBL);
+            commentForm.GetString(ref captionComment, defaultComment, ref captionNumBL, defaultBL);
 
-            if (m_CommentNumBl.DialogResult == DialogResult.Cancel) return;
+            if (commentForm.DialogResult == DialogResult.Cancel) return;
             int err = 0;
 
             m_SODA.Open(null);
@@ -596,17 +596,17 @@ namespace SODA
             bool validOutput = Local.MyQuestion(this, "Voulez-vous effectuer une sortie sur les " + DGV1.SelectedRows.Count.ToString() + " produits sélectionnés ?");
             if (!validOutput) return;
 
-            SoltiSelectCombo m_customerChoice = new SoltiSelectCombo();
-            m_customerChoice.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
+            SoltiSelectCombo customerDialog = new SoltiSelectCombo();
+            customerDialog.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
             
             m_SODA.Open(null);
             // Clients offered are the distinct clients already present in the logbook.
             List<string> clientsList = m_GSM.GetMyList("SELECT DISTINCT client FROM t_logbook");
             m_SODA.Close();
-            m_customerChoice.Set(clientsList, "Selectionnez un client", "Sélection");
-            m_customerChoice.ShowDialog();
-            string clientName = m_customerChoice.GetString(true);
-            if (m_customerChoice.DialogResult == DialogResult.Cancel) return;
+            customerDialog.Set(clientsList, "Selectionnez un client", "Sélection");
+            customerDialog.ShowDialog();
+            string clientName = customerDialog.GetString(true);
+            if (customerDialog.DialogResult == DialogResult.Cancel) return;
 
             m_SODA.Open(null);
             foreach (DataGridViewRow row in DGV1.SelectedRows)
@@ -861,26 +861,26 @@ namespace SODA
                 return;
             }
 
-            List<string> my_lst2 = new List<string>();
+            List<string> ids = new List<string>();
 
 
             // Ids are collected before the connection is opened, and each row is then deleted by
             // id.
             foreach (DataGridViewRow row in DGV1.SelectedRows)
             {
-                my_lst2.Add(row.Cells[0].Value.ToString());
+                ids.Add(row.Cells[0].Value.ToString());
             }
 
-            string myCaption = "";
+            string deletedIds = "";
             m_SODA.Open(null);
-            foreach (string line in my_lst2)
+            foreach (string id in ids)
             {
-                string request = "DELETE FROM t_data WHERE ID = " + line;
+                string request = "DELETE FROM t_data WHERE ID = " + id;
                 m_SODA.NonQuery(request);
-                myCaption += line + ",";
+                deletedIds += id + ",";
             }
             m_SODA.Close();
-            MessageBox.Show("Les articles suivants ont été supprimer : \r\n" + myCaption);
+            MessageBox.Show("Les articles suivants ont été supprimer : \r\n" + deletedIds);
         }
 
         private void ImportSolnofenDesign()

@@ -27,30 +27,30 @@ namespace SODA
 
         private void ImportVallera()
         {
-            OpenFileDialog openFileDialog2 = new OpenFileDialog();
-            DialogResult dialogResult = openFileDialog2.ShowDialog();
+            OpenFileDialog fileDialog = new OpenFileDialog();
+            DialogResult dialogResult = fileDialog.ShowDialog();
             if (dialogResult != DialogResult.OK)
             {
                 return;
             }
-            string fileName = openFileDialog2.FileName;
+            string fileName = fileDialog.FileName;
             if (fileName == null)
             {
                 return;
             }
-            string text = "";
-            string text2 = "";
-            string text3 = "";
-            string text4 = "";
-            string text5 = "";
-            string text6 = "";
-            string text7 = "";
-            string text8 = "";
-            string text9 = "";
-            string text10 = "";
+            string line = "";
+            string da = "";
+            string poste = "";
+            string cdeInterne = "";
+            string cdeAchat = "";
+            string article = "";
+            string designation = "";
+            string compose = "";
+            string emplacement = "";
+            string quantite = "";
             StreamReader streamReader = new StreamReader(fileName, Encoding.UTF7);
-            int num = m_SODA.Open(null);
-            if (num != 0)
+            int err = m_SODA.Open(null);
+            if (err != 0)
             {
                 m_SODA.Error();
             }
@@ -66,62 +66,62 @@ namespace SODA
                     Application.DoEvents();
                     // The counter file is read again on every line, because it is incremented after
                     // each inserted row.
-                    int num2 = Persistant.GetInt(Environment.CurrentDirectory + "\\cptBC.txt");
-                    text = streamReader.ReadLine();
-                    string[] array = text.Split(';');
-                    text2 = array[0];
-                    text3 = array[4];
-                    text4 = array[18];
-                    text5 = array[3];
-                    text6 = array[9];
-                    text7 = array[10];
-                    text8 = array[21];
+                    int barcodeCounter = Persistant.GetInt(Environment.CurrentDirectory + "\\cptBC.txt");
+                    line = streamReader.ReadLine();
+                    string[] fields = line.Split(';');
+                    da = fields[0];
+                    poste = fields[4];
+                    cdeInterne = fields[18];
+                    cdeAchat = fields[3];
+                    article = fields[9];
+                    designation = fields[10];
+                    compose = fields[21];
                     // Every line needs at least 22 fields, because index 21 is always read. A line
                     // with more than 22 fields gives the location, and its quantity when it has 24.
                     // Shorter lines take an empty location and the quantity "0".
-                    if (array.Length > 22)
+                    if (fields.Length > 22)
                     {
-                        if (array[22] != null)
+                        if (fields[22] != null)
                         {
-                            text9 = array[22];
+                            emplacement = fields[22];
                         }
                         else
                         {
-                            text9 = "";
+                            emplacement = "";
                         }
-                        text10 = array.Length > 23 ? array[23] : "0";
+                        quantite = fields.Length > 23 ? fields[23] : "0";
                     }
                     else
                     {
-                        text9 = "";
-                        text10 = "0";
+                        emplacement = "";
+                        quantite = "0";
                     }
                     // Apostrophes in the designation are replaced with a space rather than escaped, so
                     // the stored text never contains a quote.
-                    if (text7.Contains("'"))
+                    if (designation.Contains("'"))
                     {
-                        text7 = text7.Replace("'", " ");
+                        designation = designation.Replace("'", " ");
                     }
                     // Only lines whose tenth field (index 9) contains "C_" are imported. All other
                     // lines are skipped without any database call.
-                    if (!text6.Contains("C_"))
+                    if (!article.Contains("C_"))
                     {
                         continue;
                     }
-                    string s = "SELECT * FROM t_data WHERE Article = '" + SqlText(text6) + "'";
+                    string s = "SELECT * FROM t_data WHERE Article = '" + SqlText(article) + "'";
                     List<object> list = m_SODA.ExecuteReader(s);
                     if (list.Count == 0)
                     {
                         // New article: the barcode comes from the counter read at the top of the loop,
                         // and the counter is advanced only in this branch.
-                        string command = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(text6) + "', '" + num2.ToString() + "', '" + SqlText(text7) + "', '" + SqlText(text2) + "','" + SqlText(text4) + "', '" + SqlText(text5) + "', '" + SqlText(text3) + "','" + SqlText(text8) + "','','" + SqlText(text10) + "','','','','','','" + SqlText(text9) + "','','','10','10','30','30')";
+                        string command = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(article) + "', '" + barcodeCounter.ToString() + "', '" + SqlText(designation) + "', '" + SqlText(da) + "','" + SqlText(cdeInterne) + "', '" + SqlText(cdeAchat) + "', '" + SqlText(poste) + "','" + SqlText(compose) + "','','" + SqlText(quantite) + "','','','','','','" + SqlText(emplacement) + "','','','10','10','30','30')";
                         m_SODA.ExecuteReader(command);
                         Persistant.Add(Environment.CurrentDirectory + "\\cptBC.txt", 1);
                         continue;
                     }
                     // The article already exists: a row is still inserted, with the next barcode
                     // counter value, and the counter is advanced as for a new article.
-                    string command2 = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(text6) + "', '" + num2.ToString() + "', '" + SqlText(text7) + "', '" + SqlText(text2) + "', '" + SqlText(text4) + "', '" + SqlText(text5) + "', '" + SqlText(text3) + "', '" + SqlText(text8) + "', '', '" + SqlText(text10) + "', '', '', '', '', '', '" + SqlText(text9) + "', '', '', '10', '10', '30', '30')";
+                    string command2 = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + SqlText(article) + "', '" + barcodeCounter.ToString() + "', '" + SqlText(designation) + "', '" + SqlText(da) + "', '" + SqlText(cdeInterne) + "', '" + SqlText(cdeAchat) + "', '" + SqlText(poste) + "', '" + SqlText(compose) + "', '', '" + SqlText(quantite) + "', '', '', '', '', '', '" + SqlText(emplacement) + "', '', '', '10', '10', '30', '30')";
                     m_SODA.NonQuery(command2);
                     Persistant.Add(Environment.CurrentDirectory + "\\cptBC.txt", 1);
                 }
@@ -338,7 +338,7 @@ namespace SODA
         {
             // The post-increment compares the old value. The exit happens on the tick where the
             // counter already exceeds Logout, which is tick Logout + 2 after the last reset.
-            // Changing tab resets the count at line 269.
+            // Changing tab resets the count (TabControl1_SelectedIndexChanged).
             if (m_WatchDogLogout++ > CConfig.Logout)
             {
                 m_WatchDogLogout = 0;
@@ -453,13 +453,13 @@ namespace SODA
 
         private void CommandeLorsatro(int cmd, string ID, int qteEnStock)
         {            
-            int stNQual = 0;
+            int orderQuantity = 0;
             SoltiMessageForm F1 = new SoltiMessageForm();
-            stNQual = Tools.ConvToInt(F1.GetString("Quantité à commander :", cmd.ToString(), null, true));            
+            orderQuantity = Tools.ConvToInt(F1.GetString("Quantité à commander :", cmd.ToString(), null, true));            
 
             // The requested quantity is checked against stock before any database access. When it
             // exceeds stock, nothing is written.
-            if (stNQual > qteEnStock)
+            if (orderQuantity > qteEnStock)
             {
                 MessageBox.Show("Erreur : Quantité de stock indisponible");
                 return;
@@ -468,13 +468,13 @@ namespace SODA
             m_SODA.Open(null);
             // A zero or negative quantity clears the order by passing an empty string instead of a
             // number.
-            if (stNQual == 0 || stNQual < 0)
+            if (orderQuantity == 0 || orderQuantity < 0)
             {
                 m_SODA.UpdateCommandeDratatro("", ID);
             }
             else
             {
-                m_SODA.UpdateCommandeDratatro(stNQual.ToString(), ID);
+                m_SODA.UpdateCommandeDratatro(orderQuantity.ToString(), ID);
             }
             m_SODA.Close();
             RefreshFromDB(m_LastRequest);

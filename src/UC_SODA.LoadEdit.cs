@@ -606,8 +606,8 @@ namespace SODA
         /// <returns></returns>
         private List<CSoDaField> ItemModif(int row, int Col)
         {
-            DataGridView DGV1 = m_ModeLogbook ? DGV2 : this.DGV1; // the logbook shows in DGV2
-            int ID = (int)DGV1.Rows[row].Cells[0].Value;
+            DataGridView grid = m_ModeLogbook ? DGV2 : DGV1; // the logbook shows in DGV2
+            int ID = (int)grid.Rows[row].Cells[0].Value;
 
             if (CConfig.CUSTOM(CConfig.OEM.OEM_OBMEVIO))
             {
@@ -619,7 +619,7 @@ namespace SODA
 
             if (CConfig.ProductsBase != null)
             {
-                if (DGV1.Columns[Col].Name == CConfig.ProductsColumn)
+                if (grid.Columns[Col].Name == CConfig.ProductsColumn)
                 {
                     StartClient(row, Col);
                     return null;
@@ -675,10 +675,10 @@ namespace SODA
 
         public void ModifLine(F_Modif Myform, int i, int row)
         {
-            DataGridView DGV1 = m_ModeLogbook ? DGV2 : this.DGV1; // the logbook shows in DGV2
-            string ST = DGV1.Rows[row].Cells[i].Value.ToString();
+            DataGridView grid = m_ModeLogbook ? DGV2 : DGV1; // the logbook shows in DGV2
+            string ST = grid.Rows[row].Cells[i].Value.ToString();
 
-            string name = DGV1.Columns[i].HeaderCell.Value.ToString();
+            string name = grid.Columns[i].HeaderCell.Value.ToString();
 
             string type = CConfig.GetValue("COLUMN", i.ToString(), "TEXT");
 
@@ -783,7 +783,7 @@ namespace SODA
 
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            DataGridView DGV1 = (DataGridView)sender; // DGV2 too: the logbook
+            DataGridView grid = (DataGridView)sender; // DGV2 too: the logbook
             if (!Tools.TestBit(m_Rights, 13))
                 return;
 
@@ -804,24 +804,24 @@ namespace SODA
             {
                 if (ColNum == 1) // Lien STYLO
                 {
-                    GSMProduct(DGV1.Rows[RowNum].Cells[1].Value.ToString());
+                    GSMProduct(grid.Rows[RowNum].Cells[1].Value.ToString());
                     return;
                 }
             }
 
             if (CConfig.CRM == 1)
             {
-                string name = DGV1.Columns[ColNum].Name;
+                string name = grid.Columns[ColNum].Name;
                 if (name == "Societe")
                 {
-                    YodaCompany(DGV1.Rows[RowNum].Cells[ColNum].Value.ToString());
+                    YodaCompany(grid.Rows[RowNum].Cells[ColNum].Value.ToString());
                     return;
                 }
             }
 
             if (CConfig.CUSTOM(CConfig.OEM.OEM_GAZ))
             {
-                if (DGV1.Columns[ColNum].HeaderText == "Commande")
+                if (grid.Columns[ColNum].HeaderText == "Commande")
                 {
                     return;
                 }
@@ -831,7 +831,7 @@ namespace SODA
             if (ColNum == Format.ColTask1 ||
                ColNum == Format.ColTask2)
             {
-                Tools.Launcher(DGV1.Rows[RowNum].Cells[ColNum].Value.ToString(), true);
+                Tools.Launcher(grid.Rows[RowNum].Cells[ColNum].Value.ToString(), true);
                 return;
             }
 
@@ -840,7 +840,7 @@ namespace SODA
             {
                 if (ColNum == 9)
                 {
-                    string str = DGV1.Rows[RowNum].Cells[9].Value.ToString();
+                    string str = grid.Rows[RowNum].Cells[9].Value.ToString();
                     if (str == "OUI")
                     {
                         GotoAnomalie(RowNum);
@@ -850,8 +850,8 @@ namespace SODA
 
             }
 
-            Int32 first_index = DGV1.FirstDisplayedScrollingRowIndex;	// main window
-            DGV1.Rows[RowNum].Selected = true;
+            Int32 first_index = grid.FirstDisplayedScrollingRowIndex;	// main window
+            grid.Rows[RowNum].Selected = true;
             m_SelectedField = ColNum;
             var ItemData = ItemModif(RowNum, m_SelectedField);
 
@@ -860,8 +860,8 @@ namespace SODA
                 RefreshFromDB(m_LastRequest);
                 int Rowto = RowNum;
 
-                DGV1.Rows[Rowto].Selected = true;
-                DGV1.FirstDisplayedScrollingRowIndex = first_index;
+                grid.Rows[Rowto].Selected = true;
+                grid.FirstDisplayedScrollingRowIndex = first_index;
             }
 
             NoRefresh = false;
@@ -872,11 +872,11 @@ namespace SODA
             string d = SoltiLib.SoltiFile.CreateDirectoryHTML("HTML");
             int ret = SoltiLib.DGV.DGV_CopyToCSV2(d + "\\data.csv", DGV1, true, ";");
             SoltiLib.SoltiFile.StringToFile("<a href=\"data.csv\">DATA</a>", d + "\\index.html");
-            GSM.FormFTP GSMLib = new GSM.FormFTP();
+            GSM.FormFTP ftpForm = new GSM.FormFTP();
             string ftp = CConfig.HTML_FTP;
             string url = CConfig.HTML_URL;
-            GSMLib.Set(d, ftp, url, CConfig.HTML_USER, CConfig.HTML_PASS, "web3");
-            GSMLib.ShowDialog();
+            ftpForm.Set(d, ftp, url, CConfig.HTML_USER, CConfig.HTML_PASS, "web3");
+            ftpForm.ShowDialog();
 
         }
 

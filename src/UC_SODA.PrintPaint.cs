@@ -156,15 +156,15 @@ namespace SODA
                 m_SODA.Error();
                 return;
             }
-            List<object> List = m_SODA.ExecuteReader("SELECT ID from t_data WHERE EAN=''");
+            List<object> ids = m_SODA.ExecuteReader("SELECT ID from t_data WHERE EAN=''");
             m_SODA.Close();
             // Only a null result is treated as "no product"; an empty list goes on and asks about
             // 0 products.
-            if(List == null) {
+            if(ids == null) {
                 System.Windows.Forms.MessageBox.Show("Aucun produit sans EAN");
                 return;
             }
-            bool resp = Local.MyQuestion(this,"Voulez-vous étiquetter "+List.Count.ToString()+" produits ? ", false);
+            bool resp = Local.MyQuestion(this,"Voulez-vous étiquetter "+ids.Count.ToString()+" produits ? ", false);
             if(!resp) return;
 
             string URL = CConfig.GetValue("PREMIERE_VISION", "URL", "http://photos.example/");
@@ -182,7 +182,7 @@ namespace SODA
             int nlot = System.Convert.ToInt16(lot);
 
             m_SODA.Open();
-            foreach (object o in List) {
+            foreach (object o in ids) {
                 int id = (int)o;
                 // The code is the prefix plus eight digits. With prefix 3333, lot 12 and ID 45,
                 // 12*1000+45 = 12045, giving 333300012045. If an ID is 1000 or more, it runs into
@@ -582,13 +582,13 @@ namespace SODA
 
                             // Needs columns named "ID" and "Quantite"; otherwise Columns[...] is
                             // null and throws.
-                            int ID = DGV1.Columns["ID"].Index ;
-                            string ID2 = DGV1.CurrentRow.Cells[ID].Value.ToString();
+                            int idCol = DGV1.Columns["ID"].Index ;
+                            string id = DGV1.CurrentRow.Cells[idCol].Value.ToString();
 
-                            int numRoles = DGV1.Columns["Quantite"].Index;
-                            int numRoles2 = Tools.ConvToInt(DGV1.CurrentRow.Cells[numRoles].Value.ToString());
+                            int qtyCol = DGV1.Columns["Quantite"].Index;
+                            int quantity = Tools.ConvToInt(DGV1.CurrentRow.Cells[qtyCol].Value.ToString());
 
-                            CommandeLorsatro(no, ID2, numRoles2);
+                            CommandeLorsatro(no, id, quantity);
                         }
                     }
                     break;

@@ -142,7 +142,7 @@ namespace SODA
                 return CreateData();
         }
 
-        private string GetCharFromCombo(ComboBox CB)
+        private string GetWhereFromCombo(ComboBox CB)
         {
             int NumCol = Format.NbCol;
             // Single quotes are doubled so the typed text stays inside the SQL string literal. For
@@ -212,28 +212,28 @@ namespace SODA
                 // neither mode checked, only the first box is used.
                 if (checkBoxSearchAnd.Checked)
                 {
-                    req += "(" + GetCharFromCombo(comboBoxSearch2) + ")";
+                    req += "(" + GetWhereFromCombo(comboBoxSearch2) + ")";
                     req += " AND ";
-                    req += "(" + GetCharFromCombo(comboBoxSearch1) + ")";
+                    req += "(" + GetWhereFromCombo(comboBoxSearch1) + ")";
                     if (CConfig.Custom == CConfig.OEM.SOLTI)
                     {
                         req += " AND ";
-                        req += "(" + GetCharFromCombo(comboBoxSearch3) + ")";
+                        req += "(" + GetWhereFromCombo(comboBoxSearch3) + ")";
                     }
                 }
                 else if (checkBoxSearchOr.Checked)
                 {
-                    req += "(" + GetCharFromCombo(comboBoxSearch2) + ")";
+                    req += "(" + GetWhereFromCombo(comboBoxSearch2) + ")";
                     req += " OR ";
-                    req += "(" + GetCharFromCombo(comboBoxSearch1) + ")";
+                    req += "(" + GetWhereFromCombo(comboBoxSearch1) + ")";
                     if (CConfig.Custom == CConfig.OEM.SOLTI)
                     {
                         req += " OR ";
-                        req += "(" + GetCharFromCombo(comboBoxSearch3) + ")";
+                        req += "(" + GetWhereFromCombo(comboBoxSearch3) + ")";
                     }
 
                 }
-                else req += GetCharFromCombo(comboBoxSearch1);
+                else req += GetWhereFromCombo(comboBoxSearch1);
                 req += ")";
 
                 if (m_ModeData && CConfig.Custom == CConfig.OEM.OBNEVAN)
@@ -267,14 +267,14 @@ namespace SODA
             // une valeur dans la ligne GREN et pas de valeur dans QUALIGREN
             int indexCell = CConfig.GetIntValue("DIVERS", "COLORCELL", 0);
 
-            int inutile = CConfig.GetIntValue("DIVERS", "CELLCHECK", 0);
+            int indexCheck = CConfig.GetIntValue("DIVERS", "CELLCHECK", 0);
             foreach (DataGridViewRow row in DGV1.Rows)
             {
                 // Only rows with more than 11 cells are examined. A row turns red when the check
                 // column is empty and the configured colour column is not.
                 if (row.Cells.Count > 11)
                 {
-                    string Check = row.Cells[inutile].Value.ToString();
+                    string Check = row.Cells[indexCheck].Value.ToString();
                     if (Check == "")
                     {
                         string resul = row.Cells[indexCell].Value.ToString();
@@ -909,11 +909,11 @@ namespace SODA
         {
             bindingSource1.DataSource = (table);
             DGV.DataSource = bindingSource1.DataSource;
-            string cmd = DGV.RowCount.ToString();
+            string rowCount = DGV.RowCount.ToString();
             if (Local.French())
-                labelLineCounter.Text = cmd + " lignes";
+                labelLineCounter.Text = rowCount + " lignes";
             else
-                labelLineCounter.Text = cmd + " lines";
+                labelLineCounter.Text = rowCount + " lines";
             checkMode = true;
         }
 
@@ -1006,9 +1006,9 @@ namespace SODA
                 MessageBox.Show("No column to print\r\nCheck your settings");
                 return null;
             }
-            CLabel4 Cr5 = new CLabel4();
-            Cr5.Set(Text1, Text2, Text3, Text4, "", "");
-            return Cr5;
+            CLabel4 label = new CLabel4();
+            label.Set(Text1, Text2, Text3, Text4, "", "");
+            return label;
         }
 
         CLabel4 GetLabelITP(DataGridViewRow dataRow, int col1, int col2, int col3, int col4, int col5)
@@ -1024,9 +1024,9 @@ namespace SODA
                 MessageBox.Show("No column to print\r\nCheck your settings");
                 return null;
             }
-            CLabel4 Cr5 = new CLabel4();
-            Cr5.Set(Text1, Text2, Text3, Text4, Text5, "");
-            return Cr5;
+            CLabel4 label = new CLabel4();
+            label.Set(Text1, Text2, Text3, Text4, Text5, "");
+            return label;
         }
     }
 }
