@@ -1099,17 +1099,17 @@ namespace SODA
 
             // barcode			
             string Barcode;
-            string Ref = Token[pos];
+            string Designation = Token[pos];
             // virgule a la place du point
-            Ref = Ref.Replace(",", ".");
+            Designation = Designation.Replace(",", ".");
             pos++;
             string Fournisseur = Token[pos];
             pos += 3;
-            Barcode = GetNewBarcode(Ref, Fournisseur);
+            Barcode = GetNewBarcode(Designation, Fournisseur);
             SQL = SQL + "'" + EscapeQuotes(Barcode) + "'" + ",";
 
             // Designation
-            SQL = SQL + "'" + EscapeQuotes(Ref) + "'" + ",";
+            SQL = SQL + "'" + EscapeQuotes(Designation) + "'" + ",";
             // Fournisseur
             SQL = SQL + "'" + EscapeQuotes(Fournisseur) + "'" + ",";
 
@@ -1158,14 +1158,14 @@ namespace SODA
                 DataClone(Token, 2);
 
 
-            int set = Token.Length;
+            int nCols = Token.Length;
 
-            if (set > Format.NbCol)
-                set = Format.NbCol;
+            if (nCols > Format.NbCol)
+                nCols = Format.NbCol;
             
 
             string strCmd = "INSERT INTO t_data (";
-            for (int i = 0; i < set; i++)
+            for (int i = 0; i < nCols; i++)
             {
                 string COLNAME = "";
                 if (Reset)
@@ -1188,7 +1188,7 @@ namespace SODA
             strCmd = strCmd.Replace(",) VALUES", ") VALUES");
             
 
-            for (int i = 0; i < set; i++)
+            for (int i = 0; i < nCols; i++)
             {
                 Token[i] = FilterSimpleLine(Token[i]);
                 if (CConfig.CUSTOM(CConfig.OEM.SOLNOFEN))
@@ -1205,7 +1205,7 @@ namespace SODA
                     }
                 }
                 strCmd = strCmd + "'" + Token[i] + "'";
-                if (i != (set - 1))
+                if (i != (nCols - 1))
                 {
                     strCmd += ",";
                 }
@@ -1268,20 +1268,20 @@ namespace SODA
         public int GetID(string Ref, string Col,bool entier=false)
         {
             // As a parameter, the reference matches a text or a whole number column alike.
-            object array = GetValue("SELECT id FROM t_data WHERE " + Col + "= ?", true, Ref);
+            object value = GetValue("SELECT id FROM t_data WHERE " + Col + "= ?", true, Ref);
 
-            if (array == null)
+            if (value == null)
             {
                 return 0;
             }
-            return SoltiLib.Tools.ConvToInt(array);
+            return SoltiLib.Tools.ConvToInt(value);
         }
 
         public int GetQuantity(int ID , string Col)
         {
             string strMySQLCmd = "SELECT " + Col + " FROM t_data WHERE ID=" + ID.ToString();
-            object array = GetValue(strMySQLCmd, true);
-            return Tools.ConvToInt(array);
+            object value = GetValue(strMySQLCmd, true);
+            return Tools.ConvToInt(value);
         }
 
         public List<string> GetMyStringListSODA(string strCmd)
@@ -1290,9 +1290,9 @@ namespace SODA
             List<string> myListObject = new List<string>() ;
             if (array != null)
             {
-                foreach (object obj2 in array)
+                foreach (object value in array)
                 {
-                    myListObject.Add(obj2.ToString());
+                    myListObject.Add(value.ToString());
                 }
             }
             return myListObject;

@@ -17,11 +17,11 @@ namespace SODA
             InitializeComponent();
         }
 
-        public void SetColors(Color col1, Color Col2)
+        public void SetColors(Color Window, Color Button)
         {
-            BackColor = col1;
-            buttonCancel.BackColor = Col2;
-            buttonSave.BackColor = Col2;
+            BackColor = Window;
+            buttonCancel.BackColor = Button;
+            buttonSave.BackColor = Button;
         }
         /// <summary>
         /// Opens the connection and either loads the record or, for ID 0, creates and inserts an

@@ -118,8 +118,8 @@ namespace SODA
                 }
                 // Skips the 9 characters following the start of the match, or up to the end of
                 // a line that ends with the match.
-                string str7 = line.Substring(Math.Min(ind + 9, line.Length));
-                string[] splits = str7.Split(' ');
+                string rest = line.Substring(Math.Min(ind + 9, line.Length));
+                string[] splits = rest.Split(' ');
                 int count = splits.Length;
                 if (count > 9)
                 {
@@ -129,16 +129,16 @@ namespace SODA
                 {
                     continue;
                 }
-                string r1 = splits[0];
-                string r2 = splits[count - 2];
-                r2 = r2.Replace("/CM", "");
-                string r3 = splits[count - 3];
-                r3 = r3.Replace(",", ".");
-                string r4 = splits[count - 4];
+                string product = splits[0];
+                string width = splits[count - 2];
+                width = width.Replace("/CM", "");
+                string length = splits[count - 3];
+                length = length.Replace(",", ".");
+                string barcode = splits[count - 4];
                 // Grid order is product, barcode, width, length. Width comes from the
                 // second-to-last word with "/CM" removed, and length from the third-to-last with
                 // the comma turned into a dot.
-                dataGridView1.Rows.Add(new object[] { r1, r4, r2, r3 });
+                dataGridView1.Rows.Add(new object[] { product, barcode, width, length });
 
             }
             label1.Text = num.ToString() + " lignes";
@@ -201,19 +201,19 @@ namespace SODA
                 // new-row placeholder.
                 if (row.Cells[0].Value == null)
                     break;
-                string xxx = row.Cells[0].Value.ToString();
-                string x0 = row.Cells[1].Value.ToString();
+                string product = row.Cells[0].Value.ToString();
+                string barcode = row.Cells[1].Value.ToString();
 
-                string x1 = row.Cells[2].Value.ToString();
-                x1 = x1.Replace(',', '.');
+                string width = row.Cells[2].Value.ToString();
+                width = width.Replace(',', '.');
 
-                string x2 = row.Cells[3].Value.ToString();
-                x2 = x2.Replace(',', '.');
+                string length = row.Cells[3].Value.ToString();
+                length = length.Replace(',', '.');
 
                 // Column order is supplier, product, barcode, date, length, width. Grid cell 3
                 // goes to Longueur and cell 2 to Largeur.
-                string local = request + "('" + SqlText(m_Fournisseur) + "','" + SqlText(xxx) + "','" + SqlText(x0) + "','" + arrivee + "'," + SqlNumber(x2) + "," + SqlNumber(x1) + ")";
-                ret = m_SODA.NonQuery(local);
+                string sql = request + "('" + SqlText(m_Fournisseur) + "','" + SqlText(product) + "','" + SqlText(barcode) + "','" + arrivee + "'," + SqlNumber(length) + "," + SqlNumber(width) + ")";
+                ret = m_SODA.NonQuery(sql);
                 if (ret == 0)
                 {
                     // The logbook entry uses the highest ID in t_data, taken to be the row just

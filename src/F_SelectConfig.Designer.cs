@@ -13,9 +13,9 @@ namespace SODA {
         private Button buttonSave;
         private TextBox textBox1;
         private ComboBox comboBox1;
-        private RadioButton checkBoxEnglish;
-        private RadioButton checkBoxGerman;
-        private RadioButton checkBoxFrench;
+        private RadioButton radioButtonEnglish;
+        private RadioButton radioButtonGerman;
+        private RadioButton radioButtonFrench;
         private Button buttonTexts;
         private RadioButton radioButtonSpanish;
         private Button buttonStart;
@@ -37,9 +37,9 @@ namespace SODA {
             this.buttonSave = new Button();
             this.textBox1 = new TextBox();
             this.comboBox1 = new ComboBox();
-            this.checkBoxEnglish = new RadioButton();
-            this.checkBoxGerman = new RadioButton();
-            this.checkBoxFrench = new RadioButton();
+            this.radioButtonEnglish = new RadioButton();
+            this.radioButtonGerman = new RadioButton();
+            this.radioButtonFrench = new RadioButton();
             this.buttonTexts = new Button();
             this.radioButtonSpanish = new RadioButton();
             this.buttonStart = new Button();
@@ -118,41 +118,41 @@ namespace SODA {
             this.comboBox1.Size = new Size(151, 24);
             this.comboBox1.TabIndex = 8;
             // 
-            // checkBoxEnglish
+            // radioButtonEnglish
             // 
-            this.checkBoxEnglish.AutoSize = true;
-            this.checkBoxEnglish.Location = new Point(246, 203);
-            this.checkBoxEnglish.Margin = new Padding(3, 4, 3, 4);
-            this.checkBoxEnglish.Name = "checkBoxEnglish";
-            this.checkBoxEnglish.Size = new Size(63, 20);
-            this.checkBoxEnglish.TabIndex = 9;
-            this.checkBoxEnglish.Text = "Anglais";
-            this.checkBoxEnglish.UseVisualStyleBackColor = true;
-            this.checkBoxEnglish.CheckedChanged += new EventHandler(this.checkBoxEnglish_CheckedChanged);
+            this.radioButtonEnglish.AutoSize = true;
+            this.radioButtonEnglish.Location = new Point(246, 203);
+            this.radioButtonEnglish.Margin = new Padding(3, 4, 3, 4);
+            this.radioButtonEnglish.Name = "radioButtonEnglish";
+            this.radioButtonEnglish.Size = new Size(63, 20);
+            this.radioButtonEnglish.TabIndex = 9;
+            this.radioButtonEnglish.Text = "Anglais";
+            this.radioButtonEnglish.UseVisualStyleBackColor = true;
+            this.radioButtonEnglish.CheckedChanged += new EventHandler(this.radioButtonEnglish_CheckedChanged);
             // 
-            // checkBoxGerman
+            // radioButtonGerman
             // 
-            this.checkBoxGerman.AutoSize = true;
-            this.checkBoxGerman.Location = new Point(246, 225);
-            this.checkBoxGerman.Margin = new Padding(3, 4, 3, 4);
-            this.checkBoxGerman.Name = "checkBoxGerman";
-            this.checkBoxGerman.Size = new Size(77, 20);
-            this.checkBoxGerman.TabIndex = 10;
-            this.checkBoxGerman.Text = "Allemand";
-            this.checkBoxGerman.UseVisualStyleBackColor = true;
-            this.checkBoxGerman.CheckedChanged += new EventHandler(this.checkBoxGerman_CheckedChanged);
+            this.radioButtonGerman.AutoSize = true;
+            this.radioButtonGerman.Location = new Point(246, 225);
+            this.radioButtonGerman.Margin = new Padding(3, 4, 3, 4);
+            this.radioButtonGerman.Name = "radioButtonGerman";
+            this.radioButtonGerman.Size = new Size(77, 20);
+            this.radioButtonGerman.TabIndex = 10;
+            this.radioButtonGerman.Text = "Allemand";
+            this.radioButtonGerman.UseVisualStyleBackColor = true;
+            this.radioButtonGerman.CheckedChanged += new EventHandler(this.radioButtonGerman_CheckedChanged);
             // 
-            // checkBoxFrench
+            // radioButtonFrench
             // 
-            this.checkBoxFrench.AutoSize = true;
-            this.checkBoxFrench.Location = new Point(246, 250);
-            this.checkBoxFrench.Margin = new Padding(3, 4, 3, 4);
-            this.checkBoxFrench.Name = "checkBoxFrench";
-            this.checkBoxFrench.Size = new Size(70, 20);
-            this.checkBoxFrench.TabIndex = 11;
-            this.checkBoxFrench.Text = "Francais";
-            this.checkBoxFrench.UseVisualStyleBackColor = true;
-            this.checkBoxFrench.CheckedChanged += new EventHandler(this.checkBoxFrench_CheckedChanged);
+            this.radioButtonFrench.AutoSize = true;
+            this.radioButtonFrench.Location = new Point(246, 250);
+            this.radioButtonFrench.Margin = new Padding(3, 4, 3, 4);
+            this.radioButtonFrench.Name = "radioButtonFrench";
+            this.radioButtonFrench.Size = new Size(70, 20);
+            this.radioButtonFrench.TabIndex = 11;
+            this.radioButtonFrench.Text = "Francais";
+            this.radioButtonFrench.UseVisualStyleBackColor = true;
+            this.radioButtonFrench.CheckedChanged += new EventHandler(this.radioButtonFrench_CheckedChanged);
             // 
             // buttonTexts
             // 
@@ -222,9 +222,9 @@ namespace SODA {
             this.Controls.Add(this.buttonStart);
             this.Controls.Add(this.radioButtonSpanish);
             this.Controls.Add(this.buttonTexts);
-            this.Controls.Add(this.checkBoxFrench);
-            this.Controls.Add(this.checkBoxGerman);
-            this.Controls.Add(this.checkBoxEnglish);
+            this.Controls.Add(this.radioButtonFrench);
+            this.Controls.Add(this.radioButtonGerman);
+            this.Controls.Add(this.radioButtonEnglish);
             this.Controls.Add(this.comboBox1);
             this.Controls.Add(this.textBox1);
             this.Controls.Add(this.buttonSave);

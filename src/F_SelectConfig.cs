@@ -79,13 +79,13 @@ namespace SODA {
             string lang = Persistant2.Get("language.txt");
             switch (lang) {
                 case "EN":
-                    checkBoxEnglish.Checked = true;
+                    radioButtonEnglish.Checked = true;
                     break;
                 case "DE":
-                    checkBoxGerman.Checked = true;
+                    radioButtonGerman.Checked = true;
                     break;
                 case "FR":
-                    checkBoxFrench.Checked = true;
+                    radioButtonFrench.Checked = true;
                     break;
                 case "ES":
                     radioButtonSpanish.Checked = true;
@@ -134,7 +134,7 @@ namespace SODA {
 
             RefreshAll();
         }
-        private void checkBoxEnglish_CheckedChanged(object sender, EventArgs e) {
+        private void radioButtonEnglish_CheckedChanged(object sender, EventArgs e) {
             if (m_loading) {
                 return;
             }
@@ -142,7 +142,7 @@ namespace SODA {
             try {
                 // Selecting one radio button clears the others, which raises CheckedChanged on
                 // them too. Only the newly checked button acts.
-                if (checkBoxEnglish.Checked) {
+                if (radioButtonEnglish.Checked) {
                     File.Copy(MSG_DIRECTORY + @"Messages_US.txt", "Messages.txt", true);
                     Persistant2.Set("language.txt", "EN");
                 }
@@ -152,13 +152,13 @@ namespace SODA {
             }
         }
 
-        private void checkBoxGerman_CheckedChanged(object sender, EventArgs e) {
+        private void radioButtonGerman_CheckedChanged(object sender, EventArgs e) {
             if (m_loading) {
                 return;
             }
 
             try {
-                if (checkBoxGerman.Checked) {
+                if (radioButtonGerman.Checked) {
                     File.Copy(MSG_DIRECTORY + @"Messages_GER.txt", "Messages.txt", true);
                     Persistant2.Set("language.txt", "DE");
                 }
@@ -168,13 +168,13 @@ namespace SODA {
             }
         }
 
-        private void checkBoxFrench_CheckedChanged(object sender, EventArgs e) {
+        private void radioButtonFrench_CheckedChanged(object sender, EventArgs e) {
             if (m_loading) {
                 return;
             }
 
             try {
-                if (checkBoxFrench.Checked) {
+                if (radioButtonFrench.Checked) {
                     // French has no source file. The current Messages.txt, if any, is kept as
                     // Messages_OLD.txt and then removed.
                     if (File.Exists("Messages.txt")) File.Copy("Messages.txt", "Messages_OLD.txt", true);
@@ -220,8 +220,8 @@ namespace SODA {
 
         private void buttonStart_Click(object sender, EventArgs e) {
             string text = comboBox1.Text;
-            bool flag = Local.MyQuestion(this, "Voulez-vous démarrer " + text + " ?", false);
-            if (!flag) {
+            bool confirmed = Local.MyQuestion(this, "Voulez-vous démarrer " + text + " ?", false);
+            if (!confirmed) {
                 return;
             }
 

@@ -21,7 +21,7 @@ namespace SODA
             this.buttonSave = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.uC_MyComboEnvoi = new GsmLib.UC_MyCombo();
-            this.uC_FieldDateEnvoi = new GsmLib.UC_MyText();
+            this.uC_MyTextDateCEAT = new GsmLib.UC_MyText();
             this.uC_MyTextTracking = new GsmLib.UC_MyText();
             this.uC_FieldDateRetour = new UC_FieldDate();
             this.uC_MyComboMagasin = new GsmLib.UC_MyCombo();
@@ -81,13 +81,13 @@ namespace SODA
             this.uC_MyComboEnvoi.Size = new System.Drawing.Size(353, 25);
             this.uC_MyComboEnvoi.TabIndex = 7;
             // 
-            // uC_FieldDateEnvoi
+            // uC_MyTextDateCEAT
             // 
-            this.uC_FieldDateEnvoi.Location = new System.Drawing.Point(71, 248);
-            this.uC_FieldDateEnvoi.Margin = new System.Windows.Forms.Padding(5, 6, 5, 6);
-            this.uC_FieldDateEnvoi.Name = "uC_FieldDateEnvoi";
-            this.uC_FieldDateEnvoi.Size = new System.Drawing.Size(386, 31);
-            this.uC_FieldDateEnvoi.TabIndex = 8;
+            this.uC_MyTextDateCEAT.Location = new System.Drawing.Point(71, 248);
+            this.uC_MyTextDateCEAT.Margin = new System.Windows.Forms.Padding(5, 6, 5, 6);
+            this.uC_MyTextDateCEAT.Name = "uC_MyTextDateCEAT";
+            this.uC_MyTextDateCEAT.Size = new System.Drawing.Size(386, 31);
+            this.uC_MyTextDateCEAT.TabIndex = 8;
             // 
             // uC_MyTextTracking
             // 
@@ -131,7 +131,7 @@ namespace SODA
             this.Controls.Add(this.uC_MyComboMagasin);
             this.Controls.Add(this.uC_FieldDateRetour);
             this.Controls.Add(this.uC_MyTextTracking);
-            this.Controls.Add(this.uC_FieldDateEnvoi);
+            this.Controls.Add(this.uC_MyTextDateCEAT);
             this.Controls.Add(this.uC_MyComboEnvoi);
             this.Controls.Add(this.buttonCancel);
             this.Controls.Add(this.buttonSave);
@@ -150,7 +150,7 @@ namespace SODA
         private System.Windows.Forms.Button buttonSave;
         private System.Windows.Forms.Button buttonCancel;
         private GsmLib.UC_MyCombo uC_MyComboEnvoi;
-        private GsmLib.UC_MyText uC_FieldDateEnvoi;
+        private GsmLib.UC_MyText uC_MyTextDateCEAT;
         private GsmLib.UC_MyText uC_MyTextTracking;
         private UC_FieldDate uC_FieldDateRetour;
         private GsmLib.UC_MyCombo uC_MyComboMagasin;

@@ -25,11 +25,11 @@ namespace SODA
             InitializeComponent();
             }
 
-        public void SetColors(Color col1, Color Col2)
+        public void SetColors(Color Window, Color Button)
             {
-            this.BackColor = col1;
-            buttonCancel.BackColor = Col2;
-            buttonSave.BackColor = Col2;
+            this.BackColor = Window;
+            buttonCancel.BackColor = Button;
+            buttonSave.BackColor = Button;
             }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace SODA
             uC_FieldDate1.SetDate(CPeriod.StringToDate(m_Custom.DateAnomalie));
             uC_MyTextDetail.SetText(m_Custom.Detail);
             uC_MyComboEnvoi.SetText(m_Custom.EnvoiCEAT);
-            uC_FieldDateEnvoi.SetText(m_Custom.DateCEAT);
+            uC_MyTextDateCEAT.SetText(m_Custom.DateCEAT);
             uC_FieldDateRetour.SetDate(CPeriod.StringToDate(m_Custom.DateRetour));
             uC_MyTextTracking.SetText(m_Custom.Tracking);
             uC_MyComboEnseigne.SetText(m_Custom.Enseigne);
@@ -86,7 +86,7 @@ namespace SODA
             m_Custom.DateAnomalie= uC_FieldDate1.GetValue();
             m_Custom.Detail = uC_MyTextDetail.GetText();
             m_Custom.EnvoiCEAT = uC_MyComboEnvoi.GetText();
-            m_Custom.DateCEAT = uC_FieldDateEnvoi.GetText();
+            m_Custom.DateCEAT = uC_MyTextDateCEAT.GetText();
             m_Custom.DateRetour = uC_FieldDateRetour.GetValue();
             m_Custom.Tracking = uC_MyTextTracking.GetText();
             m_Custom.Enseigne = uC_MyComboEnseigne.GetText();
@@ -112,7 +112,7 @@ namespace SODA
             uC_MyComboEnvoi.comboBox.Items.Add("W30");
             uC_MyComboEnvoi.comboBox.Items.Add("W33");
 
-            uC_FieldDateEnvoi.SetLabel("Date CEAT");
+            uC_MyTextDateCEAT.SetLabel("Date CEAT");
             uC_MyComboEnvoi.SetLabel("Envoi CEAT");
             uC_MyTextTracking.SetLabel("Tracking");
             uC_FieldDateRetour.SetLabel("Date retour");

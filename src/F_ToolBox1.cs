@@ -277,17 +277,17 @@ namespace SODA
 
         public static void CheckDoubles( CSODALib Lib)
         {
-            string Int = Format.Barcode;
+            string barcodeColumn = Format.Barcode;
 
             Lib.Open(null);
             // Lists each barcode value that occurs more than once in t_data, once per value,
             // whatever its count.
-            string sql = "SELECT " + Int + " FROM t_data GROUP BY " + Int + " HAVING count(*) > 1 ";
-            List<string> GSM = Lib.ExecReadStringColumn(sql);
+            string sql = "SELECT " + barcodeColumn + " FROM t_data GROUP BY " + barcodeColumn + " HAVING count(*) > 1 ";
+            List<string> duplicates = Lib.ExecReadStringColumn(sql);
             Lib.Close();
 
             // A null list is treated as meaning no duplicates, and no file is written.
-            if (GSM == null)
+            if (duplicates == null)
             {
                 MessageBox.Show("Aucun doublon de référence");
                 return;
@@ -295,14 +295,14 @@ namespace SODA
 
             // doublons.txt is overwritten on every run. Its first line holds the count, then one
             // value per line.
-            StreamWriter File = new StreamWriter(".\\doublons.txt");
-            File.WriteLine(GSM.Count.ToString() + " doublons trouvés");
+            StreamWriter file = new StreamWriter(".\\doublons.txt");
+            file.WriteLine(duplicates.Count.ToString() + " doublons trouvés");
 
-            foreach (string s in GSM)
+            foreach (string s in duplicates)
             {
-                File.WriteLine(s);
+                file.WriteLine(s);
             }
-            File.Close();
+            file.Close();
 
             Tools.Launcher(".\\doublons.txt", true);
         }

@@ -115,8 +115,8 @@ namespace SODA
         {
             int nRes = 0;
             string Line = "";
-            int nErr = 0;
-            int NbLines = 0;
+            int nImported = 0;
+            int nErrorsContinued = 0;
 
             Cursor.Current = Cursors.WaitCursor;
             if (File.Exists(FileName))
@@ -190,10 +190,8 @@ namespace SODA
                             int nId = m_Lib.GetMaxID("t_data");
                             m_Lib.InsertLogBook(CSODALib.LogType.New, nId);
                         }
-                        // nErr counts successful inserts (result 0), not errors. It is the figure
-                        // shown as "lignes importées".
                         if (nRes == 0)
-                            nErr++;
+                            nImported++;
                         if (nRes != 0)
                         {
                             Sw.WriteLine(m_Lib.ErrorMsg + "\r\n" + Line);
@@ -205,16 +203,16 @@ namespace SODA
                             }
                             else
                             {
-                                // The user is asked only once. After agreeing to continue, NbLines
-                                // becomes 1 and later errors are only written to Error.txt. A
-                                // nonzero return tells NewSodaBase to open that file.
-                                if (NbLines == 0)
+                                // The user is asked only once. After agreeing to continue,
+                                // nErrorsContinued becomes 1 and later errors are only written to
+                                // Error.txt. A nonzero return tells NewSodaBase to open that file.
+                                if (nErrorsContinued == 0)
                                 {
                                     m_Lib.Error();
                                     if (Local.MyQuestion(this, "Erreur ligne " + count.ToString() + "\r\n" + Line, "Error line " + count.ToString() + "\r\n" + Line + "\r\n\r\nVoulez-vous continuer a importer le fichier ?"))
                                     {
                                         m_Error = true;
-                                        NbLines++;
+                                        nErrorsContinued++;
                                     }
                                     else
                                     {
@@ -228,14 +226,14 @@ namespace SODA
                 }
                 Sw.Close();
                 Sr.Close();
-                MessageBox.Show(nErr.ToString() + " lignes importées");
+                MessageBox.Show(nImported.ToString() + " lignes importées");
             }
             else
             {
                 Local.MsgBox("Le fichier " + FileName + " n'existe pas", "File " + FileName + " don't exist");
             }
             Cursor.Current = Cursors.Default;
-            return NbLines;
+            return nErrorsContinued;
         }
 
         private void ReplaceInFile(string FileName, string s1, string s2)
@@ -383,7 +381,7 @@ namespace SODA
         public void NewSodaBase(bool auto = false)
         {
             bool EraseData = true;
-            bool mayEmpty = true;
+            bool hasData = true;
             if (!auto)
             {
                 if (CConfig.Custom == CConfig.OEM.ZENRIREN)
@@ -391,13 +389,13 @@ namespace SODA
                     m_Lib.Open();
                     string s = "SELECT * FROM t_data";
                     List<object> res = m_Lib.ExecuteReader(s);
-                    if (res.Count == 0) mayEmpty = false;
+                    if (res.Count == 0) hasData = false;
                     m_Lib.Close();
                 }
 
                 if (CConfig.Custom == CConfig.OEM.ZENRIREN)
                 {
-                    if (!mayEmpty)
+                    if (!hasData)
                         EraseData = Confirm();
                     else
                         EraseData = false;
@@ -767,12 +765,12 @@ namespace SODA
         /// A rename creates the new column, copies the old column's values into it, then deletes
         /// the old one. The new column is always TEXT(48).
         /// </summary>
-        private int RenameColumn(string Name1, string Name2)
+        private int RenameColumn(string OldName, string NewName)
         {
-            int nErr = CreateColumn(Name2);
-            if (nErr == 0) nErr = m_Lib.NonQuery("UPDATE t_data SET " + SqlName(Name2) + " = " + SqlName(Name1)) + m_Lib.NonQuery("UPDATE t_logbook SET " + SqlName(Name2) + " = " + SqlName(Name1));
+            int nErr = CreateColumn(NewName);
+            if (nErr == 0) nErr = m_Lib.NonQuery("UPDATE t_data SET " + SqlName(NewName) + " = " + SqlName(OldName)) + m_Lib.NonQuery("UPDATE t_logbook SET " + SqlName(NewName) + " = " + SqlName(OldName));
             m_Lib.Close();
-            if (nErr == 0) nErr = DeleteColumn(Name1);
+            if (nErr == 0) nErr = DeleteColumn(OldName);
             else m_Lib.Error();
             return nErr;
         }

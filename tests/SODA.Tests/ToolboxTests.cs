@@ -349,7 +349,7 @@ namespace SODA.Tests
                     Click(f, "buttonSave_Click");
                     File.Copy(sb.FilePath("GSM_OLD.mdb"), sb.FilePath("sets/empty.mdb"));
                     File.Copy(sb.FilePath("GSM_OLD.ini"), sb.FilePath("sets/empty.ini"));
-                    Sandbox.Field<RadioButton>(f, "checkBoxEnglish").Checked = true;
+                    Sandbox.Field<RadioButton>(f, "radioButtonEnglish").Checked = true;
                     Sandbox.Named(f, "comboBox1").Text = "empty";
                     sb.Answer(Yes);
                     Click(f, "buttonStart_Click");
