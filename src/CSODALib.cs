@@ -134,7 +134,6 @@ namespace SODA
 #region SODA
 		public int		CreateTableCustomSolnofen()
 		{
-			int err = 0;
 			string buff = "CREATE TABLE `t_custom` (ID AUTOINCREMENT PRIMARY KEY,";
 			buff+= "  `Gamme` VARCHAR(48)," ;
 			buff+= "  `Produit` VARCHAR(48)," ;
@@ -153,8 +152,7 @@ namespace SODA
 			buff+= ");" ;
 
 
-			err = this.NonQuery(buff);
-			return err;
+			return NonQuery(buff);
 		}
 		private	string		GetFileName(string ROOT)
 		{
@@ -186,14 +184,12 @@ namespace SODA
 
 		private	int		GetPark(string Produit)
 		{
-			int i = GetCount("t_data WHERE produit = '" + EscapeQuotes(Produit) + "' AND statut = 'MAGASIN'");
-			return i;
+			return GetCount("t_data WHERE produit = '" + EscapeQuotes(Produit) + "' AND statut = 'MAGASIN'");
 		}
 		
 		private	int		GetPark(string Produit, string enseigne)
 		{
-			int i = GetCount("t_data WHERE produit = '" + EscapeQuotes(Produit) + "' AND enseigne = '" + EscapeQuotes(enseigne) + "'");
-			return i;
+			return GetCount("t_data WHERE produit = '" + EscapeQuotes(Produit) + "' AND enseigne = '" + EscapeQuotes(enseigne) + "'");
 		}
 		
 
@@ -314,7 +310,7 @@ namespace SODA
 						continue;
     
 					// produits dans gamme
-					cmd ="SELECT DISTINCT PRODUIT FROM t_data WHERE GAMME ='"+ EscapeQuotes(gam.ToString()) + "'";
+					cmd ="SELECT DISTINCT PRODUIT FROM t_data WHERE GAMME ='"+ EscapeQuotes(gam) + "'";
 					List<object> ProduitList = ExecuteReader(cmd);
                     int TOTAL_PRODUIT =0;
 
@@ -323,17 +319,17 @@ namespace SODA
                         if (!Tools.IsValidString2(prod))
                             continue;
 
-                        cmd = "SELECT DISTINCT STATUT FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod.ToString()) + "'";
+                        cmd = "SELECT DISTINCT STATUT FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod) + "'";
                         List<object> StatusList = ExecuteReader(cmd);
                         int TOTAL_STATUS=0;
 
                         foreach (string Statut in StatusList)
                         {
-							cmd = "SELECT COUNT(*) FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod.ToString()) + "'";
-							cmd += " AND STATUT = '" + EscapeQuotes(Statut.ToString()) + "'";
+							cmd = "SELECT COUNT(*) FROM t_data WHERE PRODUIT = '" + EscapeQuotes(prod) + "'";
+							cmd += " AND STATUT = '" + EscapeQuotes(Statut) + "'";
 							List<object> array = ExecuteReader(cmd) ;	
 							int TotalStatut = Tools.ConvToInt(array[0]);
-							file.WriteLine(gam.ToString() + ";" +  prod.ToString()  + ";" + Statut.ToString() + ";"
+							file.WriteLine(gam + ";" +  prod  + ";" + Statut + ";"
 								+ TotalStatut.ToString());
 							TOTAL_STATUS += TotalStatut;
 						}               
@@ -507,8 +503,7 @@ namespace SODA
     
         public object[]     GetLogbookById(int Id)
         {
-         	object[]  array = GetFromLabelInt("t_logbook",Id, "LID") ;
-            return array;
+            return GetFromLabelInt("t_logbook",Id, "LID") ;
         }
 
         private static string EscapeQuotes(string value)
@@ -657,10 +652,9 @@ namespace SODA
         public static string FilterAscii(string s, bool KeepReturn = false)
         {
             string res = "";
-            string input = s;
-            for (int i = 0; i < input.Length; i++)
+            for (int i = 0; i < s.Length; i++)
             {
-                char car = input[i];
+                char car = s[i];
                 char car2 = RemoveAccent(car);
                 if (car2 == '\n' && KeepReturn)
                 {
@@ -697,11 +691,9 @@ namespace SODA
         public static string FilterFrench(string s, bool KeepReturn = false)
         {
             string res = "";
-            string input = s;
-            for (int i = 0; i < input.Length; i++)
+            for (int i = 0; i < s.Length; i++)
             {
-                char car = input[i];
-                char car2 = car;
+                char car2 = s[i];
                 if (car2 == '\n' && KeepReturn)
                 {
                     res += car2.ToString();
@@ -1093,8 +1085,7 @@ namespace SODA
             pos += 2;
             // NoFacture
 
-            string str = Token[pos];
-            SQL = SQL + "'" + EscapeQuotes(str) + "'" + ",";
+            SQL = SQL + "'" + EscapeQuotes(Token[pos]) + "'" + ",";
             pos++;
 
             // barcode			

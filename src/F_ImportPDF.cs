@@ -42,8 +42,7 @@ namespace SODA
 
 
             OpenFileDialog d = new OpenFileDialog();
-            DialogResult res = d.ShowDialog();
-            if (res != DialogResult.OK)
+            if (d.ShowDialog() != DialogResult.OK)
                 return;
 
             string filename = d.FileName;
@@ -97,7 +96,6 @@ namespace SODA
         {
             m_Fournisseur = "FUN GRASS";
             dataGridView1.Rows.Clear();
-            string toto = "";
             string[] lines = PdfText.Split('\n');
             int num = -1;
             foreach (string line in lines)
@@ -105,7 +103,6 @@ namespace SODA
                 num++;
                 if (num == 0)
                 {
-                    toto = line;
                     continue;
                 }
 

@@ -66,7 +66,7 @@ namespace SODA {
             // The list box keeps full file names, and the combo box gets the same names with
             // ".ini" removed. That stripped name is what Save and Start add the .mdb and .ini
             // extensions to.
-            List<string> list = (List<string>)SoltiFile.DirToList(TEST_DIRECTORY, "*.ini", true);
+            List<string> list = SoltiFile.DirToList(TEST_DIRECTORY, "*.ini", true);
             foreach (string item in list) {
                 listBox1.Items.Add(item);
             }

@@ -80,8 +80,6 @@ namespace SODA
         private void FormToData()
             {
             // Range and model are not editable here; they keep the values given to Set.
-            m_Custom.Gamme =m_Custom.Gamme;        
-            m_Custom.Produit =m_Custom.Produit;      
             m_Custom.Type = uC_MyComboType.GetText();
             m_Custom.DateAnomalie= uC_FieldDate1.GetValue();
             m_Custom.Detail = uC_MyTextDetail.GetText();

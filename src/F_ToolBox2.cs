@@ -638,7 +638,6 @@ namespace SODA
 
         private void buttonEdit_Click(object sender, EventArgs e)
         {
-            Process P = new Process();
             try
             {
                 System.Diagnostics.Process.Start("notepad.exe", FILE_INI);
@@ -814,7 +813,7 @@ namespace SODA
             if (!(Tools.IsValidString(newName)))
                 return;
 
-            int nErr = RenameColumn(name, newName);
+            RenameColumn(name, newName);
         }
 
         private void buttonAdmin_Click(object sender, EventArgs e)
@@ -858,7 +857,7 @@ namespace SODA
             string newType = F.GetString(Local.Text("Nouveau type TEXT(48) DATE DOUBLE", "New type TEXT(48) DATE DOUBLE"));
             if (!(Tools.IsValidString(newType)))
                 return;
-            int nErr = ChangeTypeColumn(name, newType);
+            ChangeTypeColumn(name, newType);
         }
 
         private void buttonClearCustom_Click(object sender, EventArgs e)

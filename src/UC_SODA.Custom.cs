@@ -375,8 +375,7 @@ namespace SODA
             request += "'" + SqlText(Log[12]) + "','" + SqlText(Log[13]) + "','" + SqlText(Log[14]) + "','" + SqlText(Log[15]) + "','" + SqlText(Log[16]) + "','" + SqlText(Log[17]) + "','" + SqlText(Log[18]);
             request += "','" + SqlText(Log[19]) + "','" + SqlText(Log[20]) + "','" + SqlText(Log[21]) + "','" + SqlText(Log[22]) + "','" + SqlText(Log[23]) + "','" + SqlText(Log[24]) + "','" + SqlText(Log[25]);
             request += "','" + SqlText(Log[26]) + "','" + SqlText(Log[27]) + "')";
-            int err = m_SODA.NonQuery(request);
-            return err;
+            return m_SODA.NonQuery(request);
         }
         private void ReformatDate_DorbeLix(DataGridView DataGrid)
         {
@@ -388,7 +387,7 @@ namespace SODA
                     {
                         foreach (DataGridViewRow row in DataGrid.Rows)
                         {
-                            string val = row.Cells[DataGrid.Columns[i].HeaderText.ToString()].Value.ToString();
+                            string val = row.Cells[DataGrid.Columns[i].HeaderText].Value.ToString();
                             if(!Tools.IsValidString(val))
                             {
                                 continue;
@@ -402,7 +401,7 @@ namespace SODA
                                 continue;
                             }
                             DateTime res = DateTime.Parse(val, new CultureInfo("fr-FR"), DateTimeStyles.NoCurrentDateDefault);
-                            row.Cells[DataGrid.Columns[i].HeaderText.ToString()].Value = res.ToString("dd/MM/yyyy");
+                            row.Cells[DataGrid.Columns[i].HeaderText].Value = res.ToString("dd/MM/yyyy");
                         }
                     }
                 }
@@ -512,8 +511,7 @@ namespace SODA
 
             }
 
-            Tuple<int, int, int > tuple = Tuple.Create(bestSupplier, secondSupplier, thirdSupplier);
-            return tuple;
+            return Tuple.Create(bestSupplier, secondSupplier, thirdSupplier);
         }
 
         private void CustomObmevio()
@@ -578,7 +576,7 @@ namespace SODA
                 request += " WHERE id=" + id.ToString();
 
                 err = m_SODA.NonQuery(request);
-                if (err == 0) err = m_SODA.InsertLogBook(CSODALib.LogType.Output, Tools.ConvToInt(id));
+                if (err == 0) err = m_SODA.InsertLogBook(CSODALib.LogType.Output, id);
 
                 // Si c'est un chantier, on garde la ligne
                 // Sinon on la supprime car c'est une sortie définitive, une fois notée au journal
@@ -616,7 +614,7 @@ namespace SODA
                 // update 
                 string request = "UPDATE t_data SET client = '" + SqlText(clientName) + "' WHERE id = " + id.ToString();
                 int err = m_SODA.NonQuery(request);
-                err = m_SODA.InsertLogBook(CSODALib.LogType.Output, Tools.ConvToInt(id));
+                err = m_SODA.InsertLogBook(CSODALib.LogType.Output, id);
 
                 // The row is deleted only when the logbook insert returned 0; if it fails, the row
                 // stays in stock.
@@ -782,7 +780,7 @@ namespace SODA
             m_SODA.Open(null);
             string request = "SELECT DISTINCT CodeBarre FROM t_data";
             List<object> my_liste = m_SODA.ExecuteReader(request);
-            decimal montant = (decimal)0;
+            decimal montant = 0;
 
             List<string> lst = new List<string>();
             foreach(object row in my_liste)
@@ -792,8 +790,8 @@ namespace SODA
                 request = "SELECT Quantite,PUA FROM t_data WHERE CodeBarre = '" + SqlText(row) +"'";
                 List<object> my_liste2 = m_SODA.ExecuteReader(request);
                 int i = 0;
-                decimal total = (decimal)0;
-                decimal qtyTotal = (decimal)0;
+                decimal total = 0;
+                decimal qtyTotal = 0;
                 string qty = "";
                 string prix = "";
                 // Values come two per row, quantity then price. The string loop variable requires

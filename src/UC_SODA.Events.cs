@@ -28,8 +28,7 @@ namespace SODA
         private void ImportVallera()
         {
             OpenFileDialog fileDialog = new OpenFileDialog();
-            DialogResult dialogResult = fileDialog.ShowDialog();
-            if (dialogResult != DialogResult.OK)
+            if (fileDialog.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
@@ -136,8 +135,7 @@ namespace SODA
 
         private int PrepareDataCSV()
         {
-            DialogResult dialogResult = openFileDialog1.ShowDialog();
-            if (dialogResult != DialogResult.OK)
+            if (openFileDialog1.ShowDialog() != DialogResult.OK)
             {
                 return 1;
             }
@@ -147,7 +145,6 @@ namespace SODA
         
         private string[] ReadCSVHeader(string FileName)
         {
-            string[] result = null;
             string text = "";
             if (!File.Exists(FileName))
             {
@@ -167,11 +164,7 @@ namespace SODA
             streamReader.Close();
             // Only the first line is read. Columns are tab-separated because ImportExcelFile
             // converted the separators to tabs.
-            result = text.Split(new char[]
-            {
-                '\t'
-            });
-            return result;
+            return text.Split('\t');
         }
 
         private int ImportExcelFile(string FileName)
@@ -689,11 +682,8 @@ namespace SODA
         {
             if (e.KeyCode != Keys.Delete) return; // DEL          
 
-            int LogbookModif;
-            LogbookModif = CConfig.LogbookModif;
-
             // A LogbookModif value of 0 disables deleting logbook lines entirely.
-            if (LogbookModif == 0)
+            if (CConfig.LogbookModif == 0)
             {
                 Local.MsgBox("DELETE est en option", "DELETE is an option");
                 return;

@@ -193,9 +193,7 @@ namespace SODA
 
                 if (CConfig.Sauvegarde != null)
                 {
-                    string path = CConfig.Sauvegarde;
-
-                    if (SoltiLib.Tools.IsValidString(path))
+                    if (SoltiLib.Tools.IsValidString(CConfig.Sauvegarde))
                     {
                         if (SoltiLib.SoltiBackup.CheckLastBackup())
                         {
@@ -615,8 +613,6 @@ namespace SODA
             }
 
 
-            List<int> toto = new List<int>();
-
             if (CConfig.ProductsBase != null)
             {
                 if (grid.Columns[Col].Name == CConfig.ProductsColumn)
@@ -645,9 +641,6 @@ namespace SODA
                 NB += 3;
             for (int i = 0; i < NB; i++)
             {
-                bool modif = true;
-                if (!m_ModeLogbook)
-                    modif = toto.Contains(i);
                 ModifLine(MyForm, i, row);
             }
 
@@ -796,9 +789,6 @@ namespace SODA
             if (RowNum == -1)
                 return;
 
-            if (RowNum == -1)
-                return;
-
 
             if (CConfig.CUSTOM(CConfig.OEM.OEM_OBMEVIO))
             {
@@ -858,9 +848,7 @@ namespace SODA
             if (!NoRefresh)
             {
                 RefreshFromDB(m_LastRequest);
-                int Rowto = RowNum;
-
-                grid.Rows[Rowto].Selected = true;
+                grid.Rows[RowNum].Selected = true;
                 grid.FirstDisplayedScrollingRowIndex = first_index;
             }
 
@@ -873,9 +861,7 @@ namespace SODA
             int ret = SoltiLib.DGV.DGV_CopyToCSV2(d + "\\data.csv", DGV1, true, ";");
             SoltiLib.SoltiFile.StringToFile("<a href=\"data.csv\">DATA</a>", d + "\\index.html");
             GSM.FormFTP ftpForm = new GSM.FormFTP();
-            string ftp = CConfig.HTML_FTP;
-            string url = CConfig.HTML_URL;
-            ftpForm.Set(d, ftp, url, CConfig.HTML_USER, CConfig.HTML_PASS, "web3");
+            ftpForm.Set(d, CConfig.HTML_FTP, CConfig.HTML_URL, CConfig.HTML_USER, CConfig.HTML_PASS, "web3");
             ftpForm.ShowDialog();
 
         }

@@ -220,7 +220,6 @@ namespace SODA
                 if(Format.Barcode == null) return;
                 F_BatchSODA F = new F_BatchSODA();
                 F.SetRights(UC_Mother.m_Rights);
-                bool french = CConfig.GetBoolValue("DIVERS", "FRENCH", 0);
                 F.ShowDialog();
             }
             // Refreshes the grid so that EANs or batch changes made in the dialog appear.
@@ -249,7 +248,7 @@ namespace SODA
         /// get white text so it stays readable.
         /// </summary>
         private void ColorColCalmeTias(DataGridViewCellPaintingEventArgs myCell) {
-            string txt = Tools.ConvToString((object) myCell.Value);
+            string txt = Tools.ConvToString(myCell.Value);
             switch(txt) {
                 case "ORANGE"       : myCell.CellStyle.BackColor = Color.Orange; break;
                 case "BLEU"         : myCell.CellStyle.BackColor = Color.Blue; break;
@@ -551,9 +550,7 @@ namespace SODA
                 m_PhotoForm.Close();
                 m_PhotoForm = null;
             }
-            string file = null;
-            
-            file = CPhotoAlbum2.GetPhotoFile(reference);
+            string file = CPhotoAlbum2.GetPhotoFile(reference);
             if(file == null) return 1;
 
             PictureBox myPic = new PictureBox();

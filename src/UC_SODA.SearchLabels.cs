@@ -54,7 +54,6 @@ namespace SODA
 
         int CreateData()
         {
-            int RC = 0;
             F_Modif f = new F_Modif();
             f.SetRights(m_Rights);
             f.SetLogBookMode(m_ModeLogbook);
@@ -90,7 +89,6 @@ namespace SODA
                     if (col >= DGV1.ColumnCount) break;
                     string name = CConfig.GetValue("COLUMN", col.ToString(), "TEXT");
                     string Text = DGV1.Columns[col].HeaderCell.Value.ToString();
-                    bool DoRatio = Text.Contains("Date_");
                     // Column 0 holds the automatic barcode, so a blank creation form leaves it
                     // unset.
                     if (col != 0) // champ 0 : codebarre auto
@@ -121,7 +119,7 @@ namespace SODA
             
             // Keeps the new barcode so the next creation form is prefilled with it.
             m_SearchedString = f.GetValue(Format.ColBarCode - 1);
-            return RC;
+            return 0;
         }
 
         int ItemCreate(string Ref)
@@ -418,7 +416,7 @@ namespace SODA
 
             if (y != -1 && req.Substring(y + wordToFind.Length).TrimStart().StartsWith("ORDER"))
             {
-                req = req.Remove(y, wordToFind.Length).Insert(y, "");
+                req = req.Remove(y, wordToFind.Length);
             }
             return req;
         }
@@ -702,7 +700,6 @@ namespace SODA
 
         private void buttonRefresh_Click(object sender, EventArgs e)
         {
-            var TC = tabControl1;
             if (CConfig.Custom == CConfig.OEM.DLH)
             {
                 return;
