@@ -526,7 +526,7 @@ namespace SODA
                 bool YES = Local.MyQuestion(this, "Tout redimensionner ?", "Resize all ?");
                 if (!YES) return;
                 // Ctrl+click on a header resets every column to the same width after confirmation.
-                foreach (DataGridViewColumn col in DGV1.Columns) col.Width = MAX_PRODUCTS_FREE;
+                foreach (DataGridViewColumn col in DGV1.Columns) col.Width = 30;
             }
         }
 

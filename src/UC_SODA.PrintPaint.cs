@@ -444,10 +444,10 @@ namespace SODA
                     }
 
                     int nlist = 0;
-                    // Reads positions [PRINT] 1..MAX_PRODUCTS_FREE, with -1 when a key is missing,
+                    // Reads positions [PRINT] 1..30, with -1 when a key is missing,
                     // again on each print.
                     ListPositions.Clear();
-                    for (int i = 0; i < MAX_PRODUCTS_FREE; i++) {
+                    for (int i = 0; i < 30; i++) {
                         int pos = CConfig.GetIntValue("PRINT", (i + 1).ToString(), -1);
                         ListPositions.Add(pos);
                         if (pos != -1) nlist++;
@@ -514,8 +514,8 @@ namespace SODA
             m_PhotoForm.Text = " Photo";
             m_PhotoForm.Location = new System.Drawing.Point(50, 50);
             m_PhotoForm.ShowIcon = false;
-            // The height adds MAX_PRODUCTS_FREE to leave room for the title bar.
-            m_PhotoForm.Size = new System.Drawing.Size(Ctrl.Size.Width + 20, Ctrl.Size.Height + MAX_PRODUCTS_FREE);
+            // The height adds 30 to leave room for the title bar.
+            m_PhotoForm.Size = new System.Drawing.Size(Ctrl.Size.Width + 20, Ctrl.Size.Height + 30);
             m_PhotoForm.Controls.Add(Ctrl);
             m_PhotoForm.Show();
         }
